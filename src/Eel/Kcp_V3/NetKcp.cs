@@ -1,0 +1,214 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Net.Sockets.Kcp;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+using Debug = UnityEngine.Debug;
+
+namespace Eel.Kcp_V3
+{
+    public class NetKcp
+    {
+        private PackageBase package;
+        private UdpClient mUdpClient;
+
+        /// <summary>
+        /// Equals 1,048,576 bytes.
+        /// </summary>
+        private const int size = 1024 * 1024; //1M buffer
+        /// <summary>
+        /// Static, so every NetKcp instance shares one receive queue.
+        /// </summary>
+        private static SwitchQueue<byte[]> mRecvQueue = new SwitchQueue<byte[]>(128);
+        private static IPEndPoint mSvrEndPoint;
+        private static Kcp mKcp = null;
+        private CancellationTokenSource tokenSource;
+        private CancellationToken ct;
+
+        string host;
+        int port;
+        uint conv;
+
+        public NetKcp(string host, int port, uint conv, PackageBase pk)
+        {
+            this.host = host;
+            this.port = port;
+            this.conv = conv;
+            this.package = pk;
+            StartClient();
+        }
+
+        void StartClient()
+        {
+            Debug.Log("net kcp StartClient");
+            if (!IPAddress.TryParse(host, out var soc))
+            {
+                // When host is not an IP literal, the first address DNS returns is used.
+                soc = Dns.GetHostEntry(host).AddressList[0];
+            }
+
+            mSvrEndPoint = new IPEndPoint(soc, port);
+            mUdpClient = new UdpClient(host, port);
+            mUdpClient.Connect(mSvrEndPoint);
+            mUdpClient.BeginReceive(ReceiveCallback, this);
+
+            var handle = new Handle();
+            mKcp = new Kcp(conv, handle);
+            // Sets nodelay on, a 10 ms internal interval, fast resend after 2 skipped acks, and
+            // congestion control off.
+            mKcp.NoDelay(1, 10, 2, 1);
+            mKcp.WndSize(1024, 1024);
+            // An MTU of 1400 keeps each UDP datagram under a typical 1500-byte Ethernet frame.
+            mKcp.SetMtu(1400);
+
+            handle.Out += (buffer) =>
+            {
+                // The buffer is copied to an array on a worker thread and then sent as one
+                // datagram.
+                Task.Run(() =>
+                {
+                    var buf1 = buffer.ToArray();
+                    mUdpClient.Send(buf1, buf1.Length);
+                });
+            };
+            handle.Recv += (buffer) =>
+            {
+                var bodyLenght = 0;
+                var intSize = 0;
+                // A message is handed on only when the length prefix plus body exactly fills the
+                // buffer; anything else is dropped.
+                if (package.ReadLengthPrefix(buffer, 0, buffer.Length, out bodyLenght, out intSize))
+                {
+                    if (bodyLenght + intSize == buffer.Length)
+                    {
+                        var cmdData = package.Deserialize(buffer, 0, bodyLenght + intSize);
+                        if (Framework.Instance != null && Framework.Instance.GetService() != null)
+                        {
+                            Framework.Instance.GetService().CmdDatasTsEnQueue(cmdData);
+                        }
+                    }
+                }
+            };
+            // Receiving starts before the Out and Recv handlers are attached, so no handler is
+            // missing when datagrams arrive.
+            RunTask(handle);
+        }
+
+        private void RunTask(Handle handle)
+        {
+            tokenSource = new CancellationTokenSource();
+            ct = tokenSource.Token;
+            Task.Run(async () =>
+            {
+                try
+                {
+                    ct.ThrowIfCancellationRequested();
+                    while (true)
+                    {
+                        if (ct.IsCancellationRequested)
+                        {
+                            ct.ThrowIfCancellationRequested();
+                        }
+
+                        // The queue is switched first so that this task reads the batch that
+                        // ReceiveCallback pushed.
+                        mRecvQueue.Switch();
+                        while (!mRecvQueue.Empty())
+                        {
+                            var Buff = mRecvQueue.Pop();
+                            try
+                            {
+                                // A datagram that Kcp rejects is skipped so that one bad packet
+                                // does not stop the loop.
+                                mKcp.Input(Buff);
+                            }
+                            catch (Exception)
+                            {
+                            }
+                        }
+
+                        mKcp.Update(DateTime.UtcNow);
+                        int nsize;
+                        do
+                        {
+                            // Drains every complete message; the loop ends when TryRecv reports a
+                            // length of 0.
+                            var (buffOwner, avalidLength) = mKcp.TryRecv();
+                            nsize = avalidLength;
+                            if (buffOwner != null)
+                            {
+                                byte[] buff = new byte[nsize];
+                                var sp = buffOwner.Memory.Span;
+                                sp = sp.Slice(0, nsize);
+                                sp.CopyTo(buff);
+                                handle.Receive(buff);
+                            }
+                        } while (nsize > 0);
+
+                        // The loop polls about every 5 ms, matching the 10 ms Kcp interval with
+                        // room to spare.
+                        await Task.Delay(5);
+                    }
+                }
+                catch (OperationCanceledException)
+                {
+                }
+            }, tokenSource.Token);
+        }
+
+        private void ReceiveCallback(IAsyncResult ar)
+        {
+            if (mUdpClient != null)
+            {
+                // Each callback pushes one datagram into the queue and then posts the next
+                // receive.
+                var buf = mSvrEndPoint == null
+                    ? mUdpClient.Receive(ref mSvrEndPoint)
+                    : mUdpClient.EndReceive(ar, ref mSvrEndPoint);
+
+                if (buf != null && buf.Length > 0)
+                {
+                    if (mRecvQueue != null)
+                    {
+                        mRecvQueue.Push(buf);
+                    }
+                }
+
+                mUdpClient.BeginReceive(ReceiveCallback, this);
+            }
+        }
+
+        private void Send(byte[] buf)
+        {
+            mKcp.Send(buf);
+        }
+
+        public void Send(com.lormenia.game.protobuf.cmd.CmdData data)
+        {
+            if (mKcp != null)
+            {
+                Send(package.Serialize(data));
+            }
+        }
+
+        public void Close()
+        {
+            // Canceling the token ends the polling task at its next check.
+            mRecvQueue.Clear();
+            tokenSource.Cancel();
+            tokenSource.Dispose();
+            if (mKcp != null)
+            {
+                mKcp = null;
+            }
+            if (mUdpClient != null)
+            {
+                mUdpClient.Close();
+            }
+
+            mUdpClient = null;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.IO;
+
+namespace SevenZip
+{
+    public interface ICodeProgress
+    {
+        /// <summary>
+        /// inSize and outSize are byte counts processed so far.
+        /// </summary>
+        void SetProgress(long inSize, long outSize);
+    }
+
+    public interface ISetCoderProperties
+    {
+        /// <summary>
+        /// propIDs and properties are parallel arrays, matched by index.
+        /// </summary>
+        void SetCoderProperties(CoderPropID[] propIDs, object[] properties);
+    }
+
+    public interface ISetDecoderProperties
+    {
+        void SetDecoderProperties(byte[] properties);
+    }
+
+    public interface IWriteCoderProperties
+    {
+        void WriteCoderProperties(Stream outStream);
+    }
+}
