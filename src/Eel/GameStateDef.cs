@@ -1,9 +1,7 @@
-using UGFExtensions.Base;
 using UnityEngine;
 using Eel;
 using Eel.AssetBundles;
 using Eel.UGUI;
-using com.lormenia.newcore.bussiness.pvz.data;
 
 namespace Eel
 {

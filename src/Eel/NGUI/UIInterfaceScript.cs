@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 
-namespace Eel.NGUI
+namespace Eel
 {
 	/// <summary>
 	/// Static helpers that attach or strip click handlers on NGUI button objects.
