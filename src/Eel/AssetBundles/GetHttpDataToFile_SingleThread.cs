@@ -78,7 +78,7 @@ namespace Eel.AssetBundles
                     {
                         errorCb(typeof(GetHttpDataToFile_SingleThread).ToString(), url, e.Message);
                     }
-                    thread.Abort();
+                    return;
                 }
                 AssetMgr.ABLog(string.Format("\t\t\t\t文件:{0} 已下载{1}，剩余{2}", savePath, readWriteLength, totalLength-readWriteLength));
                 if (readWriteLength < totalLength)
@@ -120,7 +120,7 @@ namespace Eel.AssetBundles
                         {
                             errorCb("AssetDownload.HttpSingleThreadDownLoad", url, e.Message);
                         }
-                        thread.Abort();
+                        return;
                     }
                     netStream.Close();
                     netStream.Dispose();
@@ -136,7 +136,7 @@ namespace Eel.AssetBundles
                 if (progress == 1)
                 {
                     this.isDone = true;
-                    thread.Abort();
+                    return;
                 }
             });
             //设置为后台线程

@@ -68,7 +68,7 @@ namespace Eel.AssetBundles
                     {
                         errorCb(typeof(GetHttpDataToMemory_SingleThread).ToString(), url, e.Message);
                     }
-                    thread.Abort();
+                    return;
                 }
                 if (totalLength < 0 || totalLength > int.MaxValue)
                 {
@@ -76,7 +76,7 @@ namespace Eel.AssetBundles
                     {
                         errorCb(typeof(GetHttpDataToMemory_SingleThread).ToString(), url, string.Format("Invalid file length: {0}", totalLength));
                     }
-                    thread.Abort();
+                    return;
                 }
                 data = new byte[totalLength];
                 if (requsetWriteLength < totalLength)
@@ -117,7 +117,7 @@ namespace Eel.AssetBundles
                         {
                             errorCb("AssetDownload.HttpSingleThreadDownLoad", url, e.Message);
                         }
-                        thread.Abort();
+                        return;
                     }
                     netStream.Close();
                     netStream.Dispose();
@@ -131,7 +131,7 @@ namespace Eel.AssetBundles
                 if (progress == 1)
                 {
                     this.bytes = data;
-                    thread.Abort();
+                    return;
                 }
             });
             //设置为后台线程
