@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using DG.Tweening;
 using Eel;
 using UnityEngine;
 using UnityStandIn;
@@ -86,6 +87,35 @@ namespace Game.Tests
             Assert.Equal(Screen.width >> 2, got.width);
             Assert.Equal(Screen.height >> 2, got.height);
             GaussianBlurTexture.Clear();
+        }
+    
+
+        [Fact]
+        public void DOSpiralTurnsATransformAwayFromItsStartAndStopsAtItsDuration()
+        {
+            var go = new GameObject("spiral");
+            go.transform.localPosition = new Vector3(1, 2, 3);
+            Vector3 start = go.transform.localPosition;
+            int completed = 0;
+            Tweener tween = go.transform.DOSpiral(1f, speed: 2, frequency: 4);
+            tween.onComplete = () => completed++;
+
+            PlayerLoop.Frames(15, 0.02f);
+            float early = Vector3.Distance(start, go.transform.localPosition);
+            PlayerLoop.Frames(15, 0.02f);
+            float later = Vector3.Distance(start, go.transform.localPosition);
+            Assert.InRange(early, 0.01f, later);
+            Assert.Equal(0, completed);
+
+            // Two turns a second for one second, the radius growing a quarter unit a turn.
+            PlayerLoop.Frames(30, 0.02f);
+            Assert.Equal(1, completed);
+            Vector3 end = go.transform.localPosition;
+            Assert.Equal(0.5f, Vector3.Distance(start, end), 3);
+            Assert.Equal(start.z, end.z, 3);
+            PlayerLoop.Frames(10, 0.02f);
+            Assert.Equal(end, go.transform.localPosition);
+            Assert.Equal(1, completed);
         }
     }
 }
