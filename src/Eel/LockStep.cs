@@ -4,8 +4,6 @@ using UnityEngine;
 using com.lormenia.game.protobuf.data;
 using Eel;
 using com.lormenia.game.protobuf.cmd;
-using com.lormenia.game.protobuf.def.GameCenter;
-using com.lormenia.game.protobuf.def;
 using Eel.LocalData;
 using Eel.UGUI;
 using ConfigTable;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.lormenia.game.protobuf.data;
-using stNetAction.cmdtype;
 
 namespace Eel
 {
@@ -106,6 +105,7 @@ namespace Eel
         /// <returns></returns>
         public static NetAction Create(NetActionType netActionType)
         {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetActionDef).TypeHandle);
             if(actionTypes.ContainsKey(netActionType))
             {
                 // The registered type needs a public parameterless constructor for Activator; an

@@ -200,24 +200,27 @@ namespace Eel
                     }
 
                     // 21745## 缺少以下两行，导致用户被踢出去之后，centerSever没有做清理, 但是TCP线程还存在.
+                    // Close clears the callback, so it is taken first.
+                    Action callBack = disconnectCallBack;
                     Close();
                     // The disconnect callback is queued through AddTsCall instead of being run on
                     // the socket thread.
                     Framework.Instance.AddTsCall(() =>
                     {
-                        if (null != disconnectCallBack)
-                            disconnectCallBack();
+                        if (null != callBack)
+                            callBack();
                     });
                 }
             }
             catch (Exception e)
             {
                 Logger.Error("OnAsyncReceive exception: {0}", e.Message);
+                Action callBack = disconnectCallBack;
                 Close();
                 Framework.Instance.AddTsCall(() =>
                {
-                   if (null != disconnectCallBack)
-                       disconnectCallBack();
+                   if (null != callBack)
+                       callBack();
                });
 
             }
@@ -273,10 +276,10 @@ namespace Eel
 
         public static void Connect(string ip, int port, PackageBase package, System.Action connectSucceedCallBack, System.Action disconnectCallBack)
         {
+            // Close clears the callbacks, so it comes before they are stored.
+            NetTcp.Close();
             NetTcp.ip = ip;
             NetTcp.port = port;
-            // The new packer and callbacks are set before Close, which clears both callbacks, so
-            // they are lost.
             NetTcp.package = package;
             NetTcp.connectSucceedCallBack = connectSucceedCallBack;
             NetTcp.disconnectCallBack = disconnectCallBack;
@@ -284,7 +287,6 @@ namespace Eel
             // into the new stream.
             bytesLength = 0;
             readPoint = 0;
-            NetTcp.Close();
             NetTcp.StartClient();
         }
 
