@@ -93,7 +93,7 @@ namespace Eel.RtsFrameSync
             TeamACreateZombies.Clear();
             TeamBCreateZombies.Clear();
 
-            var frameAction = fightModule as FrameSyncFightModule;
+            var frameAction = fightModule as RtsFrameSyncFightModule;
             if (frameAction != null)
             {
                 frameAction.gameEnd += OnReceiveGameResult;
@@ -746,8 +746,8 @@ namespace Eel.RtsFrameSync
         }
 
         /// <summary>
-        /// Only Play mode reports a result. The result is sent only when the module is a
-        /// PVSZFightModule, while OnSendGameOver runs either way.
+        /// Only Play mode reports a result. The result is sent only when the module is the
+        /// fight module, while OnSendGameOver runs either way.
         /// </summary>
         public override void GameEndSend()
         {
@@ -755,7 +755,7 @@ namespace Eel.RtsFrameSync
             {
                 case RunMode.Play:
                     {
-                        var pvsz = (fightModule as PVSZFightModule);
+                        var pvsz = (fightModule as RtsFrameSyncFightModule);
 
                         if (pvsz != null)
                         {
@@ -805,7 +805,7 @@ namespace Eel.RtsFrameSync
         {
             base.Clear();
 
-            (fightModule as FrameSyncFightModule).gamePause -= OnReceiveGamePause;
+            (fightModule as RtsFrameSyncFightModule).gamePause -= OnReceiveGamePause;
         }
     }
 }
