@@ -140,9 +140,7 @@ namespace Eel.Kcp_V3
                             if (buffOwner != null)
                             {
                                 byte[] buff = new byte[nsize];
-                                var sp = buffOwner.Memory.Span;
-                                sp = sp.Slice(0, nsize);
-                                sp.CopyTo(buff);
+                                buffOwner.Memory.Slice(0, nsize).CopyTo(buff);
                                 handle.Receive(buff);
                             }
                         } while (nsize > 0);
