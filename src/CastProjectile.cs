@@ -1,4 +1,5 @@
 using UnityEngine;
+using Eel.RtsFrameSync;
 
 public class CastProjectile : ProjectileBase
 {

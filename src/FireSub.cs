@@ -1,4 +1,5 @@
 using UnityEngine;
+using Eel.RtsFrameSync;
 using Debug = Debuger;
 public class FireSub : ProjectileBase
 {

@@ -160,7 +160,7 @@ namespace Eel
         private void FixedUpdate()
         {
             //20150816 追帧时候也在发送心跳
-            if (FightHandlerBase.Mode.NORMAL == FightMgr.Instance.RtsFrameSyncFightHandler.mode) //回放模式下不需要心跳检测
+            if (RunMode.Play == FightMgr.Instance.RtsFrameSyncFightHandler.mode) //回放模式下不需要心跳检测
             {
                 // 如果非启动属性启动 调用 心跳逻辑相关
                 mHeartBeatTime += Time.deltaTime;
@@ -181,7 +181,7 @@ namespace Eel
 
             if (false == IsChase)
             {
-                if (FightHandlerBase.Mode.NORMAL == FightMgr.Instance.RtsFrameSyncFightHandler.mode)
+                if (RunMode.Play == FightMgr.Instance.RtsFrameSyncFightHandler.mode)
                 {
                     // In normal mode time advances at real speed; playback scales both clocks by
                     // the chosen speed, so at 4x one 0.025s render step is due every 0.00625s of
@@ -189,7 +189,7 @@ namespace Eel
                     clientTimeLine += Time.deltaTime;
                     mLogicTempTime += Time.deltaTime; //增加渲染时间
                 }
-                else if (FightHandlerBase.Mode.PLAYBACK == FightMgr.Instance.RtsFrameSyncFightHandler.mode)
+                else if (RunMode.Playback == FightMgr.Instance.RtsFrameSyncFightHandler.mode)
                 {
                     clientTimeLine += Time.deltaTime * PlaybackSpeedValue;
                     mLogicTempTime += Time.deltaTime * PlaybackSpeedValue;
@@ -234,7 +234,7 @@ namespace Eel
                         return;
 
                     int times = 1;
-                    if (FightHandlerBase.Mode.NORMAL == FightMgr.Instance.RtsFrameSyncFightHandler.mode) //回放模式下不需要快速播放
+                    if (RunMode.Play == FightMgr.Instance.RtsFrameSyncFightHandler.mode) //回放模式下不需要快速播放
                     {
                         // The expression reduces to cache count minus 4: with 10 cached frames, 6
                         // GameTurn calls run this step to drain the backlog; at 4 or fewer, one

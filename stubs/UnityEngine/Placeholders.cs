@@ -119,7 +119,9 @@ namespace UnityStandIn
             Engine.LoadingAsset = true;
             try
             {
-                GameObject go = Build(spec, name, null);
+                var values = new List<(Component, JsonObject)>();
+                GameObject go = Build(spec, name, null, values);
+                foreach (var (comp, fields) in values) Apply(comp, fields, go);
                 FillBlanks(go);
                 return go;
             }
@@ -129,7 +131,7 @@ namespace UnityStandIn
             }
         }
 
-        private static GameObject Build(JsonNode spec, string name, Transform parent)
+        private static GameObject Build(JsonNode spec, string name, Transform parent, List<(Component, JsonObject)> values)
         {
             var go = new GameObject((string)spec?["name"] ?? name);
             if (parent != null) go.transform.SetParent(parent, false);
@@ -157,9 +159,9 @@ namespace UnityStandIn
                     Component comp = go.GetComponent(type) ?? go.AddComponent(type);
                     if (!isName && comp != null)
                     {
-                        var values = c.AsObject().DeepClone().AsObject();
-                        values.Remove("type");
-                        JsonUtility.FromJsonOverwrite(values.ToJsonString(), comp);
+                        var fields = c.AsObject().DeepClone().AsObject();
+                        fields.Remove("type");
+                        values.Add((comp, fields));
                     }
                 }
             }
@@ -168,22 +170,88 @@ namespace UnityStandIn
             var children = spec["children"]?.AsArray();
             if (children != null)
             {
-                foreach (var child in children) Build(child, "GameObject", go.transform);
+                foreach (var child in children) Build(child, "GameObject", go.transform, values);
             }
             return go;
         }
 
+        /// <summary>Sets a component's serialized fields: a string for an Object-typed field is a
+        /// reference, "@path" to an object under the prefab's root and "Assets/..." to an asset;
+        /// other values are read as JsonUtility reads them.</summary>
+        private static void Apply(Component comp, JsonObject fields, GameObject root)
+        {
+            var plain = new JsonObject();
+            foreach (var pair in fields)
+            {
+                FieldInfo f = Engine.SerializedFields(comp.GetType(), true).FirstOrDefault(x => x.Name == pair.Key);
+                bool isRef = f != null && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)
+                    && pair.Value != null && pair.Value.GetValueKind() == System.Text.Json.JsonValueKind.String;
+                if (!isRef)
+                {
+                    plain[pair.Key] = pair.Value?.DeepClone();
+                    continue;
+                }
+                string reference = (string)pair.Value;
+                if (reference.StartsWith("@"))
+                {
+                    Transform t = reference.Length == 1 ? root.transform : root.transform.Find(reference.Substring(1));
+                    if (t == null) throw new ArgumentException("Placeholder reference not found: " + reference);
+                    f.SetValue(comp, f.FieldType == typeof(GameObject) ? (object)t.gameObject : (t.GetComponent(f.FieldType) ?? t.gameObject.AddComponent(f.FieldType)));
+                }
+                else
+                {
+                    f.SetValue(comp, Load(reference, f.FieldType));
+                }
+            }
+            JsonUtility.FromJsonOverwrite(plain.ToJsonString(), comp);
+        }
+
         /// <summary>Fills the still-null serialized Component and GameObject fields of the game's
-        /// scripts under root: a field typed as its own component's type points at that component;
-        /// a child named like the field gives its component; an abstract type takes a matching
-        /// component already in the hierarchy; otherwise a blank child named like the field is made
-        /// with that component.</summary>
+        /// scripts under root. A field typed as its own component's type points at that
+        /// component. Otherwise the field's name, less a trailing "_" and its type's name, is
+        /// matched against the paths under the component written in lower case with "_" for "/"
+        /// (so "playerinfo_list_id_inputfield_inputfield" finds "PlayerInfo/List/ID/InputField",
+        /// and "image" the component's own object); an abstract type takes a matching component
+        /// already in the hierarchy; otherwise a blank child with that name is made, carrying the
+        /// component.</summary>
         public static void FillBlanks(GameObject root)
         {
             foreach (var c in root.GetComponentsInChildren<Component>(true))
             {
                 Fill(c, root, 0, new List<Type>());
             }
+        }
+
+        private static string Key(FieldInfo f)
+        {
+            string key = f.Name.ToLowerInvariant();
+            string suffix = f.FieldType.Name.ToLowerInvariant();
+            if (key == suffix) return "";
+            if (key.EndsWith("_" + suffix)) key = key.Substring(0, key.Length - suffix.Length - 1);
+            return key;
+        }
+
+        /// <summary>The deepest object under from whose lower-case path (with "_" for "/") is
+        /// the key or a prefix of it, and what is left of the key below it.</summary>
+        private static Transform FindByKey(Transform from, string key, out string rest)
+        {
+            rest = key;
+            foreach (Transform child in from)
+            {
+                string name = child.name.ToLowerInvariant().Replace(' ', '_');
+                if (key == name)
+                {
+                    rest = "";
+                    return child;
+                }
+                if (key.StartsWith(name + "_"))
+                {
+                    Transform found = FindByKey(child, key.Substring(name.Length + 1), out string below);
+                    rest = below;
+                    return found;
+                }
+            }
+            return from;
         }
 
         private static void Fill(Component c, GameObject root, int depth, List<Type> chain)
@@ -202,10 +270,24 @@ namespace UnityStandIn
                     f.SetValue(c, c);
                     continue;
                 }
-                Transform named = c.transform.Find(f.Name);
+                string key = Key(f);
+                string rest = "";
+                Transform under = key.Length == 0 ? c.transform : FindByKey(c.transform, key, out rest);
+                Transform named = rest.Length == 0 ? under : c.transform.Find(f.Name);
                 if (named != null)
                 {
-                    f.SetValue(c, isGo ? (object)named.gameObject : named.GetComponent(ft) ?? (ft.IsAbstract ? null : named.gameObject.AddComponent(ft)));
+                    if (isGo)
+                    {
+                        f.SetValue(c, named.gameObject);
+                        continue;
+                    }
+                    Component found = named.GetComponent(ft);
+                    if (found == null && !ft.IsAbstract)
+                    {
+                        found = named.gameObject.AddComponent(ft);
+                        if (found != null && !(found is Transform)) Fill(found, root, depth + 1, new List<Type>(chain));
+                    }
+                    f.SetValue(c, found);
                     continue;
                 }
                 if (!isGo && (ft.IsAbstract || chain.Contains(ft)))
@@ -214,8 +296,8 @@ namespace UnityStandIn
                     if (existing != null) f.SetValue(c, existing);
                     continue;
                 }
-                var child = new GameObject(f.Name);
-                child.transform.SetParent(c.transform, false);
+                var child = new GameObject(rest.Length > 0 ? rest : f.Name);
+                child.transform.SetParent(under ?? c.transform, false);
                 if (isGo)
                 {
                     f.SetValue(c, child);

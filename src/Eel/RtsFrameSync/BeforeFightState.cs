@@ -1,8 +1,5 @@
 using UnityEngine.SceneManagement;
-using Eel.NGUI.Sink;
 using Eel.NGUI;
-using UnityFx.Outline;
-using Eel.UserModule;
 
 namespace Eel.RtsFrameSync
 {

@@ -172,7 +172,7 @@ namespace Eel.RtsFrameSync
                 createPos = new Vector2Int(15, num3);
             }
             // The callback sets the spawn flags, so a special spawn always gets a bucket.
-            SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler.SummonActorAtOnce<FightZombie>(ref3.model, base.userId, new object[] { createId, createPos, base.TeamA }, delegate (FightZombie actor) {
+            SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler.SummonActorAtOnce<FightZombie>(ref3.model, base.UserId, new object[] { createId, createPos, base.TeamA }, delegate (FightZombie actor) {
                 actor.Correct = correct;
                 if (special)
                 {

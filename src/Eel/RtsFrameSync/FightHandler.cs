@@ -41,7 +41,7 @@ namespace Eel.RtsFrameSync
 
         protected override IEnumerator LoadUI()
         {
-            if (mode == Mode.FIGHT)
+            if (mode == RunMode.Play)
             {
                 SingletonWindow<RtsFrameSyncFightWindow>.Instance.Open();
                 yield return new WaitUntil(() =>
@@ -49,7 +49,7 @@ namespace Eel.RtsFrameSync
                     return SingletonWindow<RtsFrameSyncFightWindow>.Instance.Wnd != null;
                 });
             }
-            else if (mode == Mode.PLAYBACK)
+            else if (mode == RunMode.Playback)
             {
                 SingletonWindow<RtsFrameSyncPlaybackWindow>.Instance.Open();
                 yield return new WaitUntil(() =>
@@ -61,7 +61,7 @@ namespace Eel.RtsFrameSync
 
         protected override IEnumerator OnLoadDone()
         {
-            if (mode == Mode.FIGHT)
+            if (mode == RunMode.Play)
             {
                 bool done = false;
                 ((fightModule) as RtsFrameSyncFightModule).SendPlayerHasFinishLoading(() =>
@@ -74,7 +74,7 @@ namespace Eel.RtsFrameSync
                 yield return new WaitUntil(() => { return done; });
             }
 
-            else if (mode == Mode.PLAYBACK)
+            else if (mode == RunMode.Playback)
             {
                 // Replay length is estimated from the number of recorded rounds: each round counts
                 // as two 0.025 s ticks. For example 1200 rounds give 60 s.
@@ -122,7 +122,7 @@ namespace Eel.RtsFrameSync
 
         void OnServerTimeLineChange(float time)
         {
-            if (mode == Mode.FIGHT)
+            if (mode == RunMode.Play)
             {
                 // The countdown is rounded up so the display never shows 0 while time is left.
                 SingletonWindow<PVSZFightWindow>.Instance.RefleshCountDown(Mathf.CeilToInt(time));
@@ -132,7 +132,7 @@ namespace Eel.RtsFrameSync
         protected override void OnReceiveGameResult(com.lormenia.game.protobuf.data.pbFightOverAck pbData)
         {
             base.OnReceiveGameResult(pbData);
-            if(mode == Mode.FIGHT)
+            if(mode == RunMode.Play)
                 SingletonWindow<PVSZFightWindow>.Instance.Close();
             SingletonWindow<ResultWindow>.Instance.Open(this, pbData);
         }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using XLua;
+using Eel.AssetBundles;
 
 namespace Eel.RtsFrameSync
 {
@@ -171,7 +172,7 @@ namespace Eel.RtsFrameSync
         public bool CreateProjectile(bool correct, bool common)
         {
             animationPlayer.Play(EAnimType.Attack, false);
-            var targetActor = FindNearestEnemy();
+            var targetActor = FindNearestEnemy(float.MaxValue);
             if (targetActor == null)
             {
                 return false;
@@ -189,7 +190,7 @@ namespace Eel.RtsFrameSync
                     {
                         if (Hp > 0)
                         {
-                            targetActor = FindNearestEnemy();
+                            targetActor = FindNearestEnemy(float.MaxValue);
                             if (targetActor == null)
                             {
                                 return;
@@ -214,7 +215,7 @@ namespace Eel.RtsFrameSync
                     {
                         if (Hp > 0)
                         {
-                            targetActor = FindNearestEnemy();
+                            targetActor = FindNearestEnemy(float.MaxValue);
                             if (targetActor == null)
                             {
                                 return;

@@ -4,8 +4,6 @@ using DG.Tweening;
 using Eel.UGUI;
 using XLua;
 using com.lormenia.game.protobuf.data;
-using Google.Protobuf;
-using Google.Protobuf.Collections;
 using ConfigTable;
 
 namespace Eel.RtsFrameSync

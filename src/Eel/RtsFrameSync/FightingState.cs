@@ -21,11 +21,11 @@ namespace Eel.RtsFrameSync
 
             // Only NORMAL and PLAYBACK set eventRegister. In any other mode it stays null, and the
             // base OnEnter uses it.
-            if (fsm.Owner.fightHandler.mode == FightHandlerBase.Mode.NORMAL)
+            if (fsm.Owner.fightHandler.mode == RunMode.Play)
             {
                 eventRegister = new FightingFightMediator(this, SingletonWindow<RtsFrameSyncFightWindow>.Instance);
             }
-            else if (fsm.Owner.fightHandler.mode == FightHandlerBase.Mode.PLAYBACK)
+            else if (fsm.Owner.fightHandler.mode == RunMode.Playback)
             {
                 eventRegister = new FightingPlaybackMediator(this, SingletonWindow<RtsFrameSyncPlaybackWindow>.Instance);
             }

@@ -1,4 +1,3 @@
-using Eel.ECS;
 using UnityEngine;
 
 namespace Eel.RtsFrameSync

@@ -1,6 +1,5 @@
-using Eel.ECS;
 using UnityEngine;
-using static FightPlant;
+using static Eel.RtsFrameSync.FightPlant;
 
 namespace Eel.RtsFrameSync
 {

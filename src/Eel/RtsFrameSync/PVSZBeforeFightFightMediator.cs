@@ -132,7 +132,7 @@ namespace Eel.RtsFrameSync
                 {
                     // Manually controlled players buy Tong equipment first. Everyone else picks
                     // plants and gets the drop area.
-                    if (fp.Ctrl == PVSZFightPlayer.Control.Man)
+                    if (fp.Ctrl == PVSZFightPlayer.Control.Factory)
                     {
                         _window.view.selectplants_image.gameObject.SetActive(false);
                         _window.view.buyequip_image.gameObject.SetActive(true);

@@ -25,7 +25,7 @@ namespace Eel.RtsFrameSync
 		{
 			base.OnInit (fsm);
 			// The window mediator is only wired in NEW mode.
-			if (fsm.Owner.fightHandler.mode == PVSZFightHandler.FightMode.NEW)
+			if (fsm.Owner.fightHandler.mode == RunMode.Play)
 				eventRegister = new PVSZBeforeFightFightMediator (this, SingletonWindow<PVSZFightWindow>.Instance);
 		}
 

@@ -475,7 +475,7 @@ namespace Eel.RtsFrameSync
                         // player, it records that actor as MyActorId.
                         actor.CreatePlayerInfo();
 
-                        if (actor.UserId == Framework.Instance.GetService<BaseConfigHelper>().playerId)
+                        if (actor.UserId == Framework.Instance.GetService().playerId)
                         {
                             MyActorId = actor.ActorId;
                         }
@@ -519,7 +519,7 @@ namespace Eel.RtsFrameSync
                     }, (actor) => {
                         actor.CreatePlayerInfo();
 
-                        if (actor.UserId == Framework.Instance.GetService<BaseConfigHelper>().playerId)
+                        if (actor.UserId == Framework.Instance.GetService().playerId)
                         {
                             MyActorId = actor.ActorId;
                         }
@@ -763,7 +763,7 @@ namespace Eel.RtsFrameSync
 
                             // The lesson id sent with the result comes from the local player's
                             // info, so the local player must be in the player list.
-                            PVSZFightPlayer player = GetPlayer(Framework.Instance.GetService<BaseConfigHelper>().playerId) as PVSZFightPlayer;
+                            PVSZFightPlayer player = GetPlayer(Framework.Instance.GetService().playerId) as PVSZFightPlayer;
                             int winner = 0;
                             // The team with more zombies wins first. On a tie in zombies, the
                             // higher total score wins. 1 means A, 2 means B, 3 means a draw. For

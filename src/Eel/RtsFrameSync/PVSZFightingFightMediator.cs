@@ -1,4 +1,3 @@
-using GlobalPools;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -366,7 +365,7 @@ namespace Eel.RtsFrameSync
 
 		private void OnBeanChange(PVSZFightPlayer player)
 		{
-			if (Framework.Instance.GetService().playerId == player.userId)
+			if (Framework.Instance.GetService().playerId == player.UserId)
 			{
 				_window.RefleshBean(player.Bean);
 			}
@@ -389,7 +388,7 @@ namespace Eel.RtsFrameSync
 		/// </summary>
 		private void OnQuestionChange(PVSZFightPlayer player)
 		{
-			if (Framework.Instance.GetService().playerId == player.userId)
+			if (Framework.Instance.GetService().playerId == player.UserId)
 			{
 				_window.ShowQuestion(true);
 
@@ -410,7 +409,7 @@ namespace Eel.RtsFrameSync
 					}
 					_window.RefleshQuestion(player.topic.WordInfo.score > 100, player.topic.WordInfo.word, answers);
 				}
-				else if (questionType == PVSZFightHandler.QuestionType.ZH)
+				else if (questionType == PVSZFightHandler.QuestionType.CH)
 				{
 
 					List<string> answers = new List<string>();

@@ -19,7 +19,7 @@ namespace Eel.RtsFrameSync
 		protected internal override void OnInit(IFsm<PVSZStateFight> fsm)
 		{
 			base.OnInit(fsm);
-			if (fsm.Owner.fightHandler.mode == FightHandlerBase.MODE.ONLINE)
+			if (fsm.Owner.fightHandler.mode == RunMode.Play)
 			{
 				eventRegister = new PVSZFightingFightMediator(this, SingletonWindow<Eel.UGUI.PVSZFightWindow>.Instance);
 			}

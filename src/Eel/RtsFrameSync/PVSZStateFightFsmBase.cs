@@ -1,4 +1,3 @@
-using GlobalPools;
 using System;
 using UnityEngine;
 using Debug = Debuger;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Eel.ECS;
-using Eel.ECS.Component;
 
 namespace Eel.RtsFrameSync
 {

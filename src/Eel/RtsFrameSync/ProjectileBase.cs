@@ -1,4 +1,3 @@
-using Eel.ECS;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using Eel.Define;
 using Eel.RtsFrameSync;
 namespace Eel.UGUI
 {
