@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using com.lormenia.game.protobuf.data;
 using Eel.AssetBundles;
+using Eel.RtsFrameSync;
 using UnityEngine;
 
 namespace Eel
