@@ -47,7 +47,7 @@ namespace UnityStandIn
             if (type != null && typeof(ScriptableObject).IsAssignableFrom(type))
             {
                 var so = ScriptableObject.CreateInstance(type);
-                JsonUtility.FromJsonOverwrite(File.ReadAllText(file), so);
+                Apply(so, JsonNode.Parse(File.ReadAllText(file)).AsObject(), null);
                 (so as ISerializationCallbackReceiver)?.OnAfterDeserialize();
                 return so;
             }
@@ -175,10 +175,10 @@ namespace UnityStandIn
             return go;
         }
 
-        /// <summary>Sets a component's serialized fields: a string for an Object-typed field is a
-        /// reference, "@path" to an object under the prefab's root and "Assets/..." to an asset;
-        /// other values are read as JsonUtility reads them.</summary>
-        private static void Apply(Component comp, JsonObject fields, GameObject root)
+        /// <summary>Sets a component's (or a ScriptableObject's) serialized fields: a string for an
+        /// Object-typed field is a reference, "@path" to an object under the prefab's root and
+        /// "Assets/..." to an asset; other values are read as JsonUtility reads them.</summary>
+        private static void Apply(UnityEngine.Object comp, JsonObject fields, GameObject root)
         {
             var plain = new JsonObject();
             foreach (var pair in fields)
