@@ -1,4 +1,5 @@
 using UnityEngine;
+using LoadingWindow = Eel.UGUI.LoadingWindow;
 
 namespace Eel.RtsFrameSync
 {
