@@ -16,5 +16,8 @@ namespace Eel.NGUI {
 
         protected override void OnUpdate() {
         }
+
+        protected override void OnDestroy() {
+        }
     }
 }
