@@ -4,6 +4,8 @@ using UnityEngine;
 using DG.Tweening;
 using Eel.NGUI;
 using Eel.UGUI;
+using LoadingWindow = Eel.UGUI.LoadingWindow;
+using ResultWindow = Eel.UGUI.ResultWindow;
 
 namespace Eel.RtsFrameSync
 {

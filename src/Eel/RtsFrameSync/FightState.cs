@@ -1,4 +1,4 @@
-using Eel.NGUI;
+using Eel.UGUI;
 using System.Collections.Generic;
 
 namespace Eel.RtsFrameSync
