@@ -23,15 +23,14 @@ namespace Game.Tests
             SingletonWindow<MessageBox>.Instance.Open(3007, args => got = args, new List<object> { "quit" }, () => cancelled = true);
 
             string screen = TextScreen.Show();
-            Assert.Contains("DialogLayer/MessageBox(Clone)/lab_title_text: \"退出游戏\"", screen);
-            Assert.Contains("lab_text_text: \"确定要退出游戏吗？\"", screen);
+            Assert.Contains("DialogLayer/MessageBox(Clone)/lab_title: \"退出游戏\"", screen);
+            Assert.Contains("MessageBox(Clone)/lab_text: \"确定要退出游戏吗？\"", screen);
             // The row's two labels ask a question: sure and cancel show, the lone sure2 does not.
-            Assert.Contains("btn_sure_text_text: \"确定\"", screen);
-            Assert.Contains("btn_cancel_button: [button]", screen);
-            Assert.Contains("btn_cancel_text_text: \"取消\"", screen);
-            Assert.DoesNotContain("MessageBox(Clone)/btn_sure2_button", screen);
+            Assert.Contains("MessageBox(Clone)/btn_sure/text: \"确定\"", screen);
+            Assert.Contains("MessageBox(Clone)/btn_cancel/text: \"取消\"", screen);
+            Assert.DoesNotContain("MessageBox(Clone)/btn_sure2", screen);
 
-            TextScreen.Execute("click btn_sure_button");
+            TextScreen.Execute("click MessageBox(Clone)/btn_sure");
             Assert.Equal(new List<object> { "quit" }, got);
             Assert.False(cancelled);
             Assert.False(SingletonWindow<MessageBox>.Instance.IsOpened);
