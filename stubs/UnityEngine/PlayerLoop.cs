@@ -72,9 +72,11 @@ namespace UnityStandIn
             }
         }
 
-        /// <summary>Destroys the scene and forgets scheduled work and quit handlers.</summary>
+        /// <summary>Ends the player as Unity does when it stops (OnApplicationQuit, quitting),
+        /// destroys the scene and forgets scheduled work and quit handlers.</summary>
         public static void Reset()
         {
+            Application.End();
             Engine.Reset();
             Application.ResetEvents();
         }

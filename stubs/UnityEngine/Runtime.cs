@@ -184,6 +184,19 @@ namespace UnityEngine
             QuitRequested = true;
         }
 
+        internal static void End()
+        {
+            Engine.BroadcastAll("OnApplicationQuit", null);
+            try
+            {
+                quitting?.Invoke();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
+        }
+
         internal static void ResetEvents()
         {
             wantsToQuit = null;
