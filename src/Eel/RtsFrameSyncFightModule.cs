@@ -258,6 +258,16 @@ namespace Eel
             return pbFightRoundDict.Count > 0 && !IsNextFrameTurn() ? m_nextFrame : 0;
         }
 
+        /// <summary>
+        /// Sends a command of this player; it comes back, with everyone's, in the next round.
+        /// </summary>
+        public void PlayerLogicFrameSend(NetAction action)
+        {
+            pbFightCmd cmd = new pbFightCmd();
+            action.SaveTo(cmd);
+            Send(CmdCode.RTSFRAMESYNC_PLAYERLOGICFRAME, cmd);
+        }
+
         // ------------------- Heartbeat, pause, game end -------------------
         public void PlayerHeartbeatSend()
         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using com.lormenia.game.protobuf.data;
 using UnityEngine;
+using Eel.FrameExtension;
 
 namespace Eel.NGUI
 {

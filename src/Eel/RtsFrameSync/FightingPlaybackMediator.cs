@@ -1,5 +1,5 @@
 using UnityEngine;
-using LoadingWindow = Eel.UGUI.LoadingWindow;
+using Eel.UGUI;
 
 namespace Eel.RtsFrameSync
 {
