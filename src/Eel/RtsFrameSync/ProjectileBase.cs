@@ -74,7 +74,7 @@ namespace Eel.RtsFrameSync
 
             if (proso.isAOE == false)  //是否是AOE，不是AOE打一个然后自毁
             {
-                SingleTarget(targetPos, projectile);
+                SingleTarget(targetPos, projectile, target);
             }
             else
             {
@@ -104,7 +104,7 @@ namespace Eel.RtsFrameSync
         }
 
         //单目标
-        private void SingleTarget(Vector3 targetPos, FightProjectileBase projectile)
+        private void SingleTarget(Vector3 targetPos, FightProjectileBase projectile, GameObject target)
         {
             // Damage comes from the UnitLevelRefMgr attack of ThrowObjectID, not from proso.
             if (target != null)
@@ -176,8 +176,8 @@ namespace Eel.RtsFrameSync
                         }
                     }
                 }
-                // Damage still goes through SingleTarget.
-                SingleTarget(targetPos, projectile);
+                // Damage still goes through SingleTarget, once for each enemy in the cell.
+                SingleTarget(targetPos, projectile, target.gameObject);
             }
         }
         //十字AOE
@@ -221,7 +221,7 @@ namespace Eel.RtsFrameSync
                         }
                     }
                 }
-                SingleTarget(targetPos, projectile);
+                SingleTarget(targetPos, projectile, target.gameObject);
             }
         }
     }
