@@ -92,13 +92,12 @@ public class AnimationPlayer : MonoBehaviour
             }
             else
             {
-                // Non-looping clips hold on the last frame.
+                // Non-looping clips hold on the last frame and report their end on running past it.
                 if (frame_index < anims[anim_index].frames.Length)
                     frame_index %= anims[anim_index].frames.Length;
                 else
-                    frame_index = anims[anim_index].frames.Length - 1;
-                if (frame_index == 0)
                 {
+                    frame_index = anims[anim_index].frames.Length - 1;
                     onPlayEnd?.Invoke(animType);
                     onPlayEnd = null;
                 }

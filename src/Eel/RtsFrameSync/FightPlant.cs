@@ -171,6 +171,9 @@ namespace Eel.RtsFrameSync
         /// </summary>
         public bool CreateProjectile(bool correct, bool common)
         {
+            // A one-shot clip forgets its end handler once it has reported, so each shot sets it
+            // again unless ReleaseAngry has just set its own.
+            animationPlayer.onPlayEnd ??= OnAnimationPlayerEnd;
             animationPlayer.Play(EAnimType.Attack, false);
             var targetActor = FindNearestEnemy(float.MaxValue);
             if (targetActor == null)
