@@ -161,13 +161,11 @@ namespace Eel.RtsFrameSync
                 {
                     atkbAnim = 13;
                     wbAnim = 10;
-                    animationBucket.animType++;
                 }
                 else if (bucketPrecent > 25)
                 {
                     atkbAnim = 14;
                     wbAnim = 11;
-                    animationBucket.animType++;
                 }
             }
             else
