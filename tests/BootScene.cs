@@ -41,7 +41,8 @@ namespace Game.Tests
         }
 
         /// <summary>Points the client's setting (StreamingAssets/config.json) at a game server on
-        /// this port, in a copy of the project that shares Assets/Res; Dispose goes back.</summary>
+        /// this port, in a copy of the project that shares Assets/Res and ProjectSettings; Dispose
+        /// goes back.</summary>
         public static IDisposable GameServerAt(int port)
         {
             string project = PlayerLoop.ProjectPath;
@@ -49,12 +50,14 @@ namespace Game.Tests
             string res = Path.Combine(temp, "Assets", "Res");
             Directory.CreateDirectory(Path.Combine(temp, "Assets", "StreamingAssets"));
             Directory.CreateSymbolicLink(res, Path.Combine(project, "Assets", "Res"));
+            Directory.CreateSymbolicLink(Path.Combine(temp, "ProjectSettings"), Path.Combine(project, "ProjectSettings"));
             File.WriteAllText(Path.Combine(temp, "Assets", "StreamingAssets", "config.json"), "{\"ip\": \"127.0.0.1\", \"t\": " + port + "}");
             PlayerLoop.ProjectPath = temp;
             return new Restore(() =>
             {
                 PlayerLoop.ProjectPath = project;
                 Directory.Delete(res);
+                Directory.Delete(Path.Combine(temp, "ProjectSettings"));
                 Directory.Delete(temp, true);
             });
         }

@@ -1,4 +1,6 @@
+extern alias server;
 using System.Globalization;
+using com.lormenia.game.protobuf.data;
 using System.Linq;
 using Eel;
 using Eel.RtsFrameSync;
@@ -79,6 +81,27 @@ namespace Game.Tests
             Assert.Equal(300, plant.Hp);
             plant.Hurt(20);
             Assert.Equal(280, plant.Hp);
+        }
+
+        [Fact]
+        public void WhenPreparationEndsStudentsWithoutAUnitGetTheDefaultPlantAndAIPlantsFillTheRest()
+        {
+            StartFight((2, Camp.A, 0), (3, Camp.B, 0), (4, Camp.A, 0));
+            Round(From(4, new CreateAction(1002, 1, 0)));
+            EndPreparation();
+
+            FightPlant[] plants = Handler.actors.Values.OfType<FightPlant>().ToArray();
+            Assert.Equal(20, plants.Length);
+            Assert.Equal(20, plants.Select(p => p.PosInt).Distinct().Count());
+            Assert.All(plants, p => Assert.False(p.Pause));
+            Assert.Equal(100201, plants.Single(p => p.UserId == 4).UnitLevelId);
+            FightPlant a = plants.Single(p => p.UserId == 2), b = plants.Single(p => p.UserId == 3);
+            Assert.Equal(100101, a.UnitLevelId);
+            Assert.True(a.TeamA && (a.PosInt.x == 1 || a.PosInt.x == 2));
+            Assert.Equal(100101, b.UnitLevelId);
+            Assert.True(!b.TeamA && (b.PosInt.x == 14 || b.PosInt.x == 15));
+            Assert.DoesNotContain(plants, p => p.UserId == Teacher);
+            Assert.Equal(17, plants.Count(p => p.IsAI && p.UnitLevelId == 100101));
         }
     }
 
@@ -372,6 +395,49 @@ namespace Game.Tests
             Assert.Equal(0, near.Hp);
             Assert.Equal(0, behind.Hp);
             Assert.Equal(150, otherLane.Hp);
+        }
+    }
+
+    /// <summary>Job 13: the winner the fight reports, and the result the server's answer shows.</summary>
+    public class GameEndTests : FightScene
+    {
+        private readonly server::GameServer.Server m_server = new server::GameServer.Server();
+
+        [Theory]
+        [InlineData(1, 0, 90, 120, 1, "Win")]
+        [InlineData(0, 2, 120, 90, 2, "Lost")]
+        [InlineData(3, 3, 120, 90, 1, "Win")]
+        [InlineData(3, 3, 90, 120, 2, "Lost")]
+        [InlineData(0, 0, 100, 100, 3, "Draw")]
+        public void MoreCrossedZombiesWinAndOnATieTheHigherTeamScoreDoes(int zombiesA, int zombiesB, int scoreA, int scoreB, int winner, string shown)
+        {
+            using (BootScene.GameServerAt(m_server.Start(0)))
+            {
+                StartFight((2, Camp.A, 0), (3, Camp.B, 0), (4, Camp.B, 0));
+                Player(2).Score = scoreA;
+                Player(3).Score = scoreB - 10;
+                Player(4).Score = 10;
+                Handler.TeamAZombie = zombiesA;
+                Handler.TeamBZombie = zombiesB;
+                pbFightOverAck result = null;
+                Module.gameEnd += ack => result = ack;
+
+                Handler.IsEnd = true;
+                Handler.CheckIfIntoGameOver();
+                Assert.True(PlayerLoop.RunUntil(() => result != null, 10f));
+                Assert.Equal(winner, result.winner);
+                // The local player (the teacher) is in camp A.
+                PlayerLoop.Step();
+                Assert.True(SingletonWindow<ResultWindow>.Instance.IsOpened);
+                Assert.Contains("ResultWindow(Clone)/" + shown + ":", TextScreen.Show());
+                Assert.False(SingletonWindow<PVSZFightWindow>.Instance.IsOpened);
+            }
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            m_server.Stop();
         }
     }
 }
