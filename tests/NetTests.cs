@@ -2,22 +2,28 @@ extern alias server;
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using Path = System.IO.Path;
 using com.lormenia.game.protobuf.cmd;
 using com.lormenia.game.protobuf.data;
 using Eel;
 using ProtoBuf;
+using UnityStandIn;
 using Xunit;
-using Codes = server::GameServer.Codes;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 4, 5, 7, 13, 15, 16, 17: the protocol, the transports and the game server.</summary>
+    /// <summary>Jobs 4, 5, 7, 13, 15, 16, 17: the protocol, Service and its modules, the
+    /// transports, against the game server stand-in or a bare peer.</summary>
     public class NetTests : SceneTest
     {
         private readonly server::GameServer.Server m_server = new server::GameServer.Server();
         private readonly int m_port;
+        private readonly string m_projectPath = PlayerLoop.ProjectPath;
+        private readonly string m_tempProject = Path.Combine(Path.GetTempPath(), "nettests-" + Guid.NewGuid().ToString("N"));
 
         public NetTests()
         {
@@ -26,16 +32,43 @@ namespace Game.Tests
 
         public override void Dispose()
         {
+            if (Framework.Instance != null)
+            {
+                Framework.Instance.Dispose();
+            }
             m_server.Stop();
+            PlayerLoop.ProjectPath = m_projectPath;
+            if (Directory.Exists(m_tempProject))
+            {
+                Directory.Delete(m_tempProject, true);
+            }
             base.Dispose();
         }
+
+        /// <summary>A Service whose setting points at the port, as the game makes it.</summary>
+        private Service StartService(int port, int playerId)
+        {
+            Directory.CreateDirectory(Path.Combine(m_tempProject, "Assets", "StreamingAssets"));
+            File.WriteAllText(Path.Combine(m_tempProject, "Assets", "StreamingAssets", "config.json"), "{\"ip\":\"127.0.0.1\",\"t\":" + port + "}");
+            PlayerLoop.ProjectPath = m_tempProject;
+            new Framework().Initialize();
+            Framework.Instance.GetService().playerId = playerId;
+            return Framework.Instance.GetService();
+        }
+
+        private static void Pump(Func<bool> done, float seconds = 5f)
+        {
+            Assert.True(PlayerLoop.RunUntil(done, seconds, () => Framework.Instance.Update()));
+        }
+
+        private static RtsFrameSyncFightModule Fight => CacheData.Instance.rtsFrameSyncFightModule;
 
         [Fact]
         public void PackageBaseFramesACmdDataBehindALowFirstLength()
         {
             pbFightRound round = new pbFightRound();
             round.frame = 7;
-            CmdData cmd = RawClient.Cmd(Codes.ALLPLAYERLOGICFRAMES, round);
+            CmdData cmd = RawPeer.Cmd(CmdCode.RTSFRAMESYNC_ALLPLAYERLOGICFRAMES, round);
             PackageBase package = new PackageBase();
             byte[] bytes = package.Serialize(cmd);
 
@@ -45,71 +78,252 @@ namespace Game.Tests
             Assert.Equal(bytes.Length, body + prefix);
             Assert.Equal(body, BitConverter.ToInt32(bytes, 0));
             CmdData back = package.Deserialize(bytes, 0, bytes.Length);
-            Assert.Equal(Codes.ALLPLAYERLOGICFRAMES, back.cmd);
-            Assert.Equal(7, RawClient.Read<pbFightRound>(back).frame);
+            Assert.Equal(CmdCode.RTSFRAMESYNC_ALLPLAYERLOGICFRAMES, back.cmd);
+            Assert.Equal(7, RawPeer.Read<pbFightRound>(back).frame);
         }
 
         [Fact]
-        public void ServerTakesARoomFromMatchToLoadingAndRelaysRounds()
+        public void ServiceSendsThroughCmdCodeAndDispatchesTheAnswerToItsHandler()
         {
-            using (RawClient a = new RawClient(m_port, 1), b = new RawClient(m_port, 2))
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            StartService(((IPEndPoint)listener.LocalEndpoint).Port, 7);
+            pbId32 sent = new pbId32();
+            sent.id = 42;
+            CacheData.Instance.templateModule.TemplateMessage2Send(sent);
+
+            using (RawPeer peer = RawPeer.Accept(listener, () => Framework.Instance.Update()))
             {
-                a.Send(Codes.ENTERFIGHTROOMMATCH, Ready("r", 2, "A"));
-                Assert.Equal(2, a.Expect<pbId32>(Codes.ENTERFIGHTROOMMATCH).id);
-                Assert.Single(a.Expect<pbRoomInfoChange>(Codes.FIGHTROOMDATAINIT).update_list);
+                Assert.Equal(7, peer.Expect<pbLoginRequest>(CmdCode.LOGINMESSAGE).player_id);
+                Assert.Equal(42, peer.Expect<pbId32>(CmdCode.TEMPLATEMESSAGE2).id);
+                pbId32 total = new pbId32();
+                total.id = 3;
+                peer.Send(CmdCode.RTSFRAMESYNC_ENTERFIGHTROOMMATCH, total);
+                pbId32 got = null;
+                Fight.enterFightRoomMatchEvent += data => got = data;
+                Pump(() => got != null);
+                Assert.Equal(3, got.id);
+                Assert.Equal(3, Fight.totalPlayerCount);
+            }
+            listener.Stop();
+        }
 
-                b.Send(Codes.ENTERFIGHTROOMMATCH, Ready("r", 2, "B"));
-                Assert.Equal(2, b.Expect<pbRoomInfoChange>(Codes.FIGHTROOMDATAINIT).update_list.Count);
-                Assert.Equal(2, a.Expect<pbRoomInfoChange>(Codes.FIGHTROOMDATACHANGE).update_list[0].player_id);
-                pbFightInfo info = b.Expect<pbKcpFightInfo>(Codes.ENTERFIGHTROOMLOADING).fight_info;
-                Assert.Equal(new[] { "A", "B" }, info.players.ConvertAll(p => System.Text.Encoding.UTF8.GetString(p.user_data)));
-                a.Expect<pbKcpFightInfo>(Codes.ENTERFIGHTROOMLOADING);
+        [Fact]
+        public void MatchRoomFillsAndTheRoomLoadsTheFight()
+        {
+            EnterRoomWithPeer(out RawPeer other);
+            using (other)
+            {
+                Assert.Equal(2, Fight.totalPlayerCount);
+                Assert.Equal(2, Fight.pbRoomInfos.Count);
+                Assert.True(Fight.isLoading);
+                Assert.Equal(new[] { 2, 1 }, Fight.fightInfoBaseList.ConvertAll(i => i.userId));
+                Assert.Equal("B", ((BookGameFightInfo)Fight.fightInfoBaseList[0]).TeamName);
 
-                a.Send(Codes.PLAYERHASFINISHLOADING, null);
-                b.Send(Codes.PLAYERHASFINISHLOADING, null);
-                a.Expect<pbId32>(Codes.ALLPLAYERSHASFINISHLOADING);
-                a.Send(Codes.STARTSERVERTIMELINE, null);
-                pbFightCmd cmd = new pbFightCmd();
-                cmd.user_id = 1;
-                cmd.cmd_id = 5;
-                a.Send(Codes.PLAYERLOGICFRAME, cmd);
-                pbFightRound first = a.Expect<pbFightRound>(Codes.ALLPLAYERLOGICFRAMES);
-                Assert.Equal(1, first.frame);
-                Assert.Equal(1, first.cmds[0].frame);
-                Assert.Equal(2, a.Expect<pbFightRound>(Codes.ALLPLAYERLOGICFRAMES).frame);
-
-                pbId32 from = new pbId32();
-                from.id = 1;
-                b.Send(Codes.GETALLFIGHTROUNDLIST, from);
-                Assert.Equal(5, b.Expect<pbFightRoundList>(Codes.GETALLFIGHTROUNDLIST).rounds[0].cmds[0].cmd_id);
+                bool allLoaded = false;
+                Fight.SendPlayerHasFinishLoading(() => allLoaded = true);
+                PlayerLoop.RunFor(0.2f, () => Framework.Instance.Update());
+                Assert.False(allLoaded);
+                other.Send(CmdCode.RTSFRAMESYNC_PLAYERHASFINISHLOADING, null);
+                Pump(() => allLoaded);
+                Assert.False(Fight.isLoading);
             }
         }
 
-        private static pbFightReady Ready(string room, int count, string unit)
+        [Fact]
+        public void RoundsReachTheFrameQueueInFrameOrder()
         {
+            EnterRoomWithPeer(out RawPeer other);
+            using (other)
+            {
+                Fight.SendPlayerHasFinishLoading(null);
+                other.Send(CmdCode.RTSFRAMESYNC_PLAYERHASFINISHLOADING, null);
+                pbFightCmd cmd = new pbFightCmd();
+                cmd.user_id = 2;
+                cmd.cmd_id = (int)NetActionType.PVSZ_BEAN;
+                other.Send(CmdCode.RTSFRAMESYNC_PLAYERLOGICFRAME, cmd);
+                Pump(() => Fight.ContainNextSeverlFrame(5));
+
+                pbFightRound round = null;
+                for (int frame = 1; frame <= 5; frame++)
+                {
+                    Assert.True(Fight.LockFrameTurn(ref round));
+                    Assert.Equal(frame, round.frame);
+                    Assert.All(round.cmds, c => Assert.Equal(frame, c.frame));
+                    if (frame == 1)
+                    {
+                        Assert.Equal((int)NetActionType.PVSZ_BEAN, round.cmds[0].cmd_id);
+                    }
+                }
+                Assert.Equal(0, Fight.GetLostFrame());
+            }
+        }
+
+        [Fact]
+        public void ALostConnectionComesBackAndAsksForTheRoundsItMissed()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            StartService(((IPEndPoint)listener.LocalEndpoint).Port, 5);
+            Fight.PlayerHeartbeatSend();
+            using (RawPeer peer = RawPeer.Accept(listener, () => Framework.Instance.Update()))
+            {
+                peer.Expect<pbLoginRequest>(CmdCode.LOGINMESSAGE);
+                peer.Send(CmdCode.RTSFRAMESYNC_ALLPLAYERLOGICFRAMES, Round(1));
+                Pump(() => Fight.IsNextFrameTurn());
+            }
+            using (RawPeer peer = RawPeer.Accept(listener, () => Framework.Instance.Update()))
+            {
+                Assert.Equal(5, peer.Expect<pbLoginRequest>(CmdCode.LOGINMESSAGE).player_id);
+                peer.Send(CmdCode.RTSFRAMESYNC_ALLPLAYERLOGICFRAMES, Round(3));
+                // It asks for every round it has not run yet.
+                Assert.Equal(1, peer.Expect<pbId32>(CmdCode.RTSFRAMESYNC_GETALLFIGHTROUNDLIST).id);
+                pbFightRoundList missed = new pbFightRoundList();
+                missed.rounds.Add(Round(2));
+                peer.Send(CmdCode.RTSFRAMESYNC_GETALLFIGHTROUNDLIST, missed);
+                Pump(() => Fight.ContainNextSeverlFrame(3));
+            }
+            listener.Stop();
+        }
+
+        private static pbFightRound Round(int frame)
+        {
+            pbFightRound round = new pbFightRound();
+            round.frame = frame;
+            return round;
+        }
+
+        [Fact]
+        public void FailedReconnectRaisesReconnectFailed()
+        {
+            EnterRoomWithPeer(out RawPeer other);
+            other.Dispose();
+            bool failed = false;
+            Framework.Instance.GetService().reconnectFailed += () => failed = true;
+            m_server.Stop();
+            Pump(() => failed, 10f);
+        }
+
+        [Fact]
+        public void NetTcpExchangesCmdDataAndReportsTheDisconnect()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            StartService(1, 1);
+            bool connected = false, disconnected = false, beat = false;
+            NetTcp.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, new PackageBase(), () => connected = true, () => disconnected = true);
+            using (RawPeer peer = RawPeer.Accept(listener, () => Framework.Instance.Update()))
+            {
+                Pump(() => connected);
+                NetTcp.Send(RawPeer.Cmd(CmdCode.RTSFRAMESYNC_PAUSE, null));
+                peer.Expect<pbId32>(CmdCode.RTSFRAMESYNC_PAUSE);
+                Fight.heartBeat += () => beat = true;
+                peer.Send(CmdCode.RTSFRAMESYNC_PLAYERHEARTBEAT, null);
+                Pump(() => beat);
+            }
+            Pump(() => disconnected);
+            listener.Stop();
+        }
+
+        [Fact]
+        public void NetUdpExchangesCmdData()
+        {
+            StartService(1, 1);
+            using (UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                int peerPort = ((IPEndPoint)peer.Client.LocalEndPoint).Port;
+                int clientPort = FreeUdpPort();
+                NetUdp.Init("127.0.0.1", peerPort, clientPort, new PackageBase());
+                PackageBase package = new PackageBase();
+                NetUdp.Send(RawPeer.Cmd(CmdCode.RTSFRAMESYNC_PAUSE, null));
+                IPEndPoint from = null;
+                peer.Client.ReceiveTimeout = 5000;
+                byte[] datagram = peer.Receive(ref from);
+                Assert.Equal(CmdCode.RTSFRAMESYNC_PAUSE, package.Deserialize(datagram, 0, datagram.Length).cmd);
+
+                bool beat = false;
+                Fight.heartBeat += () => beat = true;
+                byte[] answer = package.Serialize(RawPeer.Cmd(CmdCode.RTSFRAMESYNC_PLAYERHEARTBEAT, null));
+                peer.Send(answer, answer.Length, new IPEndPoint(IPAddress.Loopback, clientPort));
+                Pump(() => beat);
+                NetUdp.Close();
+            }
+        }
+
+        private static int FreeUdpPort()
+        {
+            using (UdpClient probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+            }
+        }
+
+        /// <summary>Player 2 (a bare peer) waits in room "r" for two; the game's player 1 joins it
+        /// through the fight module and the room goes to loading.</summary>
+        private void EnterRoomWithPeer(out RawPeer other)
+        {
+            other = RawPeer.Login(m_port, 2);
+            other.Send(CmdCode.RTSFRAMESYNC_ENTERFIGHTROOMMATCH, Ready("r", 2, 2, "B"));
+            other.Expect<pbRoomInfoChange>(CmdCode.RTSFRAMESYNC_FIGHTROOMDATAINIT);
+
+            StartService(m_port, 1);
+            int roomChanges = 0;
+            pbFightInfo loading = null;
+            Fight.fightRoomDataChangeEvent += infos => roomChanges++;
+            Fight.enterFightRoomLoadingEvent += info => loading = info;
+            pbFightReady mine = Ready("r", 2, 1, "A");
+            Fight.EnterFightRoomMatchSend(mine.room_id, mine.user_count, mine.unit);
+            Pump(() => loading != null);
+            Assert.Equal(1, roomChanges);
+            other.Expect<pbKcpFightInfo>(CmdCode.RTSFRAMESYNC_ENTERFIGHTROOMLOADING);
+        }
+
+        private static pbFightReady Ready(string room, int count, int userId, string team)
+        {
+            BookGameFightInfo info = new BookGameFightInfo();
+            info.userId = userId;
+            info.TeamName = team;
             pbFightReady ready = new pbFightReady();
             ready.room_id = room;
             ready.user_count = count;
-            ready.unit = System.Text.Encoding.UTF8.GetBytes(unit);
+            ready.unit = info.Save();
             return ready;
         }
     }
 
-    /// <summary>A bare protocol peer over TCP: it logs in as a player and collects what comes in.</summary>
-    public sealed class RawClient : IDisposable
+    /// <summary>A bare protocol peer over TCP that collects what comes in: a client of the
+    /// server stand-in, or the server side of a client under test.</summary>
+    public sealed class RawPeer : IDisposable
     {
         private readonly TcpClient m_client;
         private readonly PackageBase m_package = new PackageBase();
         private readonly BlockingCollection<CmdData> m_received = new BlockingCollection<CmdData>();
+        private readonly Action m_wait;
 
-        public RawClient(int port, int playerId)
+        private RawPeer(TcpClient client, Action wait)
         {
-            m_client = new TcpClient("127.0.0.1", port);
+            m_client = client;
+            m_wait = wait;
             new Thread(Read) { IsBackground = true }.Start();
+        }
+
+        /// <summary>Logs in to the server as the player.</summary>
+        public static RawPeer Login(int port, int playerId)
+        {
+            RawPeer peer = new RawPeer(new TcpClient("127.0.0.1", port), null);
             pbLoginRequest login = new pbLoginRequest();
             login.player_id = playerId;
-            Send(Codes.LOGINMESSAGE, login);
-            Expect<pbLoginRespond>(Codes.LOGINMESSAGE);
+            peer.Send(CmdCode.LOGINMESSAGE, login);
+            peer.Expect<pbLoginRespond>(CmdCode.LOGINMESSAGE);
+            return peer;
+        }
+
+        /// <summary>Accepts a client, running frames (wait) meanwhile.</summary>
+        public static RawPeer Accept(TcpListener listener, Action wait)
+        {
+            var accept = listener.AcceptTcpClientAsync();
+            Assert.True(PlayerLoop.RunUntil(() => accept.IsCompleted, 5f, wait));
+            return new RawPeer(accept.Result, wait);
         }
 
         public static CmdData Cmd(int code, object payload)
@@ -139,10 +353,19 @@ namespace Game.Tests
         /// <summary>The next message of the code, skipping others; fails after 5 s.</summary>
         public T Expect<T>(int code)
         {
-            CmdData cmd;
+            CmdData cmd = null;
             do
             {
-                Assert.True(m_received.TryTake(out cmd, 5000), "no message " + code);
+                bool got = false;
+                if (m_wait == null)
+                {
+                    got = m_received.TryTake(out cmd, 5000);
+                }
+                else
+                {
+                    PlayerLoop.RunUntil(() => got = m_received.TryTake(out cmd), 5f, m_wait);
+                }
+                Assert.True(got, "no message " + code);
             }
             while (cmd.cmd != code);
             return Read<T>(cmd);
