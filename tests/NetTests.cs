@@ -250,6 +250,70 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void KcpV3ExchangesCmdData()
+        {
+            StartService(1, 1);
+            using (UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                PackageBase package = new PackageBase();
+                Eel.Kcp_V3.NetKcp kcp = new Eel.Kcp_V3.NetKcp("127.0.0.1", ((IPEndPoint)peer.Client.LocalEndPoint).Port, 1, package);
+                for (int i = 1; i <= 20; i++)
+                {
+                    pbId32 id = new pbId32();
+                    id.id = i;
+                    kcp.Send(RawPeer.Cmd(CmdCode.TEMPLATEMESSAGE2, id));
+                }
+                IPEndPoint from = null;
+                peer.Client.ReceiveTimeout = 5000;
+                int sum = 0;
+                for (int i = 1; i <= 20; i++)
+                {
+                    byte[] datagram = peer.Receive(ref from);
+                    sum += RawPeer.Read<pbId32>(package.Deserialize(datagram, 0, datagram.Length)).id;
+                }
+                Assert.Equal(210, sum);
+
+                bool beat = false;
+                Fight.heartBeat += () => beat = true;
+                byte[] answer = package.Serialize(RawPeer.Cmd(CmdCode.RTSFRAMESYNC_PLAYERHEARTBEAT, null));
+                peer.Send(answer, answer.Length, from);
+                Pump(() => beat);
+                kcp.Close();
+            }
+        }
+
+        [Fact]
+        public void KcpV2ExchangesCmdDataAndReportsTheDisconnect()
+        {
+            StartService(1, 1);
+            bool disconnected = false, beat = false;
+            PackageBase package = new PackageBase();
+            UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            Eel.V2.NetKcp.Init("127.0.0.1", ((IPEndPoint)peer.Client.LocalEndPoint).Port, 1, package, () => disconnected = true);
+            Eel.V2.NetKcp.Send(RawPeer.Cmd(CmdCode.RTSFRAMESYNC_PAUSE, null));
+            Eel.V2.NetKcp.Update();
+            IPEndPoint from = null;
+            peer.Client.ReceiveTimeout = 5000;
+            byte[] datagram = peer.Receive(ref from);
+            Assert.Equal(CmdCode.RTSFRAMESYNC_PAUSE, package.Deserialize(datagram, 0, datagram.Length).cmd);
+
+            Fight.heartBeat += () => beat = true;
+            byte[] answer = package.Serialize(RawPeer.Cmd(CmdCode.RTSFRAMESYNC_PLAYERHEARTBEAT, null));
+            peer.Send(answer, answer.Length, from);
+            Pump(() => { Eel.V2.NetKcp.Update(); return beat; });
+
+            // Sending to a port nobody listens on any more fails the session.
+            peer.Dispose();
+            Pump(() =>
+            {
+                Eel.V2.NetKcp.Send(RawPeer.Cmd(CmdCode.RTSFRAMESYNC_PAUSE, null));
+                Eel.V2.NetKcp.Update();
+                return disconnected;
+            });
+            Eel.V2.NetKcp.Close();
+        }
+
         private static int FreeUdpPort()
         {
             using (UdpClient probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))

@@ -65,11 +65,11 @@ namespace Eel.Kcp_V3
 
             handle.Out += (buffer) =>
             {
-                // The buffer is copied to an array on a worker thread and then sent as one
-                // datagram.
+                // The buffer is copied here, as it goes back to the pool when Out returns, and
+                // then sent as one datagram on a worker thread.
+                var buf1 = buffer.ToArray();
                 Task.Run(() =>
                 {
-                    var buf1 = buffer.ToArray();
                     mUdpClient.Send(buf1, buf1.Length);
                 });
             };
