@@ -160,6 +160,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HeartbeatPauseAndGameEndAreAnswered()
+        {
+            EnterRoomWithPeer(out RawPeer other);
+            using (other)
+            {
+                bool beat = false, paused = false;
+                pbFightOverAck result = null;
+                Fight.heartBeat += () => beat = true;
+                Fight.gamePause += () => paused = true;
+                Fight.gameEnd += ack => result = ack;
+                Fight.PlayerHeartbeatSend();
+                Pump(() => beat);
+                Fight.PauseSend();
+                Pump(() => paused);
+                other.Expect<pbId32>(CmdCode.RTSFRAMESYNC_PAUSE);
+
+                PlayerResult player = new PlayerResult();
+                player.sid = 1;
+                Fight.GameEndSend("lesson", 1, "A", 2, "B", 2, new System.Collections.Generic.List<PlayerResult> { player }, new System.Collections.Generic.List<AnswerResult>(), 3);
+                Pump(() => result != null);
+                Assert.Equal(2, result.winner);
+            }
+        }
+
+        [Fact]
         public void ALostConnectionComesBackAndAsksForTheRoundsItMissed()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
