@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using com.lormenia.game.protobuf.data;
 using UnityEngine;
+using Eel.FrameExtension;
 
 namespace Eel.NGUI
 {

@@ -1,5 +1,6 @@
 using com.lormenia.game.protobuf.data;
 using UnityEngine;
+using Eel.FrameExtension;
 
 namespace Eel.NGUI
 {

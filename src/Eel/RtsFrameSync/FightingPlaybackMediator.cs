@@ -1,4 +1,5 @@
 using UnityEngine;
+using Eel.UGUI;
 
 namespace Eel.RtsFrameSync
 {
