@@ -6,7 +6,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using Path = System.IO.Path;
 using com.lormenia.game.protobuf.cmd;
 using com.lormenia.game.protobuf.data;
 using Eel;
@@ -22,8 +21,7 @@ namespace Game.Tests
     {
         private readonly server::GameServer.Server m_server = new server::GameServer.Server();
         private readonly int m_port;
-        private readonly string m_projectPath = PlayerLoop.ProjectPath;
-        private readonly string m_tempProject = Path.Combine(Path.GetTempPath(), "nettests-" + Guid.NewGuid().ToString("N"));
+        private IDisposable m_setting;
 
         public NetTests()
         {
@@ -37,10 +35,9 @@ namespace Game.Tests
                 Framework.Instance.Dispose();
             }
             m_server.Stop();
-            PlayerLoop.ProjectPath = m_projectPath;
-            if (Directory.Exists(m_tempProject))
+            if (m_setting != null)
             {
-                Directory.Delete(m_tempProject, true);
+                m_setting.Dispose();
             }
             base.Dispose();
         }
@@ -48,9 +45,7 @@ namespace Game.Tests
         /// <summary>A Service whose setting points at the port, as the game makes it.</summary>
         private Service StartService(int port, int playerId)
         {
-            Directory.CreateDirectory(Path.Combine(m_tempProject, "Assets", "StreamingAssets"));
-            File.WriteAllText(Path.Combine(m_tempProject, "Assets", "StreamingAssets", "config.json"), "{\"ip\":\"127.0.0.1\",\"t\":" + port + "}");
-            PlayerLoop.ProjectPath = m_tempProject;
+            m_setting = BootScene.GameServerAt(port);
             new Framework().Initialize();
             Framework.Instance.GetService().playerId = playerId;
             return Framework.Instance.GetService();
@@ -227,6 +222,32 @@ namespace Game.Tests
             Framework.Instance.GetService().reconnectFailed += () => failed = true;
             m_server.Stop();
             Pump(() => failed, 10f);
+        }
+
+        [Fact]
+        public void ServerNoticesOpenTheirWindows()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            m_setting = BootScene.GameServerAt(((IPEndPoint)listener.LocalEndpoint).Port);
+            BootScene.Build();
+            WindowManager.Instance.Register(new WindowData("MessageBox", WindowDef.NGuiAnchorType.AnchorCenter, false, false));
+            WindowManager.Instance.Register(new WindowData("TinyTip", WindowDef.NGuiAnchorType.AnchorCenter, false, false));
+            CacheData.Instance.rtsFrameSyncFightModule.PlayerHeartbeatSend();
+            using (RawPeer peer = RawPeer.Accept(listener, () => Framework.Instance.Update()))
+            {
+                pbIdStringR box = new pbIdStringR();
+                box.ids.AddRange(new[] { "维护通知", "服务器十分钟后维护。" });
+                peer.Send(CmdCode.SERVERMESSAGEBOX, box);
+                pbIdString tip = new pbIdString();
+                tip.id = "欢迎";
+                peer.Send(CmdCode.SERVERTINYTIP, tip);
+                Pump(() => TextScreen.Show().Contains("欢迎"));
+                string screen = TextScreen.Show();
+                Assert.Contains("MessageBox(Clone)/lab_title: \"维护通知\"", screen);
+                Assert.Contains("MessageBox(Clone)/lab_text: \"服务器十分钟后维护。\"", screen);
+            }
+            listener.Stop();
         }
 
         [Fact]

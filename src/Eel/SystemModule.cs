@@ -1,4 +1,5 @@
 using com.lormenia.game.protobuf.data;
+using Eel.UGUI;
 
 namespace Eel
 {
@@ -27,12 +28,12 @@ namespace Eel
         /// </summary>
         public void ServerMessageBoxHandle(pbIdStringR data)
         {
-            Logger.Debug("Server message box: {0}", string.Join(" ", data.ids));
+            SingletonWindow<MessageBox>.Instance.Open(data.ids[0], data.ids[1], MessageBox.Mode.Ok, "确定", "确定");
         }
 
         public void ServerTinyTipHandle(pbIdString data)
         {
-            Logger.Debug("Server tip: {0}", data.id);
+            SingletonWindow<TinyTip>.Instance.Open(data.id);
         }
 
         /// <summary>
@@ -42,6 +43,7 @@ namespace Eel
         public void ReLoginElseWhereHandle()
         {
             Framework.Instance.GetService().Close();
+            SingletonWindow<MessageBox>.Instance.Open("下线通知", "您的账号在其他地方登录。", MessageBox.Mode.Ok, "确定", "确定");
         }
 
         public override void Clear()
