@@ -4,7 +4,6 @@ using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using com.lormenia.game.protobuf.cmd;
 using com.lormenia.game.protobuf.data;
