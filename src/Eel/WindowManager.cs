@@ -76,8 +76,10 @@ namespace Eel
         public void UnregisterAndDestroy(WindowData wnd)
         {
             string fullName = string.Format("Eel.{0}.{1}", "UGUI", wnd.className);
+            // Found before Destroy, which clears the name it is found by.
+            Window w = Find(fullName);
             Destroy(fullName);
-            Unregister(fullName);
+            m_wnds.Remove(w);
         }
 
         public Window Find(string name)

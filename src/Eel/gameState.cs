@@ -90,6 +90,8 @@ namespace Eel
 
         protected virtual void AddWindowList()
         {
+            // States are cached, so each Enter lists the row's windows anew.
+            window_list_.Clear();
             List<string> uis = ConfigTable.GameStateRefMgr.Get(Name()).uis;
             for (var i = 0; i < uis.Count; ++i)
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using com.lormenia.game.protobuf.data;
+using Eel.FrameExtension;
 using UnityEngine;
 
 namespace Eel.NGUI

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using com.lormenia.game.protobuf.data;
+using Eel.FrameExtension;
 using UnityEngine;
 
 namespace Eel.NGUI

@@ -1,4 +1,5 @@
 using com.lormenia.game.protobuf.data;
+using Eel.FrameExtension;
 using UnityEngine;
 
 namespace Eel.NGUI

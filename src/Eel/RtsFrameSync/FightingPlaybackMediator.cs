@@ -39,7 +39,7 @@ namespace Eel.RtsFrameSync
             // state change.
             _state.Fsm.Owner.fightHandler.Clear();
             _state.Fsm.Owner.fightHandler.SetLockStepEnable(false);
-            SingletonMonoBehaviour<LoadingWindow>.Instance.Open();
+            SingletonMonoBehaviour<Eel.UGUI.LoadingWindow>.Instance.Open();
             SingletonSpawningMonoBehaviour<GameStateMgr>.Instance.ChangeState(GameStateDef.Main);
         }
 
