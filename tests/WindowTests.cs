@@ -1,10 +1,12 @@
 extern alias server;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using com.lormenia.game.protobuf.data;
 using Eel;
 using Eel.LocalData;
 using Eel.UGUI;
+using Path = System.IO.Path;
 using UnityStandIn;
 using Xunit;
 
@@ -14,26 +16,39 @@ namespace Game.Tests
     public class WindowTests : SceneTest
     {
         private readonly server::GameServer.Server m_server = new server::GameServer.Server();
-        private readonly IDisposable m_setting;
+        private readonly string m_project = PlayerLoop.ProjectPath;
+        private readonly string m_temp = Directory.CreateTempSubdirectory().FullName;
 
+        /// <summary>The client's setting (StreamingAssets/config.json) points at the game server,
+        /// in a copy of the project that shares Assets/Res; then the game starts in Login.</summary>
         public WindowTests()
         {
-            m_setting = BootScene.GameServerAt(m_server.Start(0));
-            BootScene.Build();
+            Directory.CreateDirectory(Path.Combine(m_temp, "Assets", "StreamingAssets"));
+            Directory.CreateSymbolicLink(Path.Combine(m_temp, "Assets", "Res"), Path.Combine(m_project, "Assets", "Res"));
+            File.WriteAllText(Path.Combine(m_temp, "Assets", "StreamingAssets", "config.json"), "{\"ip\": \"127.0.0.1\", \"t\": " + m_server.Start(0) + "}");
+            PlayerLoop.ProjectPath = m_temp;
+            PlayerLoop.BuildScene(Host.BootScene.Build);
+            Assert.True(RunUntil(() => SingletonWindow<PreMatchWindow>.Instance != null && SingletonWindow<PreMatchWindow>.Instance.IsOpened));
         }
 
         public override void Dispose()
         {
-            Framework.Instance.Dispose();
-            m_server.Stop();
-            m_setting.Dispose();
             base.Dispose();
+            m_server.Stop();
+            PlayerLoop.ProjectPath = m_project;
+            Directory.Delete(Path.Combine(m_temp, "Assets", "Res"));
+            Directory.Delete(m_temp, true);
+        }
+
+        private static bool RunUntil(Func<bool> done)
+        {
+            return PlayerLoop.RunUntil(done, 10f);
         }
 
         private static void EnterLogin()
         {
             GameStateMgr.Instance.ChangeState(GameStateDef.Login);
-            Assert.True(BootScene.RunUntil(() => SingletonWindow<PreMatchWindow>.Instance.IsOpened));
+            Assert.True(RunUntil(() => SingletonWindow<PreMatchWindow>.Instance != null && SingletonWindow<PreMatchWindow>.Instance.IsOpened));
         }
 
         /// <summary>Types a row of the form; the placeholder's widgets sit at the paths the view's
@@ -67,8 +82,6 @@ namespace Game.Tests
         [Fact]
         public void LoginRegistersItsWindowsAndOpensThePreMatchFormInItsLayer()
         {
-            EnterLogin();
-
             foreach (string name in new[] { "PreMatchWindow", "MatchWindow", "MessageBox", "TinyTip" })
             {
                 Assert.NotNull(WindowManager.Instance.Find("Eel.UGUI." + name));
@@ -86,9 +99,8 @@ namespace Game.Tests
             UnityEngine.Application.logMessageReceived += record;
             try
             {
-                EnterLogin();
                 GameStateMgr.Instance.ChangeState(GameStateDef.Main);
-                Assert.True(BootScene.RunUntil(() => SingletonWindow<MatchWindow>.Instance.IsOpened));
+                Assert.True(RunUntil(() => SingletonWindow<MatchWindow>.Instance.IsOpened));
                 EnterLogin();
             }
             finally
@@ -106,7 +118,6 @@ namespace Game.Tests
         [Fact]
         public void PreMatchTellsABadNumberThenSendsTheFormAndShowsTheRoom()
         {
-            EnterLogin();
             FillForm("two");
             TextScreen.Execute("click matchbutton");
             Assert.Contains("TipsLayer/TinyTip(Clone)/Tip/lab_text: \"Chapter请填写数字\"", TextScreen.Show());
@@ -115,7 +126,7 @@ namespace Game.Tests
             Type("list/chapter", "2");
             TextScreen.Execute("set ist/toggle on");
             TextScreen.Execute("click matchbutton");
-            Assert.True(BootScene.RunUntil(() => SingletonWindow<MatchWindow>.Instance.IsOpened && TextScreen.Show().Contains("MatchWindow(Clone)/number: \"1/50\"")));
+            Assert.True(RunUntil(() => SingletonWindow<MatchWindow>.Instance.IsOpened && TextScreen.Show().Contains("MatchWindow(Clone)/number: \"1/50\"")));
 
             // The server's room holds the form as this player's fight info.
             BookGameFightInfo sent = new BookGameFightInfo();
@@ -132,19 +143,18 @@ namespace Game.Tests
         [Fact]
         public void MatchRoomQuitsOnTheServersWordAndItsStartEntersTheFightState()
         {
-            EnterLogin();
             FillForm("2");
             TextScreen.Execute("click matchbutton");
-            Assert.True(BootScene.RunUntil(() => SingletonWindow<MatchWindow>.Instance.IsOpened));
+            Assert.True(RunUntil(() => SingletonWindow<MatchWindow>.Instance.IsOpened));
 
             TextScreen.Execute("click MatchWindow(Clone)/btn_quit");
             Assert.True(SingletonWindow<MatchWindow>.Instance.IsOpened);
-            Assert.True(BootScene.RunUntil(() => !SingletonWindow<MatchWindow>.Instance.IsOpened));
+            Assert.True(RunUntil(() => !SingletonWindow<MatchWindow>.Instance.IsOpened));
 
             TextScreen.Execute("click matchbutton");
-            Assert.True(BootScene.RunUntil(() => SingletonWindow<MatchWindow>.Instance.IsOpened));
+            Assert.True(RunUntil(() => SingletonWindow<MatchWindow>.Instance.IsOpened));
             TextScreen.Execute("click MatchWindow(Clone)/btn_start");
-            Assert.True(BootScene.RunUntil(() => GameStateMgr.Instance.CurrentStateName == GameStateDef.RtsFrameSyncFight));
+            Assert.True(RunUntil(() => GameStateMgr.Instance.CurrentStateName == GameStateDef.RtsFrameSyncFight));
             Assert.True(SingletonMonoBehaviour<LoadingWindow>.Instance.gameObject.activeSelf);
             Assert.Null(WindowManager.Instance.Find("Eel.UGUI.PreMatchWindow"));
         }
@@ -152,21 +162,20 @@ namespace Game.Tests
         [Fact]
         public void MessageBoxShowsATipsRowAndItsOkRunsTheHandlerThenCloses()
         {
-            WindowManager.Instance.Register(new WindowData("MessageBox", WindowDef.NGuiAnchorType.AnchorCenter, false, false));
             List<object> got = null;
             bool cancelled = false;
-            SingletonWindow<MessageBox>.Instance.Open(3007, args => got = args, new List<object> { "quit" }, () => cancelled = true);
+            SingletonWindow<MessageBox>.Instance.Open(3001, args => got = args, new List<object> { "swap" }, () => cancelled = true);
 
             string screen = TextScreen.Show();
-            Assert.Contains("DialogLayer/MessageBox(Clone)/lab_title: \"退出游戏\"", screen);
-            Assert.Contains("MessageBox(Clone)/lab_text: \"确定要退出游戏吗？\"", screen);
+            Assert.Contains("DialogLayer/MessageBox(Clone)/lab_title: \"交换位置\"", screen);
+            Assert.Contains("MessageBox(Clone)/lab_text: \"确定要和这棵植物交换位置吗？\"", screen);
             // The row's two labels ask a question: sure and cancel show, the lone sure2 does not.
             Assert.Contains("MessageBox(Clone)/btn_sure/text: \"确定\"", screen);
             Assert.Contains("MessageBox(Clone)/btn_cancel/text: \"取消\"", screen);
             Assert.DoesNotContain("MessageBox(Clone)/btn_sure2", screen);
 
             TextScreen.Execute("click MessageBox(Clone)/btn_sure");
-            Assert.Equal(new List<object> { "quit" }, got);
+            Assert.Equal(new List<object> { "swap" }, got);
             Assert.False(cancelled);
             Assert.False(SingletonWindow<MessageBox>.Instance.IsOpened);
         }
@@ -192,7 +201,7 @@ namespace Game.Tests
 
             TextScreen.Execute("click ResultWindow(Clone)/btn_return");
             Assert.Equal(GameStateDef.Main, GameStateMgr.Instance.CurrentStateName);
-            Assert.True(BootScene.RunUntil(() => SingletonWindow<MatchWindow>.Instance.IsOpened));
+            Assert.True(RunUntil(() => SingletonWindow<MatchWindow>.Instance.IsOpened));
             Assert.False(SingletonMonoBehaviour<LoadingWindow>.Instance.gameObject.activeSelf);
             Assert.Contains("UIBaseLayer/MatchWindow(Clone)/number: \"0/0\"", TextScreen.Show());
         }

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using com.lormenia.game.protobuf.data;
-using Eel.FrameExtension;
 using UnityEngine;
+using Eel.FrameExtension;
 
 namespace Eel.NGUI
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using com.lormenia.game.protobuf.data;
-using Eel.FrameExtension;
 using UnityEngine;
+using Eel.FrameExtension;
 
 namespace Eel.NGUI
 {

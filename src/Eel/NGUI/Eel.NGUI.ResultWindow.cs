@@ -1,6 +1,6 @@
 using com.lormenia.game.protobuf.data;
-using Eel.FrameExtension;
 using UnityEngine;
+using Eel.FrameExtension;
 
 namespace Eel.NGUI
 {

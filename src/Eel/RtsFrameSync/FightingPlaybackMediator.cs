@@ -1,4 +1,5 @@
 using UnityEngine;
+using Eel.UGUI;
 
 namespace Eel.RtsFrameSync
 {
@@ -39,7 +40,7 @@ namespace Eel.RtsFrameSync
             // state change.
             _state.Fsm.Owner.fightHandler.Clear();
             _state.Fsm.Owner.fightHandler.SetLockStepEnable(false);
-            SingletonMonoBehaviour<Eel.UGUI.LoadingWindow>.Instance.Open();
+            SingletonMonoBehaviour<LoadingWindow>.Instance.Open();
             SingletonSpawningMonoBehaviour<GameStateMgr>.Instance.ChangeState(GameStateDef.Main);
         }
 
