@@ -44,7 +44,7 @@ namespace Game.Tests
         /// <summary>A Service whose setting points at the port, as the game makes it.</summary>
         private Service StartService(int port, int playerId)
         {
-            m_setting = BootScene.GameServerAt(port);
+            m_setting = Setting.GameServerAt(port);
             new Framework().Initialize();
             Framework.Instance.GetService().playerId = playerId;
             return Framework.Instance.GetService();
@@ -228,8 +228,8 @@ namespace Game.Tests
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            m_setting = BootScene.GameServerAt(((IPEndPoint)listener.LocalEndpoint).Port);
-            BootScene.Build();
+            m_setting = Setting.GameServerAt(((IPEndPoint)listener.LocalEndpoint).Port);
+            PlayerLoop.BuildScene(Host.BootScene.Build);
             WindowManager.Instance.Register(new WindowData("MessageBox", WindowDef.NGuiAnchorType.AnchorCenter, false, false));
             WindowManager.Instance.Register(new WindowData("TinyTip", WindowDef.NGuiAnchorType.AnchorCenter, false, false));
             CacheData.Instance.rtsFrameSyncFightModule.PlayerHeartbeatSend();

@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using UnityStandIn;
+using Path = System.IO.Path;
+
+namespace Game.Tests
+{
+    /// <summary>Points the client's setting (StreamingAssets/config.json) at a game server on a
+    /// port, in a copy of the project that shares Assets/Res; Dispose goes back.</summary>
+    public sealed class Setting : IDisposable
+    {
+        private readonly string m_project = PlayerLoop.ProjectPath;
+        private readonly string m_temp = Directory.CreateTempSubdirectory().FullName;
+
+        public static Setting GameServerAt(int port)
+        {
+            return new Setting(port);
+        }
+
+        private Setting(int port)
+        {
+            Directory.CreateDirectory(Path.Combine(m_temp, "Assets", "StreamingAssets"));
+            Directory.CreateSymbolicLink(Path.Combine(m_temp, "Assets", "Res"), Path.Combine(m_project, "Assets", "Res"));
+            File.WriteAllText(Path.Combine(m_temp, "Assets", "StreamingAssets", "config.json"), "{\"ip\": \"127.0.0.1\", \"t\": " + port + "}");
+            PlayerLoop.ProjectPath = m_temp;
+        }
+
+        public void Dispose()
+        {
+            PlayerLoop.ProjectPath = m_project;
+            Directory.Delete(Path.Combine(m_temp, "Assets", "Res"));
+            Directory.Delete(m_temp, true);
+        }
+    }
+}
