@@ -11,6 +11,7 @@ using Eel;
 using ProtoBuf;
 using UnityStandIn;
 using Xunit;
+using Path = System.IO.Path;
 
 namespace Game.Tests
 {
@@ -20,7 +21,8 @@ namespace Game.Tests
     {
         private readonly server::GameServer.Server m_server = new server::GameServer.Server();
         private readonly int m_port;
-        private IDisposable m_setting;
+        private readonly string m_project = PlayerLoop.ProjectPath;
+        private string m_temp;
 
         public NetTests()
         {
@@ -34,17 +36,30 @@ namespace Game.Tests
                 Framework.Instance.Dispose();
             }
             m_server.Stop();
-            if (m_setting != null)
-            {
-                m_setting.Dispose();
-            }
             base.Dispose();
+            if (m_temp != null)
+            {
+                PlayerLoop.ProjectPath = m_project;
+                Directory.Delete(Path.Combine(m_temp, "Assets", "Res"));
+                Directory.Delete(m_temp, true);
+            }
+        }
+
+        /// <summary>The client's setting (StreamingAssets/config.json) points at the port, in a
+        /// copy of the project that shares Assets/Res.</summary>
+        private void PointSettingAt(int port)
+        {
+            m_temp = Directory.CreateTempSubdirectory().FullName;
+            Directory.CreateDirectory(Path.Combine(m_temp, "Assets", "StreamingAssets"));
+            Directory.CreateSymbolicLink(Path.Combine(m_temp, "Assets", "Res"), Path.Combine(m_project, "Assets", "Res"));
+            File.WriteAllText(Path.Combine(m_temp, "Assets", "StreamingAssets", "config.json"), "{\"ip\": \"127.0.0.1\", \"t\": " + port + "}");
+            PlayerLoop.ProjectPath = m_temp;
         }
 
         /// <summary>A Service whose setting points at the port, as the game makes it.</summary>
         private Service StartService(int port, int playerId)
         {
-            m_setting = BootScene.GameServerAt(port);
+            PointSettingAt(port);
             new Framework().Initialize();
             Framework.Instance.GetService().playerId = playerId;
             return Framework.Instance.GetService();
@@ -228,12 +243,11 @@ namespace Game.Tests
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            m_setting = BootScene.GameServerAt(((IPEndPoint)listener.LocalEndpoint).Port);
-            BootScene.Build();
-            WindowManager.Instance.Register(new WindowData("MessageBox", WindowDef.NGuiAnchorType.AnchorCenter, false, false));
-            WindowManager.Instance.Register(new WindowData("TinyTip", WindowDef.NGuiAnchorType.AnchorCenter, false, false));
+            PointSettingAt(((IPEndPoint)listener.LocalEndpoint).Port);
+            // The game starts in Login, which has the message box and the tip.
+            PlayerLoop.BuildScene(Host.BootScene.Build);
             CacheData.Instance.rtsFrameSyncFightModule.PlayerHeartbeatSend();
-            using (RawPeer peer = RawPeer.Accept(listener, () => Framework.Instance.Update()))
+            using (RawPeer peer = RawPeer.Accept(listener, null))
             {
                 pbIdStringR box = new pbIdStringR();
                 box.ids.AddRange(new[] { "维护通知", "服务器十分钟后维护。" });
@@ -241,7 +255,7 @@ namespace Game.Tests
                 pbIdString tip = new pbIdString();
                 tip.id = "欢迎";
                 peer.Send(CmdCode.SERVERTINYTIP, tip);
-                Pump(() => TextScreen.Show().Contains("欢迎"));
+                Assert.True(PlayerLoop.RunUntil(() => TextScreen.Show().Contains("欢迎"), 5f));
                 string screen = TextScreen.Show();
                 Assert.Contains("MessageBox(Clone)/lab_title: \"维护通知\"", screen);
                 Assert.Contains("MessageBox(Clone)/lab_text: \"服务器十分钟后维护。\"", screen);
