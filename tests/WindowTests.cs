@@ -1,12 +1,10 @@
 extern alias server;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using com.lormenia.game.protobuf.data;
 using Eel;
 using Eel.LocalData;
 using Eel.UGUI;
-using Path = System.IO.Path;
 using UnityStandIn;
 using Xunit;
 
@@ -16,17 +14,12 @@ namespace Game.Tests
     public class WindowTests : SceneTest
     {
         private readonly server::GameServer.Server m_server = new server::GameServer.Server();
-        private readonly string m_project = PlayerLoop.ProjectPath;
-        private readonly string m_temp = Directory.CreateTempSubdirectory().FullName;
+        private readonly IDisposable m_setting;
 
-        /// <summary>The client's setting (StreamingAssets/config.json) points at the game server,
-        /// in a copy of the project that shares Assets/Res; then the game starts in Login.</summary>
+        /// <summary>The client's setting points at the game server; the game starts in Login.</summary>
         public WindowTests()
         {
-            Directory.CreateDirectory(Path.Combine(m_temp, "Assets", "StreamingAssets"));
-            Directory.CreateSymbolicLink(Path.Combine(m_temp, "Assets", "Res"), Path.Combine(m_project, "Assets", "Res"));
-            File.WriteAllText(Path.Combine(m_temp, "Assets", "StreamingAssets", "config.json"), "{\"ip\": \"127.0.0.1\", \"t\": " + m_server.Start(0) + "}");
-            PlayerLoop.ProjectPath = m_temp;
+            m_setting = BootScene.GameServerAt(m_server.Start(0));
             PlayerLoop.BuildScene(Host.BootScene.Build);
             Assert.True(RunUntil(() => SingletonWindow<PreMatchWindow>.Instance != null && SingletonWindow<PreMatchWindow>.Instance.IsOpened));
         }
@@ -35,9 +28,7 @@ namespace Game.Tests
         {
             base.Dispose();
             m_server.Stop();
-            PlayerLoop.ProjectPath = m_project;
-            Directory.Delete(Path.Combine(m_temp, "Assets", "Res"));
-            Directory.Delete(m_temp, true);
+            m_setting.Dispose();
         }
 
         private static bool RunUntil(Func<bool> done)
