@@ -35,6 +35,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PoolManagerCtrlSpawnsUnderAParentAndReusesADespawnedInstance()
+        {
+            PlayerLoop.BuildScene(Host.BootScene.Build);
+            var prefab = new GameObject("Zombie").transform;
+            var parent = new GameObject("lane").transform;
+            var pools = new PoolManagerCtrl();
+
+            Transform first = pools.SpawnTransform(prefab, parent);
+            Assert.Same(parent, first.parent);
+            Assert.Same(GameMgr.Instance.transform, PoolManager.Pools["pool"].group.parent);
+            pools.DespawnTransform(first);
+            Assert.False(first.gameObject.activeSelf);
+            Assert.Same(first, pools.SpawnTransform(prefab, parent));
+            Assert.NotSame(first, pools.SpawnTransform(prefab, parent));
+        }
+
+        [Fact]
         public void BasicUnityStrategyMakesFreshCopiesAndDestroysRemovedOnes()
         {
             var prefab = new GameObject("Nut");

@@ -117,5 +117,18 @@ namespace Game.Tests
             Assert.Equal(end, go.transform.localPosition);
             Assert.Equal(1, completed);
         }
+
+        [Fact]
+        public void ShadersPropertiesListsAShadersTextureProperties()
+        {
+            var shaders = new GameObject("shaders").AddComponent<ShadersProperties>();
+            var props = new ShadersProperties.PropertiesDict();
+            props["_MainTex"] = ShadersProperties.ShaderPropertyType.TexEnv;
+            props["_Color"] = ShadersProperties.ShaderPropertyType.Color;
+            props["_Mask"] = ShadersProperties.ShaderPropertyType.TexEnv;
+            shaders.shaderDatas["Custom/Unit"] = props;
+            Assert.Equal(new[] { "_MainTex", "_Mask" }, SingletonMonoBehaviour<ShadersProperties>.Instance.GetAllTextureProperties("Custom/Unit"));
+            Assert.Empty(shaders.GetAllTextureProperties("Custom/None"));
+        }
     }
 }
