@@ -50,7 +50,7 @@ namespace Game.Tests
         private static int Port => CourseServer.PortFromSettings(PlayerLoop.ProjectPath);
 
         [Fact]
-        public void SyncTimeReachesItsHandle()
+        public void HttpTestsSyncTimeReachesItsHandle()
         {
             var logs = new List<string>();
             Application.LogCallback record = (message, stack, type) => { lock (logs) logs.Add(message); };
@@ -58,8 +58,9 @@ namespace Game.Tests
             try
             {
                 using var server = new CourseServer(Port);
-                SendAgent.SendSyncTimeReq();
-                Assert.True(Pump(HttpSession.Instance, () => { lock (logs) return logs.Contains("SyncTimePktAck ack = packet as SyncTimePktAck"); }));
+                PlayerLoop.BuildScene(Host.BootScene.Build);
+                new GameObject("HttpTest").AddComponent<HttpTest>();
+                Assert.True(PlayerLoop.RunUntil(() => { lock (logs) return logs.Contains("SyncTimePktAck ack = packet as SyncTimePktAck"); }, 10f));
                 long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
                 lock (logs) Assert.Contains(logs, m => long.TryParse(m, out long t) && Math.Abs(now - t) < 60000);
             }
