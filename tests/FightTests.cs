@@ -411,7 +411,7 @@ namespace Game.Tests
         [InlineData(0, 0, 100, 100, 3, "Draw")]
         public void MoreCrossedZombiesWinAndOnATieTheHigherTeamScoreDoes(int zombiesA, int zombiesB, int scoreA, int scoreB, int winner, string shown)
         {
-            using (BootScene.GameServerAt(m_server.Start(0)))
+            using (Setting.GameServerAt(m_server.Start(0)))
             {
                 StartFight((2, Camp.A, 0), (3, Camp.B, 0), (4, Camp.B, 0));
                 Player(2).Score = scoreA;
