@@ -371,6 +371,47 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APlantDiesOutOfTheFightAndComesBackWhole()
+        {
+            StartFight();
+            var plant = Summon<FightPlant>(100101, 1, 4, true);
+            ReservePlantCells();
+            EndPreparation();
+
+            plant.Hurt(300);
+            Assert.False(plant.IsStateAttack());
+            Assert.False(plant.transform.GetChild(0).GetChild(0).gameObject.activeSelf);
+            Assert.False(plant.transform.GetChild(0).GetComponent<Collider2D>().enabled);
+            Seconds(9.9f);
+            Assert.False(plant.IsStateAttack());
+            Seconds(0.2f);
+            Assert.True(plant.IsStateAttack());
+            Assert.Equal(300, plant.Hp);
+            Assert.True(plant.transform.GetChild(0).GetChild(0).gameObject.activeSelf);
+            Assert.True(plant.transform.GetChild(0).GetComponent<Collider2D>().enabled);
+        }
+
+        [Fact]
+        public void AFactorySendsAZombieDownALaneEachInterval()
+        {
+            StartFight((2, Camp.B, 0));
+            var factory = Summon<FightFactory>(200101, 16, 2, false, 2);
+            ReservePlantCells();
+            EndPreparation();
+
+            Seconds(11.9f);
+            Assert.Empty(Handler.actors.Values.OfType<FightZombie>());
+            Seconds(0.2f);
+            FightZombie zombie = Assert.Single(Handler.actors.Values.OfType<FightZombie>());
+            Assert.False(zombie.TeamA);
+            Assert.Equal(2, zombie.UserId);
+            Assert.Equal(15, zombie.PosInt.x);
+            Assert.Equal(MapConfigInfo.Instance.GetPos(zombie.PosInt).y, zombie.Pos.y, 3);
+            Seconds(12);
+            Assert.Equal(2, Handler.actors.Values.OfType<FightZombie>().Count());
+        }
+
+        [Fact]
         public void TowersLaserTheZombiesNearThemAndTakeTheirLanesZombiesWhenTheyFall()
         {
             StartFight();
