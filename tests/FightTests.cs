@@ -1,7 +1,7 @@
 extern alias server;
 using System.Globalization;
-using com.lormenia.game.protobuf.data;
 using System.Linq;
+using com.lormenia.game.protobuf.data;
 using Eel;
 using Eel.RtsFrameSync;
 using Eel.UGUI;
@@ -33,7 +33,10 @@ namespace Game.Tests
             Assert.Contains("lab_text: \"非法位置\"", TextScreen.Show());
             Assert.Single(Handler.actors);
 
-            // The drop on an own empty cell goes to the server; its round places the plant.
+            // A drop on an own empty cell goes to the server, tipless; its round places the plant.
+            TextScreen.Execute("drag SelectPlants/Hor/1002 " + ScreenAt(1, 2));
+            Assert.Equal(2, TextScreen.Show().Split('\n').Count(line => line.Contains("lab_text:")));
+            Assert.True(MapConfigInfo.Instance.IsPosEmpty(new Vector2Int(1, 2)));
             Round(From(2, new CreateAction(1002, 1, 2)), From(4, new CreateAction(1001, 1, 2)));
             var plant = Assert.IsType<FightPlant>(Handler.GetActor(new Vector2Int(1, 2)));
             Assert.Equal(100201, plant.UnitLevelId);
