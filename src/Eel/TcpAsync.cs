@@ -145,7 +145,8 @@ namespace Eel
                 StateObject state = (StateObject)ar.AsyncState;
                 Socket client = state.workSocket;
 
-                if (null == client || !client.Connected)
+                // A socket that Connect has since replaced no longer speaks for this connection.
+                if (null == client || !client.Connected || client != NetTcp.client)
                 {
                     return;
                 }
@@ -214,6 +215,10 @@ namespace Eel
             }
             catch (Exception e)
             {
+                if (((StateObject)ar.AsyncState).workSocket != NetTcp.client)
+                {
+                    return;
+                }
                 Logger.Error("OnAsyncReceive exception: {0}", e.Message);
                 Action callBack = disconnectCallBack;
                 Close();
