@@ -25,9 +25,6 @@ namespace Game.Tests
 
         protected void StartFight(int me, params (int userId, PVSZFightPlayer.Camp camp, int gold)[] students)
         {
-            // A fight an earlier test entered keeps its named state machines after its scene went.
-            ((System.Collections.IDictionary)typeof(FsmManager).GetField("m_fsms", System.Reflection.BindingFlags.NonPublic
-                | System.Reflection.BindingFlags.Instance).GetValue(FsmManager.Instance)).Clear();
             PlayerLoop.BuildScene(Host.BootScene.Build);
             // The fight is entered here, not through Login.
             UnityEngine.Object.DestroyImmediate(GameMgr.Instance.GetComponent<GameStart>());

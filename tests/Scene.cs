@@ -12,6 +12,9 @@ namespace Game.Tests
         protected SceneTest()
         {
             PlayerLoop.Reset();
+            // A fight an earlier test entered keeps its named state machines after its scene went.
+            ((System.Collections.IDictionary)typeof(FsmManager).GetField("m_fsms", System.Reflection.BindingFlags.NonPublic
+                | System.Reflection.BindingFlags.Instance).GetValue(FsmManager.Instance)).Clear();
         }
 
         public virtual void Dispose()

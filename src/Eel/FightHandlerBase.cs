@@ -63,6 +63,11 @@ namespace Eel
         /// </summary>
         public virtual void Begin()
         {
+            // A fight left without Clear, as a lost connection leaves one, goes first.
+            if (state != null)
+            {
+                Clear();
+            }
             m_actorId = 0;
             m_projectileId = 0;
             long seed = 17;
