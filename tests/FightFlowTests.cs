@@ -98,8 +98,9 @@ namespace Game.Tests
         {
             LoadWithASecondPlayer();
             m_other.Send(CmdCode.RTSFRAMESYNC_PLAYERHASFINISHLOADING, null);
-            Assert.True(PlayerLoop.RunUntil(() => LockStep.Instance.Start, 10f));
 
+            // Once rounds flow, a stop of them is a stall.
+            Assert.True(PlayerLoop.RunUntil(() => LockStep.Instance.ServerTimeLine > 0.2f, 10f));
             m_server.Stop();
             Assert.True(PlayerLoop.RunUntil(() => SingletonMonoBehaviour<BusyWindow>.Instance.gameObject.activeSelf, 10f));
             Assert.True(PlayerLoop.RunUntil(() => TextScreen.Show().Contains("MessageBox(Clone)/lab_title: \"连接失败\""), 15f));
