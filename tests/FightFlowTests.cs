@@ -38,8 +38,8 @@ namespace Game.Tests
             m_setting.Dispose();
         }
 
-        /// <summary>Player 102 matches through the form, player 7 joins raw, 102 starts; the
-        /// fight loads and waits for 7.</summary>
+        /// <summary>Player 102 matches through the form, player 9 joins raw, 102 starts; the
+        /// fight loads and waits for 9.</summary>
         private void LoadWithASecondPlayer()
         {
             foreach (var (row, text) in new[] { ("id", "102"), ("tid", "900"), ("bookid", "1"), ("chapter", "1"), ("section", "1"), ("gameid", "3"),
@@ -50,11 +50,11 @@ namespace Game.Tests
             }
             TextScreen.Click("matchbutton");
             Assert.True(PlayerLoop.RunUntil(() => SingletonWindow<MatchWindow>.Instance.IsOpened, 10f));
-            m_other = RawPeer.Login(m_port, 7);
+            m_other = RawPeer.Login(m_port, 9);
             pbFightReady ready = new pbFightReady();
             ready.room_id = "LF";
             ready.user_count = 50;
-            ready.unit = new BookGameFightInfo(7, "Tom", "", 3, 900, "1", 1, 1, 0, 0, "B", "", "", "LF", "A", 0, "B", 0).Save();
+            ready.unit = new BookGameFightInfo(9, "Tom", "", 3, 900, "1", 1, 1, 0, 0, "B", "", "", "LF", "A", 0, "B", 0).Save();
             m_other.Send(CmdCode.RTSFRAMESYNC_ENTERFIGHTROOMMATCH, ready);
             Assert.True(PlayerLoop.RunUntil(() => TextScreen.Show().Contains("MatchWindow(Clone)/number: \"2/50\""), 10f));
             TextScreen.Click("MatchWindow(Clone)/btn_start");
@@ -69,7 +69,7 @@ namespace Game.Tests
             LoadWithASecondPlayer();
             Assert.Equal(GameStateDef.RtsFrameSyncFight, GameStateMgr.Instance.CurrentStateName);
             Assert.Equal(PVSZFightPlayer.Camp.A, ((PVSZFightPlayer)Handler.GetPlayer(102)).camp);
-            Assert.Equal(PVSZFightPlayer.Camp.B, ((PVSZFightPlayer)Handler.GetPlayer(7)).camp);
+            Assert.Equal(PVSZFightPlayer.Camp.B, ((PVSZFightPlayer)Handler.GetPlayer(9)).camp);
             Assert.Equal(10, Handler.actors.Values.Count(a => a is FightTower));
             Assert.Equal(10, Handler.actors.Values.Count(a => a is FightNut));
             Assert.Equal(6, Handler.actors.Values.Count(a => a is FightFactory));
@@ -82,11 +82,11 @@ namespace Game.Tests
             m_other.Send(CmdCode.RTSFRAMESYNC_PLAYERHASFINISHLOADING, null);
             Assert.True(PlayerLoop.RunUntil(() => LockStep.Instance.Start && !SingletonMonoBehaviour<LoadingWindow>.Instance.gameObject.activeSelf, 10f));
 
-            // Player 7's command comes back in a round and runs through its registered action.
+            // Player 9's command comes back in a round and runs through its registered action.
             FightActorBase nut = Handler.GetActor(new Vector2Int(13, 2));
             pbFightCmd cmd = new pbFightCmd();
             new TestAction(nut.ActorId).SaveTo(cmd);
-            cmd.user_id = 7;
+            cmd.user_id = 9;
             m_other.Send(CmdCode.RTSFRAMESYNC_PLAYERLOGICFRAME, cmd);
             Assert.True(PlayerLoop.RunUntil(() => nut.Hp == 0, 10f));
             Assert.True(LockStep.Instance.ServerTimeLine > 0f);

@@ -460,8 +460,8 @@ namespace Eel.RtsFrameSync
 
                     int pos = (playersA[i] as PVSZFightPlayer).Pos;
                     // Removes a lane claimed by a student, so the loop below fills only the
-                    // unclaimed lanes with side-owned factories (owner -1). With no student
-                    // factory, all three lanes get one.
+                    // unclaimed lanes with side-owned factories (owner -1, -2 for B). With no
+                    // student factory, all three lanes get one.
                     if (posList.Contains(pos))
                     {
                         posList.Remove(pos);
@@ -513,6 +513,10 @@ namespace Eel.RtsFrameSync
                     ConfigTable.UnitLevelRef tableRef = UnitLevelRefMgr.Get(unitId);
 
                     MapConfigInfo.Instance.notEmptyPoss.Add(new Vector2Int(16, (playersB[i] as PVSZFightPlayer).Pos));
+                    if (posList.Contains((playersB[i] as PVSZFightPlayer).Pos))
+                    {
+                        posList.Remove((playersB[i] as PVSZFightPlayer).Pos);
+                    }
                     SummonActorAtOnce<FightFactory>(tableRef.model, (playersB[i] as PVSZFightPlayer).UserId, new object[]
                     {
                         unitId , new Vector2Int(16, (playersB[i]as PVSZFightPlayer).Pos), false
