@@ -94,7 +94,6 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
-        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     public class AssetBundleManifest : Object

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -15,7 +14,6 @@ namespace Eel.AssetBundles
     /// </summary>
     public class AssetMgr : SingletonSpawningMonoBehaviour<AssetMgr>
     {
-        private readonly Dictionary<string, AssetBundle> m_bundles = new Dictionary<string, AssetBundle>();
         private Action<int, int> m_loadAssetProgress;
         private Action<float> m_loadAsyncProgress;
 
@@ -114,10 +112,12 @@ namespace Eel.AssetBundles
             completed?.Invoke();
         }
 
+        /// <summary>
+        /// Local resources open no bundles.
+        /// </summary>
         public AssetBundle GetAssetBundle(string name)
         {
-            AssetBundle ab;
-            return m_bundles.TryGetValue(name, out ab) ? ab : null;
+            return null;
         }
 
         /// <summary>
@@ -161,14 +161,11 @@ namespace Eel.AssetBundles
             }
         }
 
+        /// <summary>
+        /// No bundle is open in local-resource mode, so there is none to unload.
+        /// </summary>
         public void Unload(string assetbundleName, bool unloadAllLoadedObjects = false)
         {
-            AssetBundle ab;
-            if (m_bundles.TryGetValue(assetbundleName, out ab))
-            {
-                ab.Unload(unloadAllLoadedObjects);
-                m_bundles.Remove(assetbundleName);
-            }
         }
 
         public void UnloadUnusedAssets()
@@ -178,11 +175,6 @@ namespace Eel.AssetBundles
 
         public void Release()
         {
-            foreach (AssetBundle ab in m_bundles.Values)
-            {
-                ab.Unload(true);
-            }
-            m_bundles.Clear();
         }
 
         public static string GetAssetBundleOutPutPath()

@@ -49,11 +49,6 @@ namespace Eel.UGUI
         {
         }
 
-        protected override void OnDestroy()
-        {
-            base.OnDestroy();
-        }
-
         /// <summary>
         /// Example: 3 room entries with a total of 4 shows "3/4".
         /// </summary>

@@ -132,11 +132,6 @@ namespace Eel.UGUI
         {
         }
 
-        protected override void OnDestroy()
-        {
-            base.OnDestroy();
-        }
-
         private void RegisterEvent(bool register)
         {
             if (register)
