@@ -111,8 +111,8 @@ public class HttpDispatch
 /// </summary>
 public class HttpSession
 {
-    private static HttpSession s_instance;
-    private static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+    private static HttpSession _instance;
+    private static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
     private readonly HttpDispatch m_dispatch;
     private readonly Queue<HttpPacketBase> m_requests = new Queue<HttpPacketBase>();
@@ -122,11 +122,11 @@ public class HttpSession
     {
         get
         {
-            if (s_instance == null)
+            if (_instance == null)
             {
-                s_instance = new HttpSession(new GameDispatchFactory());
+                _instance = new HttpSession(new GameDispatchFactory());
             }
-            return s_instance;
+            return _instance;
         }
     }
 
@@ -168,7 +168,7 @@ public class HttpSession
         Action reply;
         try
         {
-            using (HttpResponseMessage response = await s_client.GetAsync(url))
+            using (HttpResponseMessage response = await _client.GetAsync(url))
             {
                 string body = await response.Content.ReadAsStringAsync();
                 if (response.IsSuccessStatusCode)

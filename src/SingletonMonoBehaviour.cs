@@ -27,31 +27,31 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
 /// </summary>
 public class SingletonSpawningMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
 {
-    private static T s_instance;
+    private static T _instance;
 
     public static T Instance
     {
         get
         {
-            if (s_instance == null)
+            if (_instance == null)
             {
-                s_instance = FindObjectOfType<T>();
-                if (s_instance == null)
+                _instance = FindObjectOfType<T>();
+                if (_instance == null)
                 {
                     GameObject go = new GameObject(typeof(T).Name);
                     DontDestroyOnLoad(go);
-                    s_instance = go.AddComponent<T>();
+                    _instance = go.AddComponent<T>();
                 }
             }
-            return s_instance;
+            return _instance;
         }
     }
 
     protected virtual void Awake()
     {
-        if (s_instance == null)
+        if (_instance == null)
         {
-            s_instance = this as T;
+            _instance = this as T;
         }
     }
 }

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 1, 14 and 19: the start, quitting with the lesson's report, and GameMgr's media.</summary>
+    /// <summary>Jobs 14 and 19: quitting with the lesson's report, and GameMgr's media.</summary>
     public class GameTests : SceneTest
     {
         private static GameMgr Boot()
@@ -31,18 +31,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheStartEntersLoginWithThePreMatchForm()
-        {
-            Boot();
-            Assert.Equal(GameStateDef.Login, SingletonSpawningMonoBehaviour<GameStateMgr>.Instance.CurrentStateName);
-            Assert.True(SingletonWindow<PreMatchWindow>.Instance.IsOpened);
-            Assert.False(SingletonMonoBehaviour<LoadingWindow>.Instance.gameObject.activeSelf);
-        }
-
-        [Fact]
         public void QuittingAsksThenPostsTheSignedLessonReportAndQuits()
         {
-            using var server = new CourseServer(CourseServer.PortFromSettings(PlayerLoop.ProjectPath));
+            using var setting = new WebSetting();
+            using var server = new CourseServer(setting.Port);
             Boot();
             SingletonSpawningMonoBehaviour<PvZInitData>.Instance.StudentData = new StudentData { LessonsId = "L7" };
 

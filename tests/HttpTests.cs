@@ -47,8 +47,6 @@ namespace Game.Tests
             return done();
         }
 
-        private static int Port => CourseServer.PortFromSettings(PlayerLoop.ProjectPath);
-
         [Fact]
         public void HttpTestsSyncTimeReachesItsHandle()
         {
@@ -57,7 +55,8 @@ namespace Game.Tests
             Application.logMessageReceived += record;
             try
             {
-                using var server = new CourseServer(Port);
+                using var setting = new WebSetting();
+                using var server = new CourseServer(setting.Port);
                 PlayerLoop.BuildScene(Host.BootScene.Build);
                 new GameObject("HttpTest").AddComponent<HttpTest>();
                 Assert.True(PlayerLoop.RunUntil(() => { lock (logs) return logs.Contains("SyncTimePktAck ack = packet as SyncTimePktAck"); }, 10f));
@@ -73,6 +72,7 @@ namespace Game.Tests
         [Fact]
         public void RankRepliesReachTheirPacketsAndErrorsTheirHooks()
         {
+            using var setting = new WebSetting();
             var factory = new Factory();
             var session = new HttpSession(factory);
             var rank = new Recorder("rank/get?");
@@ -83,7 +83,7 @@ namespace Game.Tests
             session.Send(new GetRankInfoPktReq { id = "7" });
             Assert.True(Pump(session, () => factory.Made.Disconnects == 1));
 
-            using (var server = new CourseServer(Port))
+            using (var server = new CourseServer(setting.Port))
             {
                 session.Send(new SendScorePktReq { id = "7", score = 120, name = "A", player_id_1 = 1, player_id_2 = 2, player_id_3 = 3 });
                 Assert.True(Pump(session, () => send.Packets.Count == 1));

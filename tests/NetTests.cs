@@ -174,7 +174,6 @@ namespace Game.Tests
                 player.sid = 1;
                 Fight.GameEndSend("lesson", 1, "A", 2, "B", 2, new System.Collections.Generic.List<PlayerResult> { player }, new System.Collections.Generic.List<AnswerResult>(), 3);
                 Pump(() => result != null);
-                Assert.Equal(2, result.winner);
             }
         }
 

@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.Json.Nodes;
 using UnityStandIn;
 using Path = System.IO.Path;
 
@@ -33,6 +38,35 @@ namespace Game.Tests
             Directory.Delete(Path.Combine(m_temp, "Assets", "Res"));
             Directory.Delete(Path.Combine(m_temp, "ProjectSettings"));
             Directory.Delete(m_temp, true);
+        }
+    }
+
+    /// <summary>Points the Constant table's URLs, which the game posts to, at a free loopback port
+    /// for the course web server; Dispose loads the table's own rows again.</summary>
+    public sealed class WebSetting : IDisposable
+    {
+        public readonly int Port;
+
+        public WebSetting()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            Port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            ConfigTable.ConstantRefMgr.Init(Rows("http://127.0.0.1:" + Port + "/"));
+        }
+
+        private static List<List<string>> Rows(string url)
+        {
+            string file = Path.Combine(PlayerLoop.ProjectPath, "Assets", "Res", "Table", "Constant.asset");
+            return JsonNode.Parse(File.ReadAllText(file))["rows"].AsArray()
+                .Select(row => row["cells"].AsArray().Select((cell, i) => url != null && i >= 11 && i <= 13 ? url : (string)cell).ToList())
+                .ToList();
+        }
+
+        public void Dispose()
+        {
+            ConfigTable.ConstantRefMgr.Init(Rows(null));
         }
     }
 }

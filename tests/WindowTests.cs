@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 3, 4, 5, 13 and the windows of 14 and 16: the UGUI windows by state.</summary>
+    /// <summary>Jobs 1, 3, 4, 5, 13 and the windows of 14 and 16: the UGUI windows by state.</summary>
     public class WindowTests : SceneTest
     {
         private readonly server::GameServer.Server m_server = new server::GameServer.Server();
@@ -76,6 +76,7 @@ namespace Game.Tests
         [Fact]
         public void LoginRegistersItsWindowsAndOpensThePreMatchFormInItsLayer()
         {
+            Assert.Equal(GameStateDef.Login, SingletonSpawningMonoBehaviour<GameStateMgr>.Instance.CurrentStateName);
             foreach (string name in new[] { "PreMatchWindow", "MatchWindow", "MessageBox", "TinyTip" })
             {
                 Assert.NotNull(WindowManager.Instance.Find("Eel.UGUI." + name));

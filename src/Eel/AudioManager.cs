@@ -13,8 +13,8 @@ namespace Eel
         public static int _musicVolumeSetting = 100;
         public static int _soundVolumeSetting = 100;
 
-        private static AudioSource s_music;
-        private static AudioSource s_sound;
+        private static AudioSource _music;
+        private static AudioSource _sound;
 
         private static AudioClip Clip(SoundRef sound)
         {
@@ -41,7 +41,7 @@ namespace Eel
             {
                 return;
             }
-            AudioSource music = Source(ref s_music, "Music");
+            AudioSource music = Source(ref _music, "Music");
             music.clip = Clip(sound);
             music.loop = sound.loop;
             music.volume = sound.volume * _musicVolumeSetting / 100f;
@@ -55,7 +55,7 @@ namespace Eel
             {
                 return;
             }
-            Source(ref s_sound, "Sound").PlayOneShot(Clip(sound), sound.volume * _soundVolumeSetting / 100f);
+            Source(ref _sound, "Sound").PlayOneShot(Clip(sound), sound.volume * _soundVolumeSetting / 100f);
         }
     }
 }

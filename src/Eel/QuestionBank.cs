@@ -65,7 +65,7 @@ namespace Eel
             public List<QuestionBank> banks = new List<QuestionBank>();
         }
 
-        private static QBManager s_instance;
+        private static QBManager _instance;
 
         public Dictionary<string, QuestionBank> DicQuestionBank = new Dictionary<string, QuestionBank>();
 
@@ -73,18 +73,18 @@ namespace Eel
         {
             get
             {
-                if (s_instance == null)
+                if (_instance == null)
                 {
-                    s_instance = new QBManager();
+                    _instance = new QBManager();
                     AssetMgr.Instance.Load<TextAsset>("QuestionBank/QuestionBank.json", (path, text) =>
                     {
                         foreach (QuestionBank bank in JsonUtility.FromJson<BankFile>(text.text).banks)
                         {
-                            s_instance.DicQuestionBank[string.Format("{0}-{1}-{2}", bank.bookid, bank.chapter, bank.section)] = bank;
+                            _instance.DicQuestionBank[string.Format("{0}-{1}-{2}", bank.bookid, bank.chapter, bank.section)] = bank;
                         }
                     }, "");
                 }
-                return s_instance;
+                return _instance;
             }
         }
     }
