@@ -244,6 +244,13 @@ namespace Game.Tests
                 string screen = TextScreen.Show();
                 Assert.Contains("MessageBox(Clone)/lab_title: \"维护通知\"", screen);
                 Assert.Contains("MessageBox(Clone)/lab_text: \"服务器十分钟后维护。\"", screen);
+
+                // Logged in elsewhere: the box, and no send connects again.
+                TextScreen.Click("MessageBox(Clone)/btn_sure2");
+                peer.Send(CmdCode.RELOGINELSEWHERE, null);
+                Pump(() => TextScreen.Show().Contains("下线通知"));
+                CacheData.Instance.rtsFrameSyncFightModule.PlayerHeartbeatSend();
+                Assert.False(PlayerLoop.RunUntil(listener.Pending, 1f, () => Framework.Instance.Update()));
             }
             listener.Stop();
         }

@@ -28,6 +28,11 @@ namespace Eel
         /// The local player; set before the first send.
         /// </summary>
         public int playerId;
+        /// <summary>
+        /// Set when the player logged in elsewhere: sends are dropped, so this client does not
+        /// connect again and take the place back.
+        /// </summary>
+        public bool stopped;
         public event Action reconnectFailed;
 
         /// <summary>
@@ -67,6 +72,10 @@ namespace Eel
 
         public void Send(int code, object data)
         {
+            if (stopped)
+            {
+                return;
+            }
             MessageSend send = CmdCode.Instance.messageSendDict[code];
             if (send.type != null && !send.type.IsInstanceOfType(data))
             {

@@ -42,6 +42,7 @@ namespace Eel
         /// </summary>
         public void ReLoginElseWhereHandle()
         {
+            Framework.Instance.GetService().stopped = true;
             Framework.Instance.GetService().Close();
             SingletonWindow<MessageBox>.Instance.Open("下线通知", "您的账号在其他地方登录。", MessageBox.Mode.Ok, "确定", "确定");
         }
