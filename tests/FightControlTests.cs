@@ -7,7 +7,6 @@ using Eel;
 using Eel.RtsFrameSync;
 using Eel.UGUI;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityStandIn;
 using Xunit;
 using Camp = Eel.PVSZFightPlayer.Camp;
@@ -103,9 +102,8 @@ namespace Game.Tests
             Assert.Contains(Handler.projectiles.Values, p => p.ActorId == mine.ActorId);
 
             // A press on the own camp's AI plant asks 3001 first.
-            GameObject press = SingletonWindow<PVSZFightWindow>.Instance.view.plantchange_image.gameObject;
             Vector3 cell = GameMgr.Instance.mainCamera.WorldToScreenPoint(ai.Pos);
-            EventTriggerListener.Get(press).onDown(press, new PointerEventData(null) { position = cell });
+            TextScreen.Click(FormattableString.Invariant($"{cell.x},{cell.y}"));
             Assert.Contains("MessageBox(Clone)/lab_title: \"交换位置\"", Screen());
             TextScreen.Click("MessageBox(Clone)/btn_sure");
             Relay(NetActionType.PVSZ_CHANGEPOS);

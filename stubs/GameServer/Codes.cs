@@ -19,5 +19,8 @@ namespace GameServer
         public const int ALLPLAYERLOGICFRAMES = 20022;
         public const int PLAYERHEARTBEAT = 20023;
         public const int PAUSE = 20024;
+        public const int SERVERMESSAGEBOX = 30002;
+        public const int SERVERTINYTIP = 30003;
+        public const int RELOGINELSEWHERE = 30004;
     }
 }

@@ -27,7 +27,8 @@ namespace GameServer
     {
         private readonly Server m_server;
         /// <summary>
-        /// The live connection of each logged-in player; a new login of the same player takes over.
+        /// The live connection of each logged-in player; a new login of the same player takes over,
+        /// and the older connection is told that it logged in elsewhere.
         /// </summary>
         private readonly Dictionary<int, Session> m_players = new Dictionary<int, Session>();
         /// <summary>
@@ -76,6 +77,12 @@ namespace GameServer
             {
                 case Codes.LOGINMESSAGE:
                     session.playerId = Read<pbLoginRequest>(cmd).player_id;
+                    Session older;
+                    // Id 0 is a client that has not sent its form yet, not a player.
+                    if (session.playerId != 0 && m_players.TryGetValue(session.playerId, out older) && older != session)
+                    {
+                        older.Send(Codes.RELOGINELSEWHERE, null);
+                    }
                     m_players[session.playerId] = session;
                     session.Send(Codes.LOGINMESSAGE, new pbLoginRespond());
                     break;

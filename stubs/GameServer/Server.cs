@@ -100,6 +100,21 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// Sends a message to every connected client; returns how many.
+        /// </summary>
+        public int SendAll(int code, object payload)
+        {
+            lock (m_lock)
+            {
+                foreach (Session session in m_sessions)
+                {
+                    session.Send(code, payload);
+                }
+                return m_sessions.Count;
+            }
+        }
+
         internal void Received(Session session, CmdData cmd)
         {
             lock (m_lock)

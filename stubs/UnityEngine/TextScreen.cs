@@ -1,6 +1,7 @@
 // Part of the Unity engine stand-in: a screen and an input device made of text. "show" prints
-// each active object that shows or takes something, by path; the other commands act on an object
-// by path (a full path from a root, or its last parts): click, type, set, drag, wait, quit.
+// each active object that shows or takes something, by path, and each world object a sprite draws
+// with its screen point; the other commands act on an object by path (a full path from a root, or
+// its last parts) or at a screen point "x,y": click, type, set, drag, wait, quit.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,7 +19,7 @@ namespace UnityStandIn
         private static float s_waitUntil;
 
         public const string Help =
-            "commands: show | click <path> | type <path> <text> | set <path> <on|off|number|text> | " +
+            "commands: show | click <path|x,y> | type <path> <text> | set <path> <on|off|number|text> | " +
             "drag <path> <path|x,y> | wait <seconds> | quit";
 
         /// <summary>Queues a typed line; Pump runs it when no wait is pending.</summary>
@@ -153,6 +154,12 @@ namespace UnityStandIn
             {
                 bits.Add("\"" + text.text.Replace("\n", "\\n") + "\"");
             }
+            var sprite = go.GetComponent<SpriteRenderer>();
+            if (sprite != null && sprite.enabled && !(go.transform is RectTransform))
+            {
+                Vector2 at = ScreenPoint(go);
+                bits.Add("[sprite] at " + Mathf.RoundToInt(at.x) + "," + Mathf.RoundToInt(at.y));
+            }
             return bits.Count == 0 ? null : string.Join(" ", bits);
         }
 
@@ -190,10 +197,33 @@ namespace UnityStandIn
             eligibleForClick = true
         };
 
-        public static string Click(string path)
+        /// <summary>A screen point typed as "x,y".</summary>
+        private static bool TryPoint(string text, out Vector2 point)
         {
-            GameObject go = Find(path);
-            var ped = Pointer(ScreenPoint(go));
+            string[] xy = text.Split(',');
+            point = Vector2.zero;
+            if (xy.Length != 2 || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+                || !float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y)) return false;
+            point = new Vector2(x, y);
+            return true;
+        }
+
+        /// <summary>Presses and releases on an object at its centre, or at a screen point "x,y" on
+        /// the topmost raycast target there.</summary>
+        public static string Click(string at)
+        {
+            GameObject go;
+            Vector2 point;
+            if (TryPoint(at, out point))
+            {
+                go = Raycast(point) ?? throw new ArgumentException("nothing to press at " + at);
+            }
+            else
+            {
+                go = Find(at);
+                point = ScreenPoint(go);
+            }
+            var ped = Pointer(point);
             ped.pointerCurrentRaycast = new RaycastResult { gameObject = go, screenPosition = ped.position };
             ped.pointerEnter = go;
             ExecuteEvents.ExecuteHierarchy<IPointerEnterHandler>(go, ped, (h, d) => h.OnPointerEnter(ped));
@@ -238,11 +268,8 @@ namespace UnityStandIn
             Vector2 start = ScreenPoint(from);
             GameObject target;
             Vector2 end;
-            string[] xy = to.Split(',');
-            if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
-                && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+            if (TryPoint(to, out end))
             {
-                end = new Vector2(x, y);
                 target = Raycast(end);
             }
             else
