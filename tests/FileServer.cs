@@ -14,10 +14,7 @@ namespace Game.Tests
         public FileServer(byte[] data)
         {
             m_data = data;
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = FreePort();
             Url = "http://127.0.0.1:" + port + "/file.bin";
             m_listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             m_listener.Start();
@@ -25,6 +22,16 @@ namespace Game.Tests
         }
 
         public string Url { get; }
+
+        /// <summary>A loopback port no one listens on now.</summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
 
         private async Task Serve()
         {

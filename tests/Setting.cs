@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.Json.Nodes;
 using UnityStandIn;
 using Path = System.IO.Path;
@@ -49,10 +47,7 @@ namespace Game.Tests
 
         public WebSetting()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            Port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            Port = FileServer.FreePort();
             ConfigTable.ConstantRefMgr.Init(Rows("http://127.0.0.1:" + Port + "/"));
         }
 
