@@ -155,6 +155,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LoadingWindowShowsItsSubProgressWhenAsked()
+        {
+            LoadingWindow loading = SingletonMonoBehaviour<LoadingWindow>.Instance;
+            UnityEngine.GameObject panel = loading.transform.Find("subprogress_").gameObject;
+            loading.ShowSubProgress(true);
+            Assert.True(panel.activeSelf);
+            loading.ShowSubProgress(false);
+            Assert.False(panel.activeSelf);
+        }
+
+        /// <summary>A window that rings one of its own methods later.</summary>
+        private class RingWindow : Window
+        {
+            public bool rung;
+            public override string Bundle { get { return "TinyTip"; } }
+            private void Ring() { rung = true; }
+            protected override void OnStart() { }
+            protected override void OnActive(bool active) { }
+            protected override void OnUpdate() { }
+            protected override void OnDestroy() { }
+        }
+
+        [Fact]
+        public void AWindowsInvokeCallsItsOwnMethodLater()
+        {
+            RingWindow window = new RingWindow();
+            window.Invoke("Ring", 0.1f);
+            Assert.False(window.rung);
+            Assert.True(RunUntil(() => window.rung));
+        }
+
+        [Fact]
         public void MessageBoxShowsATipsRowAndItsOkRunsTheHandlerThenCloses()
         {
             List<object> got = null;

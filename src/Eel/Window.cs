@@ -118,7 +118,11 @@ namespace Eel
             // This is null when the prefab has no UIViewBase component.
             View = Wnd.GetComponent<UIViewBase>();
 
-            // This runs last, so OnStart can rely on Wnd, View and the Lua hooks.
+            // These run last, the Lua hook first, so both can rely on Wnd, View and the Lua hooks.
+            if (luaOnStart != null)
+            {
+                luaOnStart();
+            }
             OnStart();
         }
         public void DestroyWnd()
@@ -146,6 +150,16 @@ namespace Eel
 
             OnDestroy();
             DestroyWnd();
+            // The Lua hooks and the window's environment go with the window.
+            luaOnStart = null;
+            luaOnActive = null;
+            luaOnUpdate = null;
+            luaOnDestroy = null;
+            if (scriptEnv != null)
+            {
+                scriptEnv.Dispose();
+                scriptEnv = null;
+            }
             m_className = string.Empty;
             m_done = false;
             m_layer = WindowDef.LayerType.UIBase;
@@ -228,9 +242,18 @@ namespace Eel
         {
             CoroutineProvider.Instance.StopCoroutine(routine);
         }
+        /// <summary>
+        /// Calls this window's method of that name after time seconds, on the shared
+        /// CoroutineProvider.
+        /// </summary>
         public void Invoke(string methodName, float time)
         {
-            CoroutineProvider.Instance.Invoke(methodName, time);
+            IEnumerator Call()
+            {
+                yield return new UnityEngine.WaitForSeconds(time);
+                GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
+            }
+            StartCoroutine(Call());
         }
 
         /// <summary>

@@ -156,7 +156,7 @@ namespace Eel
             {
                 new_state.Enter();
             }
-            catch (GameException e)
+            catch (Exception e)
             {
                 Logger.Error("Change State Error - state: {0}, message: {1}\nStackTrack: {2}\n", name, e.Message, e.StackTrace);
             }

@@ -109,16 +109,14 @@ namespace Eel.NGUI {
         /// </summary>
         /// <param name="message"></param>
         public void Open(string message) {
-            // When already open, the message goes out as is, so a literal "\n" sequence is not
-            // turned into a line break.
+            // Turns the two characters backslash and n into a real line break, whether the tip
+            // shows at once or on opening.
+            message = message.Replace("\\n", "\n");
+
             if (IsOpened) {
                 ShowTip(message);
                 return;
             }
-
-            // Turns the two characters backslash and n into a real line break before the text is
-            // stored.
-            message = message.Replace("\\n", "\n");
 
             this.message = message;
 

@@ -13,7 +13,7 @@ namespace Eel.UGUI
         public Action<DragMoveWidget, UnityEngine.EventSystems.PointerEventData> dragCallback;
         public Action<DragMoveWidget, UnityEngine.EventSystems.PointerEventData> endDragCallback;
 
-        UnityEngine.Vector2 offset;
+        UnityEngine.Vector2? offset;
 
         private void Awake()
         {
@@ -57,8 +57,8 @@ namespace Eel.UGUI
 
         public void OnDrag(UnityEngine.GameObject go, UnityEngine.EventSystems.PointerEventData eventData)
         {
-            // A zero offset marks that no press is recorded; OnEndDrag resets it to zero.
-            if (offset == UnityEngine.Vector2.zero)
+            // No offset marks that no press is recorded; OnEndDrag clears it.
+            if (offset == null)
             {
                 return;
             }
@@ -67,7 +67,7 @@ namespace Eel.UGUI
             // localPosition is relative to the parent, so the pointer is converted into the
             // parent's space first.
             UnityEngine.Vector2 localPos = dragGo.transform.parent.GetComponent<UnityEngine.RectTransform>().InverseTransformPoint(worldPos);
-            dragGo.transform.localPosition = localPos + offset;
+            dragGo.transform.localPosition = localPos + offset.Value;
 
             if (dragCallback != null)
             {
@@ -77,7 +77,7 @@ namespace Eel.UGUI
 
         public void OnEndDrag(UnityEngine.GameObject go, UnityEngine.EventSystems.PointerEventData eventData)
         {
-            offset = UnityEngine.Vector2.zero;
+            offset = null;
 
             if (endDragCallback != null)
             {

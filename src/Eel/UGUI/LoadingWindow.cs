@@ -103,7 +103,7 @@ namespace Eel.UGUI
         }
         public void ShowSubProgress(bool show)
         {
-            subprogress_.gameObject.SetActive(false);
+            subprogress_.gameObject.SetActive(show);
         }
         public void SetSubFileSize(long size)
         {
