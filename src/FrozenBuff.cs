@@ -30,15 +30,21 @@ public class FrozenBuff : Buff
     {
 
         // Restores the animation speed captured in StartBuff and the white tint.
-        zombie.ReductionRatio = 1f;
-        zombie.AnimeSpeedChange(original_anim_speed);
-        spriteRenderer.color = Color.white;
+        if (zombie != null)
+        {
+            zombie.ReductionRatio = 1f;
+            zombie.AnimeSpeedChange(original_anim_speed);
+        }
+        if (spriteRenderer != null)
+        {
+            spriteRenderer.color = Color.white;
+        }
     }
 
     public override void StartBuff()
     {
         zombie = m_caster.GetComponent<FightZombie>();
-        spriteRenderer = zombie.gameObject.GetComponentInChildren<SpriteRenderer>();
+        spriteRenderer = m_caster.gameObject.GetComponentInChildren<SpriteRenderer>();
         if (spriteRenderer != null)
         {
             spriteRenderer.color = color;

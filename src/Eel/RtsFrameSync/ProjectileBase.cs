@@ -183,10 +183,15 @@ namespace Eel.RtsFrameSync
         //十字AOE
         public void CrossAoe(Vector3 targetPos, FightProjectileBase projectile)
         {
-            // Only the hit cell is searched, and only FightZombie targets receive the slow.
+            // The hit cell and its four neighbours are searched, and only FightZombie targets
+            // receive the slow.
             var gridPos = MapConfigInfo.Instance.WorldToGrid(targetPos);//格子坐标
             var targets = new List<FightActorBase>();
             targets.AddRange(projectile.GetOrigin().FindEnemyInPosInt(gridPos));
+            targets.AddRange(projectile.GetOrigin().FindEnemyInPosInt(new Vector2Int(gridPos.x - 1, gridPos.y)));
+            targets.AddRange(projectile.GetOrigin().FindEnemyInPosInt(new Vector2Int(gridPos.x + 1, gridPos.y)));
+            targets.AddRange(projectile.GetOrigin().FindEnemyInPosInt(new Vector2Int(gridPos.x, gridPos.y - 1)));
+            targets.AddRange(projectile.GetOrigin().FindEnemyInPosInt(new Vector2Int(gridPos.x, gridPos.y + 1)));
             
             if (targets.Count == 0)
             {
