@@ -12,6 +12,7 @@ public class FireBuff : Buff
     private GameObject eff = null;
     private int damage;
     private Animator animator = null;
+    private bool ended = false;
     public FireBuff(Eel.RtsFrameSync.FightActor caster, float lastTime, int damage)
         : base(caster, lastTime, BUffID.Fire)
     {
@@ -20,7 +21,12 @@ public class FireBuff : Buff
 
     public override void EndBuff()
     {
-        animator.SetBool("End", true);
+        // Ended before the load called back: there is no effect yet, and none is made later.
+        ended = true;
+        if (animator != null)
+        {
+            animator.SetBool("End", true);
+        }
         GameObject.Destroy(eff);
     }
 
@@ -29,6 +35,10 @@ public class FireBuff : Buff
         // Load is asynchronous; eff and animator stay null until the callback runs.
         AssetMgr.Instance.LoadOfGameObject("Prefab/projectile/fire.prefab", (path, go) =>
         {
+            if (ended)
+            {
+                return;
+            }
             GameObject eff = UIUtils.Instantiate(go, m_caster.transform, false);
             this.eff = eff;
             animator = eff.GetComponent<Animator>();

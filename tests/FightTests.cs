@@ -259,6 +259,50 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APlantsCommonShotsFollowTheCommonThrowsPeriod()
+        {
+            StartFight();
+            var plant = Summon<FightPlant>(100102, 2, 1, true);
+            Summon<FightNut>(400101, 13, 1, false);
+            ReservePlantCells();
+            EndPreparation();
+
+            // A level whose special throw is paced slower than its common one.
+            ConfigTable.UnitLevelRef.ThrowObject special = ConfigTable.UnitLevelRefMgr.Get(100102).throwSpecialObj;
+            int period = special.timePeriod;
+            special.timePeriod = 1000;
+            try
+            {
+                plant.CreateProjectile(true, true);
+                Seconds(0.2f);
+                Assert.Equal(2, Handler.projectiles.Count);
+            }
+            finally
+            {
+                special.timePeriod = period;
+            }
+        }
+
+        [Fact]
+        public void APlantLevellingUpUnderACoverGetsItsOwnHealthBackAndTheCoverKeepsWhatItHas()
+        {
+            StartFight();
+            var plant = Summon<FightPlant>(100101, 1, 4, true);
+            ReservePlantCells();
+            EndPreparation();
+
+            plant.Hurt(100);
+            plant.PenId = 6001;
+            plant.Hurt(20);
+            plant.CorrectNum = 3;
+            Assert.Equal(100102, plant.UnitLevelId);
+            Assert.Equal(130, plant.Hp);
+            plant.Hurt(200);
+            Assert.Equal(0, plant.PenId);
+            Assert.Equal(400, plant.Hp);
+        }
+
+        [Fact]
         public void AFireBallHurtsAndBurnsEveryEnemyInTheCellItLandsIn()
         {
             StartFight();
@@ -284,16 +328,17 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnIceShotSlowsTheZombiesInItsCellForAWhile()
+        public void AnIceShotHurtsAndSlowsTheZombiesInItsCellForAWhile()
         {
             StartFight();
             Summon<FightPlant>(100301, 2, 1, true);
             var zombie = Summon<FightZombie>(500101, 9, 1, false);
+            var second = Summon<FightZombie>(500101, 9, 1, false);
             ReservePlantCells();
             EndPreparation();
 
             UntilAShotLands();
-            Assert.Equal(135, zombie.Hp);
+            Assert.Equal(new[] { 135, 135 }, new[] { zombie.Hp, second.Hp });
             Assert.Equal(0.5f, zombie.ReductionRatio);
             Assert.Equal(5, zombie.animationPlayer.anim_speed);
             float x = zombie.Pos.x;
@@ -371,6 +416,12 @@ namespace Game.Tests
             }
             Assert.False(zombie.animationBucket.gameObject.activeSelf);
             Assert.Equal(130, zombie.Hp);
+
+            // A walker told it has no bucket takes the hits itself.
+            var bare = Summon<FightZombie>(500201, 9, 3, false);
+            bare.HasBucket = false;
+            bare.Hurt(20);
+            Assert.Equal(130, bare.Hp);
         }
 
         [Fact]
@@ -410,8 +461,34 @@ namespace Game.Tests
             Assert.Equal(2, zombie.UserId);
             Assert.Equal(15, zombie.PosInt.x);
             Assert.Equal(MapConfigInfo.Instance.GetPos(zombie.PosInt).y, zombie.Pos.y, 3);
+            // Its lane stays taken for half a second of turns, however the frames run between them.
+            Assert.Equal(new[] { zombie.PosInt.y }, Handler.TeamBCreateZombies);
+            PlayerLoop.Frames(10, 0.1f);
+            Assert.Single(Handler.TeamBCreateZombies);
+            Seconds(0.5f);
+            Assert.Empty(Handler.TeamBCreateZombies);
             Seconds(12);
             Assert.Equal(2, Handler.actors.Values.OfType<FightZombie>().Count());
+        }
+
+        [Fact]
+        public void AFactoryOrTowerPausedForSeveralIntervalsActsOnceWhenItResumes()
+        {
+            StartFight((2, Camp.B, 0));
+            var factory = Summon<FightFactory>(200101, 16, 2, false, 2);
+            var tower = Summon<FightTower>(300101, 0, 2, true);
+            var nut = Summon<FightNut>(400101, 3, 2, false);
+            ReservePlantCells();
+            EndPreparation();
+
+            factory.Pause = tower.Pause = true;
+            Seconds(40);
+            Assert.Empty(Handler.actors.Values.OfType<FightZombie>());
+            Assert.Equal(600, nut.Hp);
+            factory.Pause = tower.Pause = false;
+            Turns(4);
+            Assert.Single(Handler.actors.Values.OfType<FightZombie>());
+            Assert.Equal(575, nut.Hp);
         }
 
         [Fact]

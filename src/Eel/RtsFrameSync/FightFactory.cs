@@ -139,8 +139,8 @@ namespace Eel.RtsFrameSync
                     }
                     while ((SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamACreateZombies.Contains(index));
                     (SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamACreateZombies.Add(index);
-                    // Releases the reserved lane after 0.5 seconds through the Schedule timer, not
-                    // through the frame-synced update.
+                    // Releases the reserved lane after 0.5 seconds of lock-step time through the
+                    // Schedule timer, which the fighting state ticks with each turn.
                     SingletonMonoBehaviour<Schedule>.Instance.Begin(delegate (object[] objs) {
                         int num = (int) objs[0];
                         (SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamACreateZombies.Remove(num);
@@ -200,7 +200,9 @@ namespace Eel.RtsFrameSync
 
         public void Levelup()
         {
-            if (this.CanLevelup())
+            // While the previous level's model is still loading there is none to swap; the level-up
+            // waits for the next count.
+            if (this.CanLevelup() && (base.model != null))
             {
                 // UnitLevelRef follows UnitLevelId, so after this line it reads the new level's
                 // row, including its model, hp and creation settings.
@@ -324,10 +326,11 @@ namespace Eel.RtsFrameSync
                 // unpausing if the interval has passed.
                 if (!fsm.Owner.Pause && (this.waitTime >= fsm.Owner.UnitLevelRef.timeInterval))
                 {
-                    // Subtracting the interval instead of zeroing it carries leftover time into
-                    // the next cycle. For example, a 5-second interval reached at 5.3 seconds
-                    // leaves 0.3 seconds counted toward the next spawn.
-                    this.waitTime -= fsm.Owner.UnitLevelRef.timeInterval;
+                    // Keeping the remainder instead of zeroing it carries leftover time into the
+                    // next cycle. For example, a 5-second interval reached at 5.3 seconds leaves
+                    // 0.3 seconds counted toward the next spawn; after a pause of several
+                    // intervals it still leaves less than one, so only one spawn fires.
+                    this.waitTime %= fsm.Owner.UnitLevelRef.timeInterval;
                     fsm.Owner.CreateZombie(true, false);
                 }
             }

@@ -102,7 +102,9 @@ namespace Eel.RtsFrameSync
 
         public void Levelup()
         {
-            if (CanLevelup())
+            // While the previous level's model is still loading there is none to swap; the level-up
+            // waits for the next count.
+            if (CanLevelup() && model != null)
             {
                 UnitLevelId++;
                 Level++;
@@ -139,10 +141,9 @@ namespace Eel.RtsFrameSync
                     }
                     animationPlayer = model.GetChild(0).gameObject.GetComponent<AnimationPlayer>();
                     animationPlayer.onPlayEnd = OnAnimationPlayerEnd;
-                    // Leveling up restores full health at the new level's maximum. This assignment
-                    // goes through the Hp override, so while a cover is up it lands on the cover
-                    // instead of the plant.
-                    Hp = MaxHp = UnitLevelRef.hp;
+                    // Leveling up restores the plant's own health to the new level's maximum; a
+                    // cover keeps what it has left.
+                    base.Hp = MaxHp = UnitLevelRef.hp;
                 });
 
                 AssetMgr.Instance.LoadOfGameObject("Prefab/eff/anim_eff/LevelUp_effect.prefab", (path, go) =>
@@ -185,8 +186,7 @@ namespace Eel.RtsFrameSync
             {
                 unitLevelRef = ConfigTable.UnitLevelRefMgr.Get(UnitLevelRef.throwObj.throwObjectID);
                 // Shots are staggered by timePeriod milliseconds each. For example, 3 shots with
-                // timePeriod 200 fire at 0, 0.2 and 0.4 s. The stagger reads
-                // throwSpecialObj.timePeriod even for common shots.
+                // timePeriod 200 fire at 0, 0.2 and 0.4 s.
                 for (int i = 0; i < UnitLevelRef.throwObj.throwObjectNum; i++)
                 {
                     Schedule.Instance.Begin(objs =>
@@ -206,7 +206,7 @@ namespace Eel.RtsFrameSync
                                     projectile.Correct = correct;
                                 });
                         }
-                    }, null, UnitLevelRef.throwSpecialObj.timePeriod * 0.001f * i);
+                    }, null, UnitLevelRef.throwObj.timePeriod * 0.001f * i);
                 }
             }
             else

@@ -16,9 +16,9 @@ namespace Eel.RtsFrameSync
             if (!Pause
                 && waitTime >= UnitLevelRef.timeInterval)
             {
-                // Subtracting the interval instead of zeroing keeps the firing rate steady when
-                // frames overshoot. While paused, time keeps accruing and fires on resume.
-                waitTime -= UnitLevelRef.timeInterval;
+                // Keeping the remainder instead of zeroing keeps the firing rate steady when
+                // frames overshoot. While paused, time keeps accruing and fires once on resume.
+                waitTime %= UnitLevelRef.timeInterval;
                 // The search passes 3 to FindNearestEnemy. The tower fires the laser and deals
                 // damage in the same tick, with no projectile.
                 var enemy = FindNearestEnemy(3);

@@ -38,8 +38,8 @@ namespace Eel.RtsFrameSync
         private int wbAnim = 9;
 
         /// <summary>
-        /// Every set reloads bucket hp and defense from UnitLevelRef, even when set to false, so
-        /// setting it again refills the bucket.
+        /// Every set reloads bucket hp and defense from UnitLevelRef, so setting it again refills
+        /// the bucket; setting it to false leaves no bucket hp.
         /// </summary>
         public bool HasBucket
         {
@@ -47,7 +47,7 @@ namespace Eel.RtsFrameSync
             set
             {
                 hasBucket = value;
-                bucketHp = UnitLevelRef.tongHp;
+                bucketHp = hasBucket ? UnitLevelRef.tongHp : 0;
                 bucketMaxHp = bucketHp;
                 bucketDef = UnitLevelRef.defense;
 
