@@ -61,5 +61,42 @@ namespace Game.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        // Each downloader is run until it reports an error; it must report one and not count as done.
+        private static void AssertFails(Func<Action<string, string, string>, GetHttpData> make)
+        {
+            string error = null;
+            GetHttpData job = make((source, url, message) => error = message);
+            new GameObject("runner").AddComponent<Runner>().StartCoroutine(job.Work());
+            Assert.True(PlayerLoop.RunUntil(() => error != null || job.IsDone(), 10f));
+            Assert.NotNull(error);
+            Assert.False(job.IsDone());
+        }
+
+        [Fact]
+        public void EachDownloaderReportsAnErrorWhenTheServerRefusesTheDownload()
+        {
+            var server = new FileServer(new byte[5000]);
+            // The server goes away once it has told the size, so the download itself is refused.
+            Action<long> stop = size => server.Dispose();
+            string dir = Directory.CreateTempSubdirectory().FullName;
+            AssertFails(onError => new GetHttpDataToMemory_SingleThread(server.Url, "ab1", null, stop, null, onError));
+            server = new FileServer(new byte[5000]);
+            AssertFails(onError => new GetHttpDataToMemory_MultiThread(server.Url, "ab2", null, stop, null, onError));
+            server = new FileServer(new byte[5000]);
+            AssertFails(onError => new GetHttpDataToFile_SingleThread(server.Url, dir + "/file.bin", "ab3", null, stop, null, onError));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void EachDownloaderReportsAnErrorWhenTheBodyIsShorterThanTheSize()
+        {
+            using var server = new FileServer(new byte[5000], 6000);
+            string dir = Directory.CreateTempSubdirectory().FullName;
+            AssertFails(onError => new GetHttpDataToMemory_SingleThread(server.Url, "ab1", null, null, null, onError));
+            AssertFails(onError => new GetHttpDataToMemory_MultiThread(server.Url, "ab2", null, null, null, onError));
+            AssertFails(onError => new GetHttpDataToFile_SingleThread(server.Url, dir + "/file.bin", "ab3", null, null, null, onError));
+            Directory.Delete(dir, true);
+        }
     }
 }

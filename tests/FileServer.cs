@@ -10,10 +10,13 @@ namespace Game.Tests
     {
         private readonly HttpListener m_listener = new HttpListener();
         private readonly byte[] m_data;
+        private readonly long m_size;
 
-        public FileServer(byte[] data)
+        /// <param name="size">The size a HEAD tells; by default the data's.</param>
+        public FileServer(byte[] data, long size = -1)
         {
             m_data = data;
+            m_size = size < 0 ? data.Length : size;
             int port = FreePort();
             Url = "http://127.0.0.1:" + port + "/file.bin";
             m_listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -52,10 +55,10 @@ namespace Game.Tests
                 {
                     string[] parts = range.Substring(6).Split('-');
                     from = int.Parse(parts[0]);
-                    if (parts[1].Length > 0) to = int.Parse(parts[1]);
+                    if (parts[1].Length > 0) to = Math.Min(int.Parse(parts[1]), m_data.Length - 1);
                     ctx.Response.StatusCode = 206;
                 }
-                ctx.Response.ContentLength64 = to - from + 1;
+                ctx.Response.ContentLength64 = ctx.Request.HttpMethod == "HEAD" ? m_size : to - from + 1;
                 if (ctx.Request.HttpMethod != "HEAD") await ctx.Response.OutputStream.WriteAsync(m_data, from, to - from + 1);
                 ctx.Response.Close();
             }

@@ -43,6 +43,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GameUtilsPacksEmptyAndNullEntriesOfAThreeDimensionalArray()
+        {
+            int[][][] cubes = { new[] { new[] { 1, 2 } }, new int[0][], null, new[] { new[] { 7 } } };
+            int[][][] back = GameUtils.listToArr3(GameUtils.arr3ToList(cubes));
+            Assert.Equal(new[] { new[] { new[] { 1, 2 } }, new int[0][], new int[0][], new[] { new[] { 7 } } }, back);
+        }
+
+        public class Shape { public int Id { get; set; } public string Name; }
+        public class Square : Shape { public int Side { get; set; } public int Corners; }
+
+        [Fact]
+        public void DeepCloneCopiesTheBaseTypesMembersOfADerivedObject()
+        {
+            Shape copy = GameUtils.DeepClone<Shape>(new Square { Id = 3, Name = "a", Side = 4, Corners = 4 });
+            Assert.Equal(typeof(Shape), copy.GetType());
+            Assert.Equal(3, copy.Id);
+            Assert.Equal("a", copy.Name);
+        }
+
+        [Fact]
         public void RotationSelfTurnsFourHundredDegreesASecondAboutZ()
         {
             var go = new GameObject("spinner");

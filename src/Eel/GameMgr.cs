@@ -49,6 +49,7 @@ public class GameMgr: SingletonMonoBehaviour<GameMgr>
         AudioClip ac = www.GetAudioClip(true, true, AudioType.MPEG);//从WWW中获得AudioClip
         if (ac == null)
         {
+            www.Dispose();
             yield break;
         }
         audioSource.clip = ac;
@@ -62,6 +63,7 @@ public class GameMgr: SingletonMonoBehaviour<GameMgr>
             audioSource.Play();
             yield return new WaitUntil(() => !audioSource.isPlaying);
         }
+        www.Dispose();
     }
     protected override void Awake()
     {
@@ -219,12 +221,14 @@ public class GameMgr: SingletonMonoBehaviour<GameMgr>
             }
 
             //create fileStream
-            Stream sw = File.Create(desFilePath);
-            //write to file
-            sw.Write(www.bytes, 0, www.bytes.Length);
-            //close fileStream
-            sw.Flush();
-            sw.Close();
+            using (Stream sw = File.Create(desFilePath))
+            {
+                //write to file
+                sw.Write(www.bytes, 0, www.bytes.Length);
+                //close fileStream
+                sw.Flush();
+                sw.Close();
+            }
         }
         //release resources 
         www.Dispose();
@@ -253,6 +257,7 @@ public class GameMgr: SingletonMonoBehaviour<GameMgr>
         WWW www = new WWW(url);
         yield return www;
         Texture2D texture = www.texture;
+        www.Dispose();
         if (texture != null)
         {
             // The pivot (0,0) is the sprite's bottom-left corner.

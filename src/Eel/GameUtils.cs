@@ -69,7 +69,8 @@ namespace Eel
             }
 
             T newObj = new T();
-            Type type = obj.GetType();
+            // The copy is a T, so only T's members are copied, also from an obj of a derived type.
+            Type type = newObj.GetType();
 
             //属性
             PropertyInfo[] proinfoArr = type.GetProperties();
@@ -242,6 +243,11 @@ namespace Eel
                     }
                 }
             }
+            else
+            {
+                // An empty or null entry is written as a count of 0, so listToArr3 keeps its place.
+                list.Add(0);
+            }
             return list;
         }
         #endregion
@@ -334,6 +340,7 @@ namespace Eel
             tex.ReadPixels(rect, 0, 0);
             tex.Apply();
             byte[] byts = tex.EncodeToJPG();
+            GameObject.Destroy(tex);
 
             File.WriteAllBytes(filePath, byts);
         }
@@ -369,6 +376,7 @@ namespace Eel
             RenderTexture.active = null;
             GameObject.Destroy(renderTexture);
             byte[] byts = tex.EncodeToJPG();
+            GameObject.Destroy(tex);
 
             File.WriteAllBytes(filePath, byts);
         }

@@ -417,13 +417,15 @@ namespace Eel.AssetBundles
             try
             {
                 // OpenOrCreate keeps any existing content and starts writing at offset 0.
-                Stream stream = new FileStream(string.Format("{0}/{1}", Application.streamingAssetsPath, Utility.configFileName), FileMode.OpenOrCreate, FileAccess.Write);
-                stream.Write(bytes, 0, bytes.Length);
-                // This trims what is left from a longer earlier file. For example, if the old file
-                // was 600 bytes and the new data is 400, bytes 400 to 599 would otherwise stay.
-                stream.SetLength(bytes.Length);
-                stream.Flush();
-                stream.Close();
+                using (Stream stream = new FileStream(string.Format("{0}/{1}", Application.streamingAssetsPath, Utility.configFileName), FileMode.OpenOrCreate, FileAccess.Write))
+                {
+                    stream.Write(bytes, 0, bytes.Length);
+                    // This trims what is left from a longer earlier file. For example, if the old file
+                    // was 600 bytes and the new data is 400, bytes 400 to 599 would otherwise stay.
+                    stream.SetLength(bytes.Length);
+                    stream.Flush();
+                    stream.Close();
+                }
             }
             catch (Exception e)
             {

@@ -78,6 +78,7 @@ namespace Eel.AssetBundles
                     {
                         errorCb(typeof(GetHttpDataToFile_SingleThread).ToString(), url, e.Message);
                     }
+                    writer.Close();
                     return;
                 }
                 AssetMgr.ABLog(string.Format("\t\t\t\t文件:{0} 已下载{1}，剩余{2}", savePath, readWriteLength, totalLength-readWriteLength));
@@ -88,11 +89,12 @@ namespace Eel.AssetBundles
                     request.ReadWriteTimeout = ReadWriteTimeOut;//请求写入数据流超时 
                     request.Timeout = TimeOutWait;//请求超时时间 
                     request.AddRange((int)readWriteLength); //断点续传
-                    Stream netStream = request.GetResponse().GetResponseStream();
-                    byte[] buffer = new byte[1024];//缓存文件流
-                    int responseLength = netStream.Read(buffer, 0, buffer.Length);
+                    Stream netStream = null;
                     try
                     {
+                        netStream = request.GetResponse().GetResponseStream();
+                        byte[] buffer = new byte[1024];//缓存文件流
+                        int responseLength = netStream.Read(buffer, 0, buffer.Length);
                         while (responseLength > 0)
                         {
                             if (isThreadStop)
@@ -113,6 +115,10 @@ namespace Eel.AssetBundles
                             }
                             responseLength = netStream.Read(buffer, 0, buffer.Length);
                         }
+                        if (!isThreadStop && readWriteLength < totalLength)
+                        {
+                            throw new EndOfStreamException(string.Format("Received {0} of {1} bytes", readWriteLength, totalLength));
+                        }
                     }
                     catch (Exception e)
                     {
@@ -122,8 +128,14 @@ namespace Eel.AssetBundles
                         }
                         return;
                     }
-                    netStream.Close();
-                    netStream.Dispose();
+                    finally
+                    {
+                        if (netStream != null)
+                        {
+                            netStream.Close();
+                            netStream.Dispose();
+                        }
+                    }
                 }
                 else
                 {

@@ -44,12 +44,18 @@ namespace Eel.AssetBundles
                         point += result;
                         result = ns.Read(buffer, 0, buffSize);
                     }
-                    ns.Close();
-                    request.Abort();
                 }
                 catch (Exception e)
                 {
                     UnityEngine.Debug.LogError(e.Message);
+                }
+                finally
+                {
+                    if (ns != null)
+                    {
+                        ns.Close();
+                    }
+                    request.Abort();
                 }
             }
             public int GetReadSize()
@@ -195,6 +201,14 @@ namespace Eel.AssetBundles
             int pos = 0;
             for (int i = 0; i < ThreadNum; i++)
             {
+                if (httpDownloads[i].GetReadSize() < httpDownloads[i].bytes.Length)
+                {
+                    if (errorCb != null)
+                    {
+                        errorCb(typeof(GetHttpDataToMemory_MultiThread).ToString(), url, string.Format("Received {0} of {1} bytes", readWriteLength, totalLength));
+                    }
+                    yield break;
+                }
                 Buffer.BlockCopy(httpDownloads[i].bytes, 0, totalBytes, pos, httpDownloads[i].bytes.Length);
                 pos += httpDownloads[i].bytes.Length;
             }

@@ -85,11 +85,12 @@ namespace Eel.AssetBundles
                     request.ReadWriteTimeout = ReadWriteTimeOut;//请求写入数据流超时 
                     request.Timeout = TimeOutWait;//请求超时时间 
                     request.AddRange(0); //断点续传
-                    Stream netStream = request.GetResponse().GetResponseStream();
-                    byte[] buffer = new byte[1024];//缓存文件流
-                    int responseLength = netStream.Read(buffer, 0, buffer.Length);
+                    Stream netStream = null;
                     try
                     {
+                        netStream = request.GetResponse().GetResponseStream();
+                        byte[] buffer = new byte[1024];//缓存文件流
+                        int responseLength = netStream.Read(buffer, 0, buffer.Length);
                         while (responseLength > 0)
                         {
                             if (isThreadStop)
@@ -110,6 +111,10 @@ namespace Eel.AssetBundles
                             }
                             responseLength = netStream.Read(buffer, 0, buffer.Length);
                         }
+                        if (!isThreadStop && requsetWriteLength < totalLength)
+                        {
+                            throw new EndOfStreamException(string.Format("Received {0} of {1} bytes", requsetWriteLength, totalLength));
+                        }
                     }
                     catch (Exception e)
                     {
@@ -119,8 +124,14 @@ namespace Eel.AssetBundles
                         }
                         return;
                     }
-                    netStream.Close();
-                    netStream.Dispose();
+                    finally
+                    {
+                        if (netStream != null)
+                        {
+                            netStream.Close();
+                            netStream.Dispose();
+                        }
+                    }
                 }
                 else
                 {
