@@ -72,7 +72,7 @@ public class SendScorePktReq : HttpPacketBase
         // "id=7&score=120&name=A&player_id_1=1&player_id_2=2&player_id_3=3".
         return "id=" + id +
                "&score=" + score +
-               "&name=" + name + 
+               "&name=" + System.Net.WebUtility.UrlEncode(name) +
                "&player_id_1=" + player_id_1 +
                "&player_id_2=" + player_id_2 +
                "&player_id_3=" + player_id_3;

@@ -277,7 +277,33 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NetUdpExchangesCmdData()
+        public void NetTcpReportsAResetARefusedConnectAndAnUnknownHost()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            StartService(1, 1);
+            bool connected = false, disconnected = false;
+            NetTcp.Connect("127.0.0.1", port, new PackageBase(), () => connected = true, () => disconnected = true);
+            using (Socket peer = listener.AcceptSocket())
+            {
+                Pump(() => connected);
+                // Closed at once with no lingering, the peer resets the connection.
+                peer.LingerState = new LingerOption(true, 0);
+            }
+            Pump(() => disconnected);
+            listener.Stop();
+
+            foreach (string host in new[] { "127.0.0.1", "no-such-host.invalid" })
+            {
+                disconnected = false;
+                NetTcp.Connect(host, port, new PackageBase(), () => connected = true, () => disconnected = true);
+                Pump(() => disconnected);
+            }
+        }
+
+        [Fact]
+        public void NetUdpExchangesCmdDataPastABadDatagram()
         {
             StartService(1, 1);
             using (UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
@@ -294,6 +320,9 @@ namespace Game.Tests
 
                 bool beat = false;
                 Fight.heartBeat += () => beat = true;
+                // A framed datagram whose body is not a CmdData is dropped; the next one comes in.
+                byte[] bad = { 1, 0, 0, 0, 0xFF };
+                peer.Send(bad, bad.Length, new IPEndPoint(IPAddress.Loopback, clientPort));
                 byte[] answer = package.Serialize(RawPeer.Cmd(CmdCode.RTSFRAMESYNC_PLAYERHEARTBEAT, null));
                 peer.Send(answer, answer.Length, new IPEndPoint(IPAddress.Loopback, clientPort));
                 Pump(() => beat);
@@ -302,13 +331,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void KcpV3ExchangesCmdData()
+        public void KcpV3ExchangesCmdDataPastAReset()
         {
             StartService(1, 1);
-            using (UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            UdpClient gone = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            int port = ((IPEndPoint)gone.Client.LocalEndPoint).Port;
+            Eel.Kcp_V3.NetKcp kcp = new Eel.Kcp_V3.NetKcp("127.0.0.1", port, 1, new PackageBase());
+            // Sent to a port nobody listens on, the datagram comes back as a reset on receive.
+            gone.Dispose();
+            kcp.Send(RawPeer.Cmd(CmdCode.RTSFRAMESYNC_PAUSE, null));
+            PlayerLoop.RunFor(0.3f, () => Framework.Instance.Update());
+            using (UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, port)))
             {
                 PackageBase package = new PackageBase();
-                Eel.Kcp_V3.NetKcp kcp = new Eel.Kcp_V3.NetKcp("127.0.0.1", ((IPEndPoint)peer.Client.LocalEndPoint).Port, 1, package);
                 for (int i = 1; i <= 20; i++)
                 {
                     pbId32 id = new pbId32();

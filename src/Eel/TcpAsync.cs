@@ -88,6 +88,14 @@ namespace Eel
             }
             catch (Exception)
             {
+                // A host that cannot be resolved, or resolves to no address, is reported as a
+                // disconnect.
+                Action callBack = disconnectCallBack;
+                Framework.Instance.AddTsCall(() =>
+                {
+                    if (null != callBack)
+                        callBack();
+                });
             }
         }
 
@@ -98,15 +106,14 @@ namespace Eel
                 // Retrieve the socket from the state object.
                 Socket client = (Socket)ar.AsyncState;
 
-                // Connected is checked before EndConnect, so a connect that did not succeed
-                // returns without calling EndConnect and without a disconnect callback.
+                // Complete the connection; a connect that did not succeed throws here, and the
+                // catch reports it.
+                client.EndConnect(ar);
+
                 if (null == client || !client.Connected)
                 {
                     return;
                 }
-
-                // Complete the connection.
-                client.EndConnect(ar);
 
                 Logger.Debug(ColorStr.Yellow("Socket connected to {0}"),  ((IPEndPoint)client.RemoteEndPoint).ToString());
 
@@ -117,6 +124,19 @@ namespace Eel
             }
             catch (Exception)
             {
+                // A refused or timed-out connect of the current socket is reported as a
+                // disconnect; one that Connect has since replaced is not.
+                if ((Socket)ar.AsyncState != NetTcp.client)
+                {
+                    return;
+                }
+                Action callBack = disconnectCallBack;
+                Close();
+                Framework.Instance.AddTsCall(() =>
+                {
+                    if (null != callBack)
+                        callBack();
+                });
             }
         }
 
@@ -146,7 +166,9 @@ namespace Eel
                 Socket client = state.workSocket;
 
                 // A socket that Connect has since replaced no longer speaks for this connection.
-                if (null == client || !client.Connected || client != NetTcp.client)
+                // Connected is not checked: a reset clears it before this runs, and EndReceive
+                // then throws, which the catch reports.
+                if (null == client || client != NetTcp.client)
                 {
                     return;
                 }
@@ -307,12 +329,15 @@ namespace Eel
                 return;
             }
 
-            if (client.Connected)
-            {
-                client.Shutdown(SocketShutdown.Both);
-            }
-            client.Close();
+            // The field is cleared before the socket closes, so the callbacks that closing it
+            // completes see a replaced socket and report nothing.
+            Socket socket = client;
             client = null;
+            if (socket.Connected)
+            {
+                socket.Shutdown(SocketShutdown.Both);
+            }
+            socket.Close();
         }
 
         public static bool IsConnected()

@@ -118,6 +118,16 @@ namespace Eel
             catch (Exception e)
             {
                 Logger.Error("OnAsyncReceive exception: {0}", e.Message);
+                // A bad datagram or a socket error such as a reset leaves the socket open, so the
+                // next receive is still posted; on a closed socket it fails and receiving ends.
+                try
+                {
+                    state.workSocket.BeginReceiveFrom(state.buffer, 0, state.buffer.Length,
+                        SocketFlags.None, ref state.remote, new AsyncCallback(OnAsyncReceive), state);
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 

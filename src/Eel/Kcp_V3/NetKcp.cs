@@ -158,23 +158,44 @@ namespace Eel.Kcp_V3
 
         private void ReceiveCallback(IAsyncResult ar)
         {
-            if (mUdpClient != null)
+            // Close disposes the client and clears the field from another thread, so a copy is
+            // used.
+            var udpClient = mUdpClient;
+            if (udpClient != null)
             {
-                // Each callback pushes one datagram into the queue and then posts the next
-                // receive.
-                var buf = mSvrEndPoint == null
-                    ? mUdpClient.Receive(ref mSvrEndPoint)
-                    : mUdpClient.EndReceive(ar, ref mSvrEndPoint);
-
-                if (buf != null && buf.Length > 0)
+                try
                 {
-                    if (mRecvQueue != null)
+                    // Each callback pushes one datagram into the queue and then posts the next
+                    // receive.
+                    var buf = mSvrEndPoint == null
+                        ? udpClient.Receive(ref mSvrEndPoint)
+                        : udpClient.EndReceive(ar, ref mSvrEndPoint);
+
+                    if (buf != null && buf.Length > 0)
                     {
-                        mRecvQueue.Push(buf);
+                        if (mRecvQueue != null)
+                        {
+                            mRecvQueue.Push(buf);
+                        }
                     }
                 }
+                catch (SocketException)
+                {
+                    // A socket error such as a reset loses this receive only.
+                }
+                catch (ObjectDisposedException)
+                {
+                    // Close has disposed the client, which ends receiving.
+                    return;
+                }
 
-                mUdpClient.BeginReceive(ReceiveCallback, this);
+                try
+                {
+                    udpClient.BeginReceive(ReceiveCallback, this);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
             }
         }
 
