@@ -272,6 +272,8 @@ namespace Eel
 
         private  static void Send(byte[] byteData)
         {
+            // Close may clear the field from the socket thread, so it is read once.
+            Socket client = NetTcp.client;
             if (null == client || !client.Connected)
             {
                 return;

@@ -80,10 +80,14 @@ namespace Eel
         private static void OnAsyncSend(IAsyncResult ar)
         {
             Socket socket = (Socket)ar.AsyncState;
-            // EndSendTo is skipped on an unconnected socket, so send errors are not seen.
-            if (socket.Connected)
+            // The socket sends unconnected, so each send is completed here and its error logged.
+            try
             {
                 socket.EndSendTo(ar);
+            }
+            catch (Exception e)
+            {
+                Logger.Error("OnAsyncSend exception: {0}", e.Message);
             }
         }
 

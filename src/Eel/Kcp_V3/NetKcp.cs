@@ -19,11 +19,12 @@ namespace Eel.Kcp_V3
         /// </summary>
         private const int size = 1024 * 1024; //1M buffer
         /// <summary>
-        /// Static, so every NetKcp instance shares one receive queue.
+        /// Each NetKcp instance has its own receive queue, endpoint and Kcp, so closing one leaves
+        /// another's connection alone.
         /// </summary>
-        private static SwitchQueue<byte[]> mRecvQueue = new SwitchQueue<byte[]>(128);
-        private static IPEndPoint mSvrEndPoint;
-        private static Kcp mKcp = null;
+        private SwitchQueue<byte[]> mRecvQueue = new SwitchQueue<byte[]>(128);
+        private IPEndPoint mSvrEndPoint;
+        private Kcp mKcp = null;
         private CancellationTokenSource tokenSource;
         private CancellationToken ct;
 
