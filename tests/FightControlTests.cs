@@ -14,8 +14,9 @@ using QuestionType = Eel.RtsFrameSync.PVSZFightHandler.QuestionType;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 9 and 11: questions and the fight's controls, each sent by this client and
-    /// relayed back in a round as the server would; a raw peer plays the server.</summary>
+    /// <summary>Jobs 7, 9 and 11: questions, catching up and the fight's controls, each sent by
+    /// this client and relayed back in a round as the server would; a raw peer plays the
+    /// server.</summary>
     public class FightControlTests : FightScene
     {
         private readonly TcpListener m_listener = new TcpListener(IPAddress.Loopback, 0);
@@ -81,6 +82,47 @@ namespace Game.Tests
             topic = Player(2).topic;
             Assert.Contains("AnswerQuestion/tip: \"" + topic.WordInfo.translate + "\"", Screen());
             Assert.Contains("AnswerQuestion/Hor/" + Player(2).answers.IndexOf(0) + "/Text: \"" + topic.WordInfo.word + "\"", Screen());
+        }
+
+        [Fact]
+        public void AStudentWhoseBankIsMissingIsToldOnce()
+        {
+            Start(2, (2, Camp.A, 0));
+            Player(2).info.bookId = "9";
+            Handler.MyActorId = Summon<FightPlant>(100101, 1, 2, true, 2).ActorId;
+            ReservePlantCells();
+            EndPreparation();
+            Turns(3);
+
+            Assert.Contains("MessageBox(Clone)/lab_text: \"读取的书本不存在9-1-1\"", Screen());
+            TextScreen.Click("MessageBox(Clone)/btn_sure2");
+            Assert.DoesNotContain("MessageBox(Clone)", Screen());
+        }
+
+        [Fact]
+        public void AStudentCatchingUpWhenTheFightBeginsAsksForTheFirstQuestionOnceCaughtUp()
+        {
+            Start(2, (2, Camp.A, 0));
+            Handler.MyActorId = Summon<FightPlant>(100101, 1, 2, true, 2).ActorId;
+            ReservePlantCells();
+            LockStep.Instance.IsChase = true;
+            EndPreparation();
+            LockStep.Instance.IsChase = false;
+            Turns(1);
+
+            // The request comes before a command sent after that turn.
+            Module.PlayerLogicFrameSend(new BeanAction(Handler.MyActorId));
+            Assert.Equal((int)NetActionType.PVSZ_CREATEQUESTION, m_server.Expect<pbFightCmd>(CmdCode.RTSFRAMESYNC_PLAYERLOGICFRAME).cmd_id);
+        }
+
+        [Fact]
+        public void CatchingUpWithNoRoundsCachedEndsAtOnce()
+        {
+            Start(Teacher, (2, Camp.A, 0));
+            bool done = false;
+            LockStep.Instance.StartCoroutine(LockStep.Instance.Chase(() => done = true));
+            Assert.True(PlayerLoop.RunUntil(() => done, 5f));
+            Assert.False(LockStep.Instance.IsChase);
         }
 
         [Fact]

@@ -71,6 +71,7 @@ namespace Eel
         int wrongNum;
         int sxCoin = 1000;
         QuestionBank qb;
+        bool asked;
 
         public int CorrectNum { get { return correctNum; } set { correctNum = value; } }
         public int WrongNum { get { return wrongNum; } set { wrongNum = value; } }
@@ -102,9 +103,9 @@ namespace Eel
             time += deleTime;
 
             // The bank is looked up by the key "bookId-chapter-section". For example, book "b1",
-            // chapter 2, section 3 gives "b1-2-3". While qb stays null this branch runs again on
-            // every update.
-            if (qb == null && !IsTeacher)
+            // chapter 2, section 3 gives "b1-2-3". This branch runs again on every update until
+            // the first question is asked for.
+            if (!asked && !IsTeacher)
             {
                 var key = string.Format("{0}-{1}-{2}", info.bookId, info.chapter, info.section);
 
@@ -119,9 +120,15 @@ namespace Eel
                 }
 
                 // Nothing is sent until LockStep has started, or while IsChase is set, so catching
-                // up does not produce extra question requests.
-                if (LockStep.Instance.Start && !LockStep.Instance.IsChase && UserId == Framework.Instance.GetService().playerId)
+                // up does not produce extra question requests. Another player, or a missing bank,
+                // asks for nothing, so its bank is looked up once.
+                if (qb == null || UserId != Framework.Instance.GetService().playerId)
                 {
+                    asked = true;
+                }
+                else if (LockStep.Instance.Start && !LockStep.Instance.IsChase)
+                {
+                    asked = true;
                     // int.Parse throws if Chapter or Section in the init data is not a plain
                     // integer.
                     CacheData.Instance.rtsFrameSyncFightModule.PlayerLogicFrameSend(new RtsFrameSync.CreateQuestionAction(LocalData.PvZInitData.Instance.GameData.Bookid, int.Parse(LocalData.PvZInitData.Instance.GameData.Chapter), int.Parse(LocalData.PvZInitData.Instance.GameData.Section)));
@@ -179,6 +186,7 @@ namespace Eel
                 }
                 else
                 {
+                    qb = null;
                     Eel.UGUI.MessageBox messageBox = SingletonWindow<Eel.UGUI.MessageBox>.Instance;
                     messageBox.Open("提示", "读取的书本不存在" + v, Eel.UGUI.MessageBox.Mode.Ok, "确定", "cancel", null, null, null);
                 }
@@ -198,11 +206,11 @@ namespace Eel
             answers.Add(1);
             answers.Add(2);
             answers.Add(3);
-            // Walks from the last slot to the first and swaps each with a randomly chosen index.
-            // Swapping keeps answers a permutation of 0 to 3.
+            // Walks from the last slot to the first and swaps each with a randomly chosen index
+            // up to its own. Swapping keeps answers a permutation of 0 to 3.
             for (int i = answers.Count - 1; i >= 0; i--)
             {
-                int nextInt = RandomManager.Range(0, answers.Count - 1);
+                int nextInt = RandomManager.Range(0, i + 1);
                 if (nextInt != i)//if such is not already the value at answers[i].
                 {
                     int tmp = 0;
