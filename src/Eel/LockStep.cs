@@ -304,8 +304,9 @@ namespace Eel
         private void UpdateEvent()
         {
             SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler.Update(RenderFrameUpdateTime);
-            // The counter goes 1, 2, then back to 0, so each server frame takes RenderFrameCount +
-            // 1 = 3 steps of 0.025s, or 0.075s of serverTimeLine.
+            // GameTurn sets the counter to 1 before the first step, which takes it to 2 and the next
+            // back to 0, so each server frame takes RenderFrameCount = 2 steps of 0.025s, or
+            // 0.05s of serverTimeLine.
             if (GameFrameInTurn == RenderFrameCount)
                 GameFrameInTurn = 0;
             else
@@ -394,9 +395,9 @@ namespace Eel
             // 用来做追帧计算
             int total = SingletonSpawningMonoBehaviour<CacheData>.Instance.rtsFrameSyncFightModule.GetFrameCacheCount();
 
-            // total is read just before this line, so the first progress is 0; if the cache is
-            // empty, total is 0 and the division fails.
-            SingletonMonoBehaviour<LoadingWindow>.Instance.SetProgress((total - SingletonSpawningMonoBehaviour<CacheData>.Instance.rtsFrameSyncFightModule.GetFrameCacheCount()) * 100 / total);
+            // total is read just before this line, so the first progress is 0; an empty cache
+            // divides by 1, not 0.
+            SingletonMonoBehaviour<LoadingWindow>.Instance.SetProgress((total - SingletonSpawningMonoBehaviour<CacheData>.Instance.rtsFrameSyncFightModule.GetFrameCacheCount()) * 100 / Mathf.Max(total, 1));
             SingletonMonoBehaviour<LoadingWindow>.Instance.SetTotalCurMax(total - SingletonSpawningMonoBehaviour<CacheData>.Instance.rtsFrameSyncFightModule.GetFrameCacheCount(), total);
             yield return new WaitForEndOfFrame();
 
@@ -422,8 +423,8 @@ namespace Eel
 
                     if (SingletonSpawningMonoBehaviour<CacheData>.Instance.rtsFrameSyncFightModule.GetFrameCacheCount() > 0)
                     {
-                        // GameTurn only takes a frame every third call, so a batch of turnCount
-                        // steps uses about a third as many cached frames.
+                        // GameTurn only takes a frame every second call, so a batch of turnCount
+                        // steps uses about half as many cached frames.
                         GameTurn();
                     }
                     else
@@ -451,7 +452,7 @@ namespace Eel
                 // Clamped at 0 because frames that arrive during the chase can push the cache
                 // above the starting total.
                 int curTotal = Mathf.Max(0, total - SingletonSpawningMonoBehaviour<CacheData>.Instance.rtsFrameSyncFightModule.GetFrameCacheCount());
-                SingletonMonoBehaviour<LoadingWindow>.Instance.SetProgress(curTotal * 100 / total);
+                SingletonMonoBehaviour<LoadingWindow>.Instance.SetProgress(curTotal * 100 / Mathf.Max(total, 1));
                 SingletonMonoBehaviour<LoadingWindow>.Instance.SetTotalCurMax(curTotal, total);
 
                 yield return new WaitForEndOfFrame();
