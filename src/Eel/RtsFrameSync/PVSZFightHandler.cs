@@ -245,7 +245,7 @@ namespace Eel.RtsFrameSync
 
             for (int i = playersA.Count - 1; i >= 0; i--)
             {
-                int k = RandomManager.Range(0, playersA.Count - 1);
+                int k = RandomManager.Range(0, i + 1);
                 if (i == k) continue;
 
                 FightPlayerBase temp = null;
@@ -256,7 +256,7 @@ namespace Eel.RtsFrameSync
 
             for (int i = playersB.Count - 1; i >= 0; i--)
             {
-                int k = RandomManager.Range(0, playersB.Count - 1);
+                int k = RandomManager.Range(0, i + 1);
                 if (i == k) continue;
 
                 FightPlayerBase temp = null;
