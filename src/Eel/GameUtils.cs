@@ -116,9 +116,9 @@ namespace Eel
                     MStream.Position = 0;
                     target = (System.Object)binaryFormatter.Deserialize(MStream);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-
+                    Debug.LogError(e);
                 }
             }
             return target;

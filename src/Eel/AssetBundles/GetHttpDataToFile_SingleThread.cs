@@ -126,6 +126,7 @@ namespace Eel.AssetBundles
                         {
                             errorCb("AssetDownload.HttpSingleThreadDownLoad", url, e.Message);
                         }
+                        writer.Close();
                         return;
                     }
                     finally

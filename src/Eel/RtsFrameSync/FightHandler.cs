@@ -122,12 +122,12 @@ namespace Eel.RtsFrameSync
             state.ChangeState("GameOver");
         }
 
-        void OnServerTimeLineChange(float time)
+        protected virtual void OnServerTimeLineChange(float time)
         {
             if (mode == RunMode.Play)
             {
                 // The countdown is rounded up so the display never shows 0 while time is left.
-                SingletonWindow<PVSZFightWindow>.Instance.RefleshCountDown(Mathf.CeilToInt(time));
+                SingletonWindow<RtsFrameSyncFightWindow>.Instance.RefleshCountDown(Mathf.CeilToInt(time));
             }
         }
 
@@ -135,8 +135,14 @@ namespace Eel.RtsFrameSync
         {
             base.OnReceiveGameResult(pbData);
             if(mode == RunMode.Play)
-                SingletonWindow<PVSZFightWindow>.Instance.Close();
+                CloseFightWindow();
             SingletonWindow<ResultWindow>.Instance.Open(this, pbData);
+        }
+
+        /// <summary> Closes the fight window that LoadUI opened. </summary>
+        protected virtual void CloseFightWindow()
+        {
+            SingletonWindow<RtsFrameSyncFightWindow>.Instance.Close();
         }
     }
 }

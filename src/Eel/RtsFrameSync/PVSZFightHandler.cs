@@ -153,6 +153,20 @@ namespace Eel.RtsFrameSync
             base.OnReceiveGameResult(pbData);
         }
 
+        protected override void CloseFightWindow()
+        {
+            SingletonWindow<PVSZFightWindow>.Instance.Close();
+        }
+
+        protected override void OnServerTimeLineChange(float time)
+        {
+            if (mode == RunMode.Play)
+            {
+                // The countdown is rounded up so the display never shows 0 while time is left.
+                SingletonWindow<PVSZFightWindow>.Instance.RefleshCountDown(Mathf.CeilToInt(time));
+            }
+        }
+
         /// <summary>
         /// The map must load before players are added, because InitPlayer and the Create methods
         /// later write into MapConfigInfo.
