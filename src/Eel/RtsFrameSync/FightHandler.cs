@@ -122,13 +122,19 @@ namespace Eel.RtsFrameSync
             state.ChangeState("GameOver");
         }
 
-        protected virtual void OnServerTimeLineChange(float time)
+        void OnServerTimeLineChange(float time)
         {
             if (mode == RunMode.Play)
             {
                 // The countdown is rounded up so the display never shows 0 while time is left.
-                SingletonWindow<RtsFrameSyncFightWindow>.Instance.RefleshCountDown(Mathf.CeilToInt(time));
+                RefleshCountDown(Mathf.CeilToInt(time));
             }
+        }
+
+        /// <summary> Shows the countdown on the fight window that LoadUI opened. </summary>
+        protected virtual void RefleshCountDown(int time)
+        {
+            SingletonWindow<RtsFrameSyncFightWindow>.Instance.RefleshCountDown(time);
         }
 
         protected override void OnReceiveGameResult(com.lormenia.game.protobuf.data.pbFightOverAck pbData)

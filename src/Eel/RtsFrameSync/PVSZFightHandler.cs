@@ -158,13 +158,9 @@ namespace Eel.RtsFrameSync
             SingletonWindow<PVSZFightWindow>.Instance.Close();
         }
 
-        protected override void OnServerTimeLineChange(float time)
+        protected override void RefleshCountDown(int time)
         {
-            if (mode == RunMode.Play)
-            {
-                // The countdown is rounded up so the display never shows 0 while time is left.
-                SingletonWindow<PVSZFightWindow>.Instance.RefleshCountDown(Mathf.CeilToInt(time));
-            }
+            SingletonWindow<PVSZFightWindow>.Instance.RefleshCountDown(time);
         }
 
         /// <summary>
