@@ -296,7 +296,7 @@ namespace Eel
                 Socket client = (Socket)ar.AsyncState;
 
                 // Complete sending the data to the remote device.
-                int bytesSent = client.EndSend(ar);
+                client.EndSend(ar);
             }
             catch (Exception)
             {

@@ -105,7 +105,7 @@ namespace Eel
             try
             {
                 //接收消息
-                bytesRead = (int)state.workSocket.EndReceiveFrom(ar, ref state.remote);
+                bytesRead = state.workSocket.EndReceiveFrom(ar, ref state.remote);
                 int length;
                 int prefixLength;
                 // Each datagram must hold exactly one complete message; any other size is dropped
