@@ -44,13 +44,13 @@ namespace Eel.Kcp_V3
         void StartClient()
         {
             Debug.Log("net kcp StartClient");
-            if (!IPAddress.TryParse(host, out var soc))
+            if (!IPAddress.TryParse(host, out var address))
             {
                 // When host is not an IP literal, the first address DNS returns is used.
-                soc = Dns.GetHostEntry(host).AddressList[0];
+                address = Dns.GetHostEntry(host).AddressList[0];
             }
 
-            mSvrEndPoint = new IPEndPoint(soc, port);
+            mSvrEndPoint = new IPEndPoint(address, port);
             mUdpClient = new UdpClient(host, port);
             mUdpClient.Connect(mSvrEndPoint);
             mUdpClient.BeginReceive(ReceiveCallback, this);
@@ -68,10 +68,10 @@ namespace Eel.Kcp_V3
             {
                 // The buffer is copied here, as it goes back to the pool when Out returns, and
                 // then sent as one datagram on a worker thread.
-                var buf1 = buffer.ToArray();
+                var bytes = buffer.ToArray();
                 Task.Run(() =>
                 {
-                    mUdpClient.Send(buf1, buf1.Length);
+                    mUdpClient.Send(bytes, bytes.Length);
                 });
             };
             handle.Recv += (buffer) =>
@@ -118,12 +118,12 @@ namespace Eel.Kcp_V3
                         mRecvQueue.Switch();
                         while (!mRecvQueue.Empty())
                         {
-                            var Buff = mRecvQueue.Pop();
+                            var datagram = mRecvQueue.Pop();
                             try
                             {
                                 // A datagram that Kcp rejects is skipped so that one bad packet
                                 // does not stop the loop.
-                                mKcp.Input(Buff);
+                                mKcp.Input(datagram);
                             }
                             catch (Exception)
                             {
