@@ -178,17 +178,17 @@ namespace Eel
             // cached one.
             if (qb==null || (qb.bookid!= bookId || qb.chapter != chapter || qb.section != section))
             {
-                var v = string.Format("{0}-{1}-{2}", bookId, chapter, section);
+                var key = string.Format("{0}-{1}-{2}", bookId, chapter, section);
 
-                if (QBManager.Instance.DicQuestionBank.ContainsKey(v))
+                if (QBManager.Instance.DicQuestionBank.ContainsKey(key))
                 {
-                    qb = QBManager.Instance.DicQuestionBank[v];
+                    qb = QBManager.Instance.DicQuestionBank[key];
                 }
                 else
                 {
                     qb = null;
                     Eel.UGUI.MessageBox messageBox = SingletonWindow<Eel.UGUI.MessageBox>.Instance;
-                    messageBox.Open("提示", "读取的书本不存在" + v, Eel.UGUI.MessageBox.Mode.Ok, "确定", "cancel", null, null, null);
+                    messageBox.Open("提示", "读取的书本不存在" + key, Eel.UGUI.MessageBox.Mode.Ok, "确定", "cancel", null, null, null);
                 }
                 
             }

@@ -69,7 +69,7 @@ namespace Eel.RtsFrameSync
             // Actors of other types are ignored and no gold is spent.
             if (actor is FightPlant)
             {
-                var actor1 = actor as FightPlant;
+                var plant = actor as FightPlant;
 
                 var pvszPlayer = FightMgr.Instance.RtsFrameSyncFightHandler.GetPlayer(userId) as PVSZFightPlayer;
 
@@ -77,20 +77,20 @@ namespace Eel.RtsFrameSync
                 // changes.
                 if (pvszPlayer.Gold >= ConfigTable.UnitRefMgr.Get(equipId).needScore)
                 {
-                    actor1.PenId = equipId;
+                    plant.PenId = equipId;
                     pvszPlayer.Gold -= ConfigTable.UnitRefMgr.Get(equipId).needScore;
                 }
             }
             else if (actor is FightFactory)
             {
-                var actor1 = actor as FightFactory;
+                var factory = actor as FightFactory;
                 var pvszPlayer = FightMgr.Instance.RtsFrameSyncFightHandler.GetPlayer(userId) as PVSZFightPlayer;
 
                 // Same rule as for plants: the cost is checked and spent only when the equip is
                 // applied.
                 if (pvszPlayer.Gold >= ConfigTable.UnitRefMgr.Get(equipId).needScore)
                 {
-                    actor1.TongId = equipId;
+                    factory.TongId = equipId;
                     pvszPlayer.Gold -= ConfigTable.UnitRefMgr.Get(equipId).needScore;
                 }
             }

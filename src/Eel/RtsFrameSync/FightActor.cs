@@ -140,11 +140,11 @@ namespace Eel.RtsFrameSync
         {
             // Copied into a list so actors can be added or removed from the dictionary while this
             // runs.
-            List<FightActorBase> actorIds = new List<FightActorBase>();
-            actorIds.AddRange(fightHandler.actors.Values);
-            for (int i = 0; i < actorIds.Count; i++)
+            List<FightActorBase> allActors = new List<FightActorBase>();
+            allActors.AddRange(fightHandler.actors.Values);
+            for (int i = 0; i < allActors.Count; i++)
             {
-                FightActor actor = actorIds[i] as FightActor;
+                FightActor actor = allActors[i] as FightActor;
                 if (TeamA != actor.TeamA && actor.Hp > 0 && actor.CanBeAttacked && Mathf.Abs(actor.Pos.y - Pos.y) < 0.1f)
                 {
                     if (TeamA)
@@ -173,13 +173,13 @@ namespace Eel.RtsFrameSync
         /// </summary>
         protected virtual FightActor FindNearestEnemy(float dist)
         {
-            List<FightActorBase> actorIds = new List<FightActorBase>();
-            actorIds.AddRange(fightHandler.actors.Values);
+            List<FightActorBase> allActors = new List<FightActorBase>();
+            allActors.AddRange(fightHandler.actors.Values);
             float minDist = float.MaxValue;
             int index = -1;
-            for (int i = 0; i < actorIds.Count; i++)
+            for (int i = 0; i < allActors.Count; i++)
             {
-                FightActor actor = actorIds[i] as FightActor;
+                FightActor actor = allActors[i] as FightActor;
                 if (TeamA != actor.TeamA && actor.Hp > 0 && actor.CanBeAttacked && Mathf.Abs(actor.Pos.y - Pos.y) < 0.1f)
                 {
                     float d = Mathf.Abs(actor.Pos.x - Pos.x);
@@ -191,7 +191,7 @@ namespace Eel.RtsFrameSync
                 }
             }
             if (index >= 0)
-                return actorIds[index] as FightActor;
+                return allActors[index] as FightActor;
             return null;
         }
 
@@ -201,13 +201,13 @@ namespace Eel.RtsFrameSync
         /// </summary>
         protected virtual FightActor FindFarestEnemy(float dist)
         {
-            List<FightActorBase> actorIds = new List<FightActorBase>();
-            actorIds.AddRange(fightHandler.actors.Values);
+            List<FightActorBase> allActors = new List<FightActorBase>();
+            allActors.AddRange(fightHandler.actors.Values);
             float minDist = float.MinValue;
             int index = -1;
-            for (int i = 0; i < actorIds.Count; i++)
+            for (int i = 0; i < allActors.Count; i++)
             {
-                FightActor actor = actorIds[i] as FightActor;
+                FightActor actor = allActors[i] as FightActor;
                 if (TeamA != actor.TeamA && actor.Hp > 0 && actor.CanBeAttacked && Mathf.Abs(actor.Pos.y - Pos.y) < 0.1f)
                 {
                     float d = Mathf.Abs(actor.Pos.x - Pos.x);
@@ -219,7 +219,7 @@ namespace Eel.RtsFrameSync
                 }
             }
             if (index >= 0)
-                return actorIds[index] as FightActor;
+                return allActors[index] as FightActor;
             return null;
         }
         /// <summary>
@@ -229,14 +229,14 @@ namespace Eel.RtsFrameSync
         public virtual List<FightActorBase> FindEnemyInPosInt(Vector2Int posInt)
         {
             List<FightActorBase> actors = new List<FightActorBase>();
-            List<FightActorBase> actorIds = new List<FightActorBase>();
-            actorIds.AddRange(fightHandler.actors.Values);
-            for (int i = 0; i < actorIds.Count; i++)
+            List<FightActorBase> allActors = new List<FightActorBase>();
+            allActors.AddRange(fightHandler.actors.Values);
+            for (int i = 0; i < allActors.Count; i++)
             {
-                FightActor actor = actorIds[i] as FightActor;
+                FightActor actor = allActors[i] as FightActor;
                 if (TeamA != actor.TeamA && actor.Hp > 0 && actor.CanBeAttacked && SingletonMonoBehaviour<MapConfigInfo>.Instance.WorldToGrid(actor.Pos) == posInt)
                 {
-                    actors.Add(actorIds[i]);
+                    actors.Add(allActors[i]);
                 }
             }
             return actors;
@@ -248,14 +248,14 @@ namespace Eel.RtsFrameSync
         protected virtual List<FightActor> FindAllEnemyZombiesInLine()
         {
             List<FightActor> actors = new List<FightActor>();
-            List<FightActorBase> actorIds = new List<FightActorBase>();
-            actorIds.AddRange(fightHandler.actors.Values);
-            for (int i = 0; i < actorIds.Count; i++)
+            List<FightActorBase> allActors = new List<FightActorBase>();
+            allActors.AddRange(fightHandler.actors.Values);
+            for (int i = 0; i < allActors.Count; i++)
             {
-                FightActor actor = actorIds[i] as FightActor;
+                FightActor actor = allActors[i] as FightActor;
                 if (TeamA != actor.TeamA && actor.Hp > 0 && actor.CanBeAttacked && Mathf.Abs(actor.Pos.y - Pos.y) < 0.1f)
                 {
-                    if (actorIds[i] is FightZombie)
+                    if (allActors[i] is FightZombie)
                     {
                         actors.Add(actor);
                     }
@@ -271,22 +271,22 @@ namespace Eel.RtsFrameSync
         public virtual FightActor FindNearestEnemyZombie()
         {
             FightActor actor = null;
-            List<FightActorBase> actorIds = new List<FightActorBase>();
-            actorIds.AddRange(fightHandler.actors.Values);
+            List<FightActorBase> allActors = new List<FightActorBase>();
+            allActors.AddRange(fightHandler.actors.Values);
             float minDist = 100;
             float d = 0;
-            for (int i = 0; i < actorIds.Count; i++)
+            for (int i = 0; i < allActors.Count; i++)
             {
-                FightActor actor1 = actorIds[i] as FightActor;
-                if (TeamA != actor1.TeamA && actor1.Hp > 0)
+                FightActor candidate = allActors[i] as FightActor;
+                if (TeamA != candidate.TeamA && candidate.Hp > 0)
                 {
-                    if ((actorIds[i] is FightZombie) && actor1.CanBeAttacked)
+                    if ((allActors[i] is FightZombie) && candidate.CanBeAttacked)
                     {
-                        d = Mathf.Abs(actor1.Pos.x - Pos.x);
+                        d = Mathf.Abs(candidate.Pos.x - Pos.x);
                         if (minDist > d)
                         {
                             minDist = d;
-                            actor = actor1;
+                            actor = candidate;
                         }
                     }
                 }

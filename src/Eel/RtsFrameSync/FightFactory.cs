@@ -71,7 +71,7 @@ namespace Eel.RtsFrameSync
             {
                 // Keeps the value from before the assignment so listeners receive old value,
                 // stored value, requested value and maximum.
-                int zombieRight = this.zombieRight;
+                int oldZombieRight = this.zombieRight;
                 this.zombieRight = value;
                 // Negative values are clamped to zero, and reaching the maximum wraps back to
                 // zero. For example, with a maximum of 3, setting 3 stores 0 and setting -2 also
@@ -81,11 +81,7 @@ namespace Eel.RtsFrameSync
                 {
                     this.zombieRight = 0;
                 }
-                Action<FightActor, int, int, int, int> onZombieRightChange = FightFactory.onZombieRightChange;
-                if (onZombieRightChange != null)
-                {
-                    onZombieRightChange(this, zombieRight, this.zombieRight, value, this.MaxZombieRight);
-                }
+                onZombieRightChange?.Invoke(this, oldZombieRight, this.zombieRight, value, this.MaxZombieRight);
             }
         }
 
@@ -110,15 +106,15 @@ namespace Eel.RtsFrameSync
             int createId = base.UnitLevelRef.createId;
             // The row at TongId * 100 + 1 adds its special chance to this level's chance. With the
             // default TongId of 8000 that row is 800001.
-            ConfigTable.UnitLevelRef ref2 = ConfigTable.UnitLevelRefMgr.Get((this.TongId * 100) + 1);
+            ConfigTable.UnitLevelRef tongRef = ConfigTable.UnitLevelRefMgr.Get((this.TongId * 100) + 1);
             // The roll is on a 0 to 100 scale, so combined chances of 100 or more always give a
             // special spawn.
-            bool special = RandomManager.Range(0f, 100f) <= (base.UnitLevelRef.createSpecialChance + ref2.createSpecialChance);
+            bool special = RandomManager.Range(0f, 100f) <= (base.UnitLevelRef.createSpecialChance + tongRef.createSpecialChance);
             if (special)
             {
                 createId = base.UnitLevelRef.createSpecialId;
             }
-            ConfigTable.UnitLevelRef ref3 = ConfigTable.UnitLevelRefMgr.Get(createId);
+            ConfigTable.UnitLevelRef createRef = ConfigTable.UnitLevelRefMgr.Get(createId);
             Vector2Int createPos = new Vector2Int();
             if (base.TeamA)
             {
@@ -142,8 +138,8 @@ namespace Eel.RtsFrameSync
                     // Releases the reserved lane after 0.5 seconds of lock-step time through the
                     // Schedule timer, which the fighting state ticks with each turn.
                     SingletonMonoBehaviour<Schedule>.Instance.Begin(delegate (object[] objs) {
-                        int num = (int) objs[0];
-                        (SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamACreateZombies.Remove(num);
+                        int lane = (int) objs[0];
+                        (SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamACreateZombies.Remove(lane);
                     }, new object[] { index }, 0.5f);
                 }
                 // Team A spawns in column 1 and team B in column 15, with the lane as the row.
@@ -151,28 +147,28 @@ namespace Eel.RtsFrameSync
             }
             else
             {
-                int num3 = 0;
+                int index = 0;
                 if ((SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamBCreateZombies.Count >= 5)
                 {
-                    num3 = RandomManager.Range(0, 5);
+                    index = RandomManager.Range(0, 5);
                 }
                 else
                 {
                     do
                     {
-                        num3 = RandomManager.Range(0, 5);
+                        index = RandomManager.Range(0, 5);
                     }
-                    while ((SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamBCreateZombies.Contains(num3));
-                    (SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamBCreateZombies.Add(num3);
+                    while ((SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamBCreateZombies.Contains(index));
+                    (SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamBCreateZombies.Add(index);
                     SingletonMonoBehaviour<Schedule>.Instance.Begin(delegate (object[] objs) {
-                        int num = (int) objs[0];
-                        (SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamBCreateZombies.Remove(num);
-                    }, new object[] { num3 }, 0.5f);
+                        int lane = (int) objs[0];
+                        (SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).TeamBCreateZombies.Remove(lane);
+                    }, new object[] { index }, 0.5f);
                 }
-                createPos = new Vector2Int(15, num3);
+                createPos = new Vector2Int(15, index);
             }
             // The callback sets the spawn flags, so a special spawn always gets a bucket.
-            SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler.SummonActorAtOnce<FightZombie>(ref3.model, base.UserId, new object[] { createId, createPos, base.TeamA }, delegate (FightZombie actor) {
+            SingletonSpawningMonoBehaviour<FightMgr>.Instance.RtsFrameSyncFightHandler.SummonActorAtOnce<FightZombie>(createRef.model, base.UserId, new object[] { createId, createPos, base.TeamA }, delegate (FightZombie actor) {
                 actor.Correct = correct;
                 if (special)
                 {
@@ -217,10 +213,10 @@ namespace Eel.RtsFrameSync
                 // these points must not assume a model exists.
                 base.model = null;
                 SingletonSpawningMonoBehaviour<AssetBundles.AssetMgr>.Instance.LoadOfGameObject(base.UnitLevelRef.model, delegate (string path, GameObject go) {
-                    GameObject obj2 = base.fightHandler.SpawnTransform(go.transform, base.transform).gameObject;
-                    obj2.transform.localPosition = Vector3.zero;
-                    base.model = obj2.transform;
-                    base.fightHandler.SetGameObjectLayer(obj2, this.TeamA ? PVSZFightHandler.Layer.TEAM_A_ACTOR : PVSZFightHandler.Layer.TEAM_B_ACTOR);
+                    GameObject newGo = base.fightHandler.SpawnTransform(go.transform, base.transform).gameObject;
+                    newGo.transform.localPosition = Vector3.zero;
+                    base.model = newGo.transform;
+                    base.fightHandler.SetGameObjectLayer(newGo, this.TeamA ? PVSZFightHandler.Layer.TEAM_A_ACTOR : PVSZFightHandler.Layer.TEAM_B_ACTOR);
                     // Levelling up sets health to the new level's full hp.
                     base.Hp = this.MaxHp = base.UnitLevelRef.hp;
                     this.TeamA = tempTeamA;
@@ -235,7 +231,7 @@ namespace Eel.RtsFrameSync
             base.CanBeAttacked = false;
             FsmState<FightFactory>[] states = new FsmState<FightFactory>[] { new State_Factory_Attack(), new State_Factory_Die() };
             // The state machine is named per ActorId so each factory gets its own instance.
-            this.State = (Fsm<FightFactory>) FsmManager.Instance.CreateFsm<FightFactory>("Factory" + base.ActorId, this, states);
+            this.State = FsmManager.Instance.CreateFsm<FightFactory>("Factory" + base.ActorId, this, states);
             this.State.Start("攻击");
             // ZombieRight is set while MaxZombieRight is still unset. A maximum of 0 at that point
             // makes the setter's wrap check store 0 regardless.

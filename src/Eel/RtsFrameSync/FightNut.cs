@@ -14,18 +14,18 @@ namespace Eel.RtsFrameSync
             base.update(time);
             // The 1f factor forces float division; integer division would give 0 for any health
             // below maximum.
-            float num = (base.Hp * 1f) / base.MaxHp;
+            float hpRatio = (base.Hp * 1f) / base.MaxHp;
             // Picks the look by health share: 60% or more gives Idle, 30% up to 60% gives Idle2,
             // below 30% gives Idle3. For example, 45 of 100 health gives Idle2.
-            if (num >= 0.6f)
+            if (hpRatio >= 0.6f)
             {
                 this.animationPlayer.Play(EAnimType.Idle, false);
             }
-            else if ((num >= 0.3f) && (num < 0.6f))
+            else if ((hpRatio >= 0.3f) && (hpRatio < 0.6f))
             {
                 this.animationPlayer.Play(EAnimType.Idle2, false);
             }
-            else if (num < 0.3f)
+            else if (hpRatio < 0.3f)
             {
                 this.animationPlayer.Play(EAnimType.Idle3, false);
             }

@@ -158,9 +158,9 @@ namespace Eel.RtsFrameSync
             }
         }
 
-        private void OnAnimationPlayerEnd(EAnimType obj)
+        private void OnAnimationPlayerEnd(EAnimType animType)
         {
-            if (obj == EAnimType.Attack)
+            if (animType == EAnimType.Attack)
             {
                 animationPlayer.Play(EAnimType.Idle, false);
             }

@@ -53,10 +53,10 @@ namespace Eel.RtsFrameSync
             if (Hp <= 0)
             {
                 // On death, every enemy zombie found in the lane has its Hp set to 0.
-                var allHitCars = FindAllEnemyZombiesInLine();
-                for (int i = 0; i < allHitCars.Count; i++)
+                var zombies = FindAllEnemyZombiesInLine();
+                for (int i = 0; i < zombies.Count; i++)
                 {
-                    allHitCars[i].Hp = 0;
+                    zombies[i].Hp = 0;
                 }
             }
             base.HpChange();

@@ -62,11 +62,11 @@ namespace Eel.RtsFrameSync
             }
         }
 
-        void OnDrop(Eel.UGUI.DragWidget dw, UnityEngine.Vector2 obj)
+        void OnDrop(Eel.UGUI.DragWidget dw, UnityEngine.Vector2 screenPos)
         {
             // Converts the screen point to world space through the main camera, then to grid
             // cells.
-            UnityEngine.Vector3 worldPos = SingletonMonoBehaviour<GameMgr>.Instance.mainCamera.ScreenToWorldPoint(obj);
+            UnityEngine.Vector3 worldPos = SingletonMonoBehaviour<GameMgr>.Instance.mainCamera.ScreenToWorldPoint(screenPos);
             UnityEngine.Vector2Int coord = SingletonMonoBehaviour<MapConfigInfo>.Instance.WorldToGrid(worldPos);
 
             // fp is set only in OnEnter. Before that, or when the local player is not a

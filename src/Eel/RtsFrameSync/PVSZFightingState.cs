@@ -30,11 +30,11 @@ namespace Eel.RtsFrameSync
 			base.OnEnter(fsm);
 			// The actors are copied to a list first, so unpausing cannot disturb the dictionary
 			// being read.
-			List<FightActorBase> list = new List<FightActorBase>();
-			list.AddRange(fsm.Owner.fightHandler.actors.Values);
-			for (int i = 0; i < list.Count; i++)
+			List<FightActorBase> actors = new List<FightActorBase>();
+			actors.AddRange(fsm.Owner.fightHandler.actors.Values);
+			for (int i = 0; i < actors.Count; i++)
 			{
-				(list[i] as FightActor).Pause = false;
+				(actors[i] as FightActor).Pause = false;
 			}
 
 			AudioManager.PlayAudio(102);
@@ -48,23 +48,23 @@ namespace Eel.RtsFrameSync
 			// without breaking the loop.
 			Physics2D.Simulate(elapseSeconds);
 			SingletonMonoBehaviour<Schedule>.Instance.update(elapseSeconds);
-			List<FightPlayerBase> list = new List<FightPlayerBase>();
-			list.AddRange(fsm.Owner.fightHandler.players.Values);
-			for (int i = 0; i < list.Count; i++)
+			List<FightPlayerBase> players = new List<FightPlayerBase>();
+			players.AddRange(fsm.Owner.fightHandler.players.Values);
+			for (int i = 0; i < players.Count; i++)
 			{
-				list[i].update(elapseSeconds);
+				players[i].update(elapseSeconds);
 			}
-			List<FightActorBase> list2 = new List<FightActorBase>();
-			list2.AddRange(fsm.Owner.fightHandler.actors.Values);
-			for (int i = 0; i < list2.Count; i++)
+			List<FightActorBase> actors = new List<FightActorBase>();
+			actors.AddRange(fsm.Owner.fightHandler.actors.Values);
+			for (int i = 0; i < actors.Count; i++)
 			{
-				(list2[i] as FightActor).update(elapseSeconds);
+				(actors[i] as FightActor).update(elapseSeconds);
 			}
-			List<FightProjectileBase> list3 = new List<FightProjectileBase>();
-			list3.AddRange(fsm.Owner.fightHandler.projectiles.Values);
-			for (int i = 0; i < list3.Count; i++)
+			List<FightProjectileBase> projectiles = new List<FightProjectileBase>();
+			projectiles.AddRange(fsm.Owner.fightHandler.projectiles.Values);
+			for (int i = 0; i < projectiles.Count; i++)
 			{
-				list3[i].update(elapseSeconds);
+				projectiles[i].update(elapseSeconds);
 			}
 		}
 

@@ -31,10 +31,10 @@ namespace Eel.RtsFrameSync
         public override void ExecAction(FightActorBase actor)
         {
             base.ExecAction(actor);
-            var actor1 = actor as FightActor;
+            var fightActor = actor as FightActor;
 
             // Targets that are not FightActor are ignored.
-            if (actor1 != null) actor1.Hp = 0;
+            if (fightActor != null) fightActor.Hp = 0;
         }
 
         public override void SaveTo(com.lormenia.game.protobuf.data.pbFightCmd cmd)
