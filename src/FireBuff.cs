@@ -39,8 +39,7 @@ public class FireBuff : Buff
             {
                 return;
             }
-            GameObject eff = UIUtils.Instantiate(go, m_caster.transform, false);
-            this.eff = eff;
+            eff = UIUtils.Instantiate(go, m_caster.transform, false);
             animator = eff.GetComponent<Animator>();
         });
     }

@@ -79,7 +79,6 @@ public class MapConfigInfo : SingletonMonoBehaviour<MapConfigInfo>
 
     void OnDrawGizmos()
     {
-        var t = this;
         if (draw_grid)
         {
             Gizmos.color = Color.white;
@@ -88,7 +87,7 @@ public class MapConfigInfo : SingletonMonoBehaviour<MapConfigInfo>
             {
                 Gizmos.DrawLine(
                     this.transform.TransformPoint(new Vector3(x * grid_size_y, 0)),
-                    t.transform.TransformPoint(new Vector3(x * t.grid_size_y, t.grid_size_x * t.map_size_y))
+                    transform.TransformPoint(new Vector3(x * grid_size_y, grid_size_x * map_size_y))
                 );
             }
 
@@ -96,7 +95,7 @@ public class MapConfigInfo : SingletonMonoBehaviour<MapConfigInfo>
             {
                 Gizmos.DrawLine(
                     this.transform.TransformPoint(new Vector3(0, y * grid_size_x)),
-                    t.transform.TransformPoint(new Vector3(t.grid_size_y * t.map_size_x, y * t.grid_size_x))
+                    transform.TransformPoint(new Vector3(grid_size_y * map_size_x, y * grid_size_x))
                 );
             }
         }

@@ -128,7 +128,7 @@ namespace Eel
 
                 // This writes the field, not the Start property, so pausing or resuming never
                 // touches the heartbeat handler, the busy window or ResetData.
-                start = playbackFlag == FightHandlerBase.PLAYBACKFLAG.PLAY ? true : false;
+                start = playbackFlag == FightHandlerBase.PLAYBACKFLAG.PLAY;
             }
         }
         /// 回放播放速度

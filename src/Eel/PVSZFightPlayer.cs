@@ -213,8 +213,7 @@ namespace Eel
                 int nextInt = RandomManager.Range(0, i + 1);
                 if (nextInt != i)//if such is not already the value at answers[i].
                 {
-                    int tmp = 0;
-                    tmp = answers[i]; answers[i] = answers[nextInt]; answers[nextInt] = tmp;
+                    int tmp = answers[i]; answers[i] = answers[nextInt]; answers[nextInt] = tmp;
                 }
             }
             if (onQuestionChange != null)

@@ -46,7 +46,7 @@ namespace Eel.RtsFrameSync
             var player = FightMgr.Instance.RtsFrameSyncFightHandler.GetPlayer(userId) as PVSZFightPlayer;
             // An index outside the current answer list, or no list at all, makes the whole action
             // a no-op: no counters, combo or new question.
-            if (player.answers == null || answerIndex < 0 || answerIndex >= System.Linq.Enumerable.Count(player.answers))
+            if (player.answers == null || answerIndex < 0 || answerIndex >= player.answers.Count)
             {
                 return;
             }

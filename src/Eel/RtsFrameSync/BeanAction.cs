@@ -40,7 +40,7 @@ namespace Eel.RtsFrameSync
             else if(actor is FightFactory)
             {
                 var factory = actor as FightFactory;
-                var zombie = (actor as FightFactory).FindRandomZombieOfMyTeam();
+                var zombie = factory.FindRandomZombieOfMyTeam();
                 if (zombie == null)
                 {
                     // The bean is already spent when no zombie is found.

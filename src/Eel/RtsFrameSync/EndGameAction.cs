@@ -26,7 +26,7 @@ namespace Eel.RtsFrameSync
         {
             base.ExecAction();
             (FightMgr.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).IsEnd = true;
-            (FightMgr.Instance.RtsFrameSyncFightHandler as PVSZFightHandler).CheckIfIntoGameOver();
+            FightMgr.Instance.RtsFrameSyncFightHandler.CheckIfIntoGameOver();
         }
 
         public override void SaveTo(com.lormenia.game.protobuf.data.pbFightCmd cmd)

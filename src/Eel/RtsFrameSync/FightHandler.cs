@@ -66,7 +66,7 @@ namespace Eel.RtsFrameSync
             if (mode == RunMode.Play)
             {
                 bool done = false;
-                ((fightModule) as RtsFrameSyncFightModule).SendPlayerHasFinishLoading(() =>
+                fightModule.SendPlayerHasFinishLoading(() =>
                 {
                     SingletonMonoBehaviour<LoadingWindow>.Instance.Close();
                     done = true;
@@ -80,7 +80,7 @@ namespace Eel.RtsFrameSync
             {
                 // Replay length is estimated from the number of recorded rounds: each round counts
                 // as two 0.025 s ticks. For example 1200 rounds give 60 s.
-                playbackTotalTime = ((fightModule) as RtsFrameSyncFightModule).pbFightRoundDict.Values.Count * 0.025f * 2;
+                playbackTotalTime = fightModule.pbFightRoundDict.Values.Count * 0.025f * 2;
                 SingletonMonoBehaviour<LoadingWindow>.Instance.Close();
             }
         }

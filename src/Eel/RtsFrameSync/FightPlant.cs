@@ -283,7 +283,7 @@ namespace Eel.RtsFrameSync
                 new State_Plant_Die()
             };
             // The FSM name includes ActorId so every plant gets a distinct machine.
-            State = (Fsm<FightPlant>)FsmManager.Instance.CreateFsm("Plant" + ActorId, this, states);
+            State = FsmManager.Instance.CreateFsm("Plant" + ActorId, this, states);
             State.Start(EState.Attack);
             Level = 1;
         }

@@ -59,7 +59,6 @@ namespace Eel.RtsFrameSync
             }
             var pos = this.transform.position;
             var targetId = target.ActorId;
-            var proj = proso.subProj.GetComponent<HomingSub>();
             // i runs from 1 to 6, giving angles 60, 120 … 360.
             for (int i=1 ;i <= subtotal; i++)
             {

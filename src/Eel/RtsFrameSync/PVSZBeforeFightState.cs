@@ -95,24 +95,22 @@ namespace Eel.RtsFrameSync
 							}
 						}
 
-						var tempPoss = poss;
-						
 						// A player whose side is full gets no plant.
-						if (tempPoss.Count == 0)
+						if (poss.Count == 0)
 						{
 							continue;
 						}
 
 						// Reserving the cell before summoning keeps later players and the AI off
 						// it.
-						MapConfigInfo.Instance.notEmptyPoss.Add(tempPoss[0]);
+						MapConfigInfo.Instance.notEmptyPoss.Add(poss[0]);
 					
 
 						var whichId = 1001;
 
 						// The level id is type × 100 + 1, so 1001 becomes 100101.
 						var level = UnitLevelRefMgr.Get(whichId * 100 + 1);
-						fsm.Owner.fightHandler.SummonActorAtOnce (level.model,pvszPlayer.UserId, new object[] {whichId * 100 + 1, new Vector2Int (tempPoss[0].x, tempPoss[0].y),pvszPlayer.camp==PVSZFightPlayer.Camp.A}, (FightPlant actor) =>
+						fsm.Owner.fightHandler.SummonActorAtOnce (level.model,pvszPlayer.UserId, new object[] {whichId * 100 + 1, new Vector2Int (poss[0].x, poss[0].y),pvszPlayer.camp==PVSZFightPlayer.Camp.A}, (FightPlant actor) =>
 						{
 							//显示自身信息
 							actor.CreatePlayerInfo ();

@@ -93,11 +93,10 @@ namespace Eel.RtsFrameSync
             TeamACreateZombies.Clear();
             TeamBCreateZombies.Clear();
 
-            var frameAction = fightModule as RtsFrameSyncFightModule;
-            if (frameAction != null)
+            if (fightModule != null)
             {
-                frameAction.gameEnd += OnReceiveGameResult;
-                frameAction.gamePause += OnReceiveGamePause;
+                fightModule.gameEnd += OnReceiveGameResult;
+                fightModule.gamePause += OnReceiveGamePause;
             }
         }
 
@@ -169,8 +168,7 @@ namespace Eel.RtsFrameSync
         /// </summary>
         protected override IEnumerator LoadAllRes()
         {
-            var initMap = LoadMap(fightModule.fightInfo);
-            yield return initMap;
+            yield return LoadMap(fightModule.fightInfo);
 
             // Works out which team name counts as team A. The first entry's LessonsId plus "A" is
             // the fallback. The first entry with a non-empty teamAName overrides it and stops the
@@ -201,8 +199,7 @@ namespace Eel.RtsFrameSync
                 player.camp = ((fightInfo as BookGameFightInfo).TeamName.Equals(TeamAName) || (fightInfo as BookGameFightInfo).TeamName.Equals("A")) ? PVSZFightPlayer.Camp.A : PVSZFightPlayer.Camp.B;
 
                 AddPlayer(fightInfo.userId, player);
-                var loadPlayer = LoadPlayer(fightInfo);
-                yield return loadPlayer;
+                yield return LoadPlayer(fightInfo);
             }
         }
 
@@ -218,8 +215,7 @@ namespace Eel.RtsFrameSync
 
             yield return InitPlayer();
 
-            var loadDone = OnLoadDone();
-            yield return loadDone;
+            yield return OnLoadDone();
 
             if (doneCb != null)
             {
@@ -258,8 +254,7 @@ namespace Eel.RtsFrameSync
                 int k = RandomManager.Range(0, i + 1);
                 if (i == k) continue;
 
-                FightPlayerBase temp = null;
-                temp = playersA[i];
+                FightPlayerBase temp = playersA[i];
                 playersA[i] = playersA[k];
                 playersA[k] = temp;
             }
@@ -269,8 +264,7 @@ namespace Eel.RtsFrameSync
                 int k = RandomManager.Range(0, i + 1);
                 if (i == k) continue;
 
-                FightPlayerBase temp = null;
-                temp = playersB[i];
+                FightPlayerBase temp = playersB[i];
                 playersB[i] = playersB[k];
                 playersB[k] = temp;
             }
@@ -287,8 +281,7 @@ namespace Eel.RtsFrameSync
                 int k = RandomManager.Range(0, posList.Count);
                 if (i == k) continue;
 
-                int temp = 0;
-                temp = posList[i];
+                int temp = posList[i];
                 posList[i] = posList[k];
                 posList[k] = temp;
             }
@@ -353,8 +346,7 @@ namespace Eel.RtsFrameSync
                 int k = RandomManager.Range(0, posList.Count);
                 if (i == k) continue;
 
-                int temp = 0;
-                temp = posList[i];
+                int temp = posList[i];
                 posList[i] = posList[k];
                 posList[k] = temp;
             }
@@ -453,7 +445,6 @@ namespace Eel.RtsFrameSync
         private IEnumerator CreateFactory(List<FightPlayerBase> playersA, List<FightPlayerBase> playersB)
         {
             List<int> posList = new List<int>();
-            posList.Clear();
 
             posList.Add(1);
             posList.Add(2);
@@ -760,8 +751,8 @@ namespace Eel.RtsFrameSync
         }
 
         /// <summary>
-        /// Only Play mode reports a result. The result is sent only when the module is the
-        /// fight module, while OnSendGameOver runs either way.
+        /// Only Play mode reports a result. The result is sent only when there is a fight
+        /// module, while OnSendGameOver runs either way.
         /// </summary>
         public override void GameEndSend()
         {
@@ -769,11 +760,9 @@ namespace Eel.RtsFrameSync
             {
                 case RunMode.Play:
                     {
-                        var pvsz = (fightModule as RtsFrameSyncFightModule);
-
-                        if (pvsz != null)
+                        if (fightModule != null)
                         {
-                            pvsz.gameEnd += OnReceiveGameResult;
+                            fightModule.gameEnd += OnReceiveGameResult;
 
                             // The lesson id sent with the result comes from the local player's
                             // info, so the local player must be in the player list.
@@ -802,7 +791,7 @@ namespace Eel.RtsFrameSync
                             {
                                 winner = 3;
                             }
-                            pvsz.GameEndSend(player.info.LessonsId, 1, GetTeamAName(), 2, GetTeamBName(), winner, GetPlayerResult(), GetAnswerResult(), 3);
+                            fightModule.GameEndSend(player.info.LessonsId, 1, GetTeamAName(), 2, GetTeamBName(), winner, GetPlayerResult(), GetAnswerResult(), 3);
                         }
 
                         OnSendGameOver();
@@ -819,7 +808,7 @@ namespace Eel.RtsFrameSync
         {
             base.Clear();
 
-            (fightModule as RtsFrameSyncFightModule).gamePause -= OnReceiveGamePause;
+            fightModule.gamePause -= OnReceiveGamePause;
         }
     }
 }

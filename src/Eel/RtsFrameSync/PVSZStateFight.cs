@@ -31,7 +31,7 @@ namespace Eel.RtsFrameSync
 			// With recorded rounds present, lock step and BeforeFight start at once, and Chase
 			// replays them before loading is reported finished. LockStep.Active is only set once
 			// the finish-loading send calls back.
-			if ((fightHandler.fightModule as RtsFrameSyncFightModule).pbFightRoundDict.Count > 0)
+			if (fightHandler.fightModule.pbFightRoundDict.Count > 0)
 			{
 				fightHandler.SetLockStepEnable(true);
 				SingletonMonoBehaviour<LockStep>.Instance.PlaybackSpeed = FightHandlerBase.PLAYBACKSPEED.ONE;

@@ -17,7 +17,7 @@ namespace Eel.RtsFrameSync
                 new FightingState()
             };
             // The child machine always starts in BeforeFight.
-            state = (Fsm<StateFight>)FsmManager.Instance.CreateFsm<StateFight>("RtsFrameSyncStateFight", this, states);
+            state = FsmManager.Instance.CreateFsm<StateFight>("RtsFrameSyncStateFight", this, states);
             state.Start(StateFightFsmBase.Name.BeforeFight);
         }
 
