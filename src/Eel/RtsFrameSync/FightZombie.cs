@@ -34,8 +34,8 @@ namespace Eel.RtsFrameSync
         private float bucketHp;
         private float bucketMaxHp;
         private int bucketDef;
-        private int atkbAnim = 12;
-        private int wbAnim = 9;
+        private EAnimType atkbAnim = EAnimType.AtkB1;
+        private EAnimType wbAnim = EAnimType.WB1;
 
         /// <summary>
         /// Every set reloads bucket hp and defense from UnitLevelRef, so setting it again refills
@@ -152,20 +152,20 @@ namespace Eel.RtsFrameSync
                 int bucketPrecent = Mathf.CeilToInt((bucketHp / bucketMaxHp) * 100);
                 if (bucketPrecent > 75)
                 {
-                    // These ids are cast to EAnimType when Move or Attack is entered, so a new
-                    // band shows only on the next state entry.
-                    atkbAnim = 12;
-                    wbAnim = 9;
+                    // These clips are played when Move or Attack is entered, so a new band shows
+                    // only on the next state entry.
+                    atkbAnim = EAnimType.AtkB1;
+                    wbAnim = EAnimType.WB1;
                 }
                 else if (bucketPrecent > 50)
                 {
-                    atkbAnim = 13;
-                    wbAnim = 10;
+                    atkbAnim = EAnimType.AtkB2;
+                    wbAnim = EAnimType.WB2;
                 }
                 else if (bucketPrecent > 25)
                 {
-                    atkbAnim = 14;
-                    wbAnim = 11;
+                    atkbAnim = EAnimType.AtkB3;
+                    wbAnim = EAnimType.WB3;
                 }
             }
             else
@@ -254,7 +254,7 @@ namespace Eel.RtsFrameSync
 
                 if (fsm.Owner.bucketHp > 0)
                 {
-                    fsm.Owner.animationBucket.Play((EAnimType) fsm.Owner.wbAnim, false);
+                    fsm.Owner.animationBucket.Play(fsm.Owner.wbAnim, false);
                 }
 
                 fsm.Owner.collider2D.enabled = true;
@@ -314,7 +314,7 @@ namespace Eel.RtsFrameSync
 
                 if (fsm.Owner.bucketHp > 0)
                 {
-                    fsm.Owner.animationBucket.Play((EAnimType) fsm.Owner.atkbAnim, false);
+                    fsm.Owner.animationBucket.Play(fsm.Owner.atkbAnim, false);
                 }
 
                 fsm.Owner.collider2D.enabled = true;
