@@ -19,7 +19,7 @@ namespace Eel.RtsFrameSync
         {
             base.OnInit(fsm);
 
-            // Only NORMAL and PLAYBACK set eventRegister. In any other mode it stays null, and the
+            // Only Play and Playback set eventRegister. In any other mode it stays null, and the
             // base OnEnter uses it.
             if (fsm.Owner.fightHandler.mode == RunMode.Play)
             {

@@ -24,7 +24,7 @@ namespace Eel.RtsFrameSync
 		protected internal override void OnInit (IFsm<PVSZStateFight> fsm)
 		{
 			base.OnInit (fsm);
-			// The window mediator is only wired in NEW mode.
+			// The window mediator is only wired in Play mode.
 			if (fsm.Owner.fightHandler.mode == RunMode.Play)
 				eventRegister = new PVSZBeforeFightFightMediator (this, SingletonWindow<PVSZFightWindow>.Instance);
 		}

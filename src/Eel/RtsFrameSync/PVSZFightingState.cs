@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Eel.RtsFrameSync
 {
 	/// <summary>
-	/// Runs the battle each logic tick. The window mediator is only created in ONLINE mode.
+	/// Runs the battle each logic tick. The window mediator is only created in Play mode.
 	/// </summary>
 	internal class PVSZFightingState : PVSZStateFightFsmBase
 	{
