@@ -158,9 +158,9 @@ namespace Eel.RtsFrameSync
             }
         }
 
-        private void OnAnimationPlayerEnd(EAnimType obj)
+        private void OnAnimationPlayerEnd(EAnimType animType)
         {
-            if (obj == EAnimType.Attack)
+            if (animType == EAnimType.Attack)
             {
                 animationPlayer.Play(EAnimType.Idle, false);
             }
@@ -283,7 +283,7 @@ namespace Eel.RtsFrameSync
                 new State_Plant_Die()
             };
             // The FSM name includes ActorId so every plant gets a distinct machine.
-            State = (Fsm<FightPlant>)FsmManager.Instance.CreateFsm("Plant" + ActorId, this, states);
+            State = FsmManager.Instance.CreateFsm("Plant" + ActorId, this, states);
             State.Start(EState.Attack);
             Level = 1;
         }
