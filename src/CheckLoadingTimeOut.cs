@@ -22,7 +22,7 @@ public class CheckLoadingTimeOut : MonoBehaviour
         if (SingletonSpawningMonoBehaviour<CacheData>.Instance.
             rtsFrameSyncFightModule.isLoading &&
             SingletonMonoBehaviour<LoadingWindow>.Instance.gameObject.activeSelf &&
-            SingletonMonoBehaviour<LoadingWindow>.Instance.GetCurmaxTest().Contains("等待玩家加入"))
+            SingletonMonoBehaviour<LoadingWindow>.Instance.GetCurmaxText().Contains("等待玩家加入"))
         {
             // Seconds left = 60 - (now - entreLoadingTime), rounded up and shown no lower than 0;
             // e.g. 12.3 s in shows 48.

@@ -61,7 +61,7 @@ namespace Game.Tests
             Assert.True(PlayerLoop.RunUntil(() => Handler.actors.Count == 26 && LoadingText().StartsWith("等待玩家加入("), 10f));
         }
 
-        private static string LoadingText() => SingletonMonoBehaviour<LoadingWindow>.Instance.GetCurmaxTest();
+        private static string LoadingText() => SingletonMonoBehaviour<LoadingWindow>.Instance.GetCurmaxText();
 
         [Fact]
         public void TheFightLoadsWaitsForEveryPlayerThenRunsEachRoundsCommands()

@@ -10,7 +10,7 @@ namespace Eel
 	public static class UIInterfaceScript
 	{
 
-		public static void AddClickEventTrigger(GameObject ButtonObject,  EventTriggerListener.VoidDelegate convertMethod)
+		public static void AddClickEventTrigger(GameObject ButtonObject,  EventTriggerListener.VoidDelegate onClick)
 		{
 
 
@@ -22,10 +22,10 @@ namespace Eel
 			}
 
 
-			EventTriggerListener.Get(ButtonObject).SetOnPointerClick(convertMethod,null,null);
+			EventTriggerListener.Get(ButtonObject).SetOnPointerClick(onClick,null,null);
 
 		}
-		public static void AddClickEventTrigger(GameObject ButtonObject,  Action<object> convertMethod,object data)
+		public static void AddClickEventTrigger(GameObject ButtonObject,  Action<object> onClickData,object data)
 		{
 			
 			
@@ -36,7 +36,7 @@ namespace Eel
 			}
 			
 			
-			EventTriggerListener.Get(ButtonObject).SetOnPointerClick(null,convertMethod,data);
+			EventTriggerListener.Get(ButtonObject).SetOnPointerClick(null,onClickData,data);
 			
 		}
 

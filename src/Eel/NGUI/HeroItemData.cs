@@ -12,6 +12,6 @@ namespace Eel.NGUI
 
 		public Action<int, PreMatchWindowLoopHeroItem> cb;
 
-		public PreMatchWindow pmw;
+		public PreMatchWindow preMatchWindow;
 	}
 }

@@ -84,10 +84,10 @@ namespace Eel.NGUI
 
 		public void Open(int tipId, Action<List<object>> handleOk = null, List<object> okArgs = null, Action handleCancel = null)
 		{
-			ConfigTable.TipsRef forceSafe = ConfigTable.TipsRefMgr.Get(tipId);
+			ConfigTable.TipsRef tip = ConfigTable.TipsRefMgr.Get(tipId);
 			// Tip boxes are always Mode.Ok and use the first button label for both buttons, so
 			// button needs at least one entry.
-			Open(forceSafe.caption, forceSafe.content, Mode.Ok, forceSafe.button[0], forceSafe.button[0], handleOk, okArgs, handleCancel);
+			Open(tip.caption, tip.content, Mode.Ok, tip.button[0], tip.button[0], handleOk, okArgs, handleCancel);
 		}
 	}
 }

@@ -86,7 +86,7 @@ namespace Eel.NGUI
 			this.view.anchorcenter_horizonloopscrollview_loopmanager_loopscrollviewmanager.RefreshLoopScrollView();
 		}
 
-		private void OnSelectHeroClick(int heroId, PreMatchWindowLoopHeroItem pmwnlhi)
+		private void OnSelectHeroClick(int heroId, PreMatchWindowLoopHeroItem item)
 		{
 			// Picking the already selected hero does nothing. A new pick updates every item before
 			// the scroll view refreshes.

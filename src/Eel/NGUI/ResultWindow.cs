@@ -31,9 +31,9 @@ namespace Eel.NGUI
 			{
 				// The local player's failure flag decides the outcome; exactly one of the win and
 				// loss labels shows.
-				bool flag = fightHandler.GetPlayer(Framework.Instance.GetService().playerId).IsFailure();
-				this.view.anchorcenter_win_uilabel.gameObject.SetActive(!flag);
-				this.view.anchorcenter_lost_uilabel.gameObject.SetActive(flag);
+				bool failed = fightHandler.GetPlayer(Framework.Instance.GetService().playerId).IsFailure();
+				this.view.anchorcenter_win_uilabel.gameObject.SetActive(!failed);
+				this.view.anchorcenter_lost_uilabel.gameObject.SetActive(failed);
 				// Clear comes after the result is read, because reading it needs the player.
 				fightHandler.Clear();
 			}

@@ -87,7 +87,7 @@ namespace Eel.UGUI
             curmax_.text = string.Format("{0}/{1}", cur, max);
         }
 
-        public string GetCurmaxTest()
+        public string GetCurmaxText()
         {
             return curmax_.text;
         }

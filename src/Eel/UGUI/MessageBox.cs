@@ -136,9 +136,9 @@ namespace Eel.UGUI
         /// </summary>
         public void Open(int tipId, Action<List<object>> handleOk = null, List<object> okArgs = null, Action handleCancel = null)
         {
-            ConfigTable.TipsRef forceSafe = ConfigTable.TipsRefMgr.Get(tipId);
-            bool ask = forceSafe.button.Count > 1;
-            Open(forceSafe.caption, forceSafe.content, ask ? Mode.OkCancel : Mode.Ok, forceSafe.button[0], forceSafe.button[ask ? 1 : 0], handleOk, okArgs, handleCancel);
+            ConfigTable.TipsRef tip = ConfigTable.TipsRefMgr.Get(tipId);
+            bool ask = tip.button.Count > 1;
+            Open(tip.caption, tip.content, ask ? Mode.OkCancel : Mode.Ok, tip.button[0], tip.button[ask ? 1 : 0], handleOk, okArgs, handleCancel);
         }
     }
 }

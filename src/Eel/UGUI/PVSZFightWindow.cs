@@ -351,12 +351,12 @@ namespace Eel.UGUI
                 {
                     UnityEngine.Object.Instantiate(view.buyequip_hor_equipitem_uiequipitemview.gameObject, view.buyequip_hor_horizontallayoutgroup.transform);
                 }
-                UIEquipItemView plantItemView = view.buyequip_hor_horizontallayoutgroup.transform.GetChild(i).GetComponent<UIEquipItemView>();
+                UIEquipItemView equipItemView = view.buyequip_hor_horizontallayoutgroup.transform.GetChild(i).GetComponent<UIEquipItemView>();
                 // RefleshEquipItem sets the same name, and OnEquipItemClick parses that name as
                 // the unit id.
-                plantItemView.name = ids[i].ToString();
+                equipItemView.name = ids[i].ToString();
                 ConfigTable.UnitRef unitRef = ConfigTable.UnitRefMgr.Get(ids[i]);
-                RefleshEquipItem(plantItemView, unitRef);
+                RefleshEquipItem(equipItemView, unitRef);
             }
         }
         
@@ -565,11 +565,11 @@ namespace Eel.UGUI
                 {
                     UnityEngine.Object.Instantiate(view.fightplayersinfo_scrollview2_viewport_content_fightplayeritem_uifightplayeritemview.gameObject, view.fightplayersinfo_scrollview2_viewport_content_gridlayoutgroup.transform);
                 }
-                UIFightPlayerItemView answerItemView = view.fightplayersinfo_scrollview2_viewport_content_gridlayoutgroup.transform.GetChild(i).GetComponent<UIFightPlayerItemView>();
-                answerItemView.gameObject.SetActive(true);
-                answerItemView.name_text.text = players[i].info.playerName;
-                answerItemView.score_text.text = players[i].CorrectNum + "/" + players[i].WrongNum;
-                answerItemView.icon_image.sprite = GameMgr.Instance.Base64StringToTexture(players[i].info.Avatar);
+                UIFightPlayerItemView playerItemView = view.fightplayersinfo_scrollview2_viewport_content_gridlayoutgroup.transform.GetChild(i).GetComponent<UIFightPlayerItemView>();
+                playerItemView.gameObject.SetActive(true);
+                playerItemView.name_text.text = players[i].info.playerName;
+                playerItemView.score_text.text = players[i].CorrectNum + "/" + players[i].WrongNum;
+                playerItemView.icon_image.sprite = GameMgr.Instance.Base64StringToTexture(players[i].info.Avatar);
                 
                 // Wrong words are listed once each, in first-seen order, separated by spaces.
                 string wrongStr = "";
@@ -586,7 +586,7 @@ namespace Eel.UGUI
                         wrongStr += players[i].WrongQuestions[j].en;
                     }
                 }
-                answerItemView.wrong_text.text = wrongStr;
+                playerItemView.wrong_text.text = wrongStr;
             }
             for (; i < view.fightplayersinfo_scrollview2_viewport_content_gridlayoutgroup.transform.childCount; i++)
             {

@@ -63,33 +63,33 @@ namespace UnityEngine.UI
             rectTransform.GetLocalCorners(fourCorners);
 
             int vertexCount = currentSprite.vertices.Length;
-            var verticess = new List<UIVertex>(vertexCount);
+            var vertices = new List<UIVertex>(vertexCount);
             Vector2 center = currentSprite.bounds.center;
 
             // Inverse bounds size maps sprite-space vertices into 0..1. For example, with a bounds
             // of 2 by 4 centred at the origin, vertex (1, -2) maps to (1.0, 0.0).
-            Vector2 value2 = new Vector2(1/currentSprite.bounds.size.x, 1/ currentSprite.bounds.size.y);
+            Vector2 inverseSize = new Vector2(1/currentSprite.bounds.size.x, 1/ currentSprite.bounds.size.y);
 
             for (int i = 0; i < vertexCount; i++)
 			{
-                float v1 = ((currentSprite.vertices[i].x - center.x) * value2.x) + 0.5f;
-                float v2 = ((currentSprite.vertices[i].y - center.y) * value2.y) + 0.5f;
+                float normalizedX = ((currentSprite.vertices[i].x - center.x) * inverseSize.x) + 0.5f;
+                float normalizedY = ((currentSprite.vertices[i].y - center.y) * inverseSize.y) + 0.5f;
                 // Corner 0 is bottom-left and corner 2 is top-right, so the lerp stretches the
                 // normalized outline over the rect.
-                vertice.position = new Vector2(Mathf.Lerp(fourCorners[0].x, fourCorners[2].x, v1), Mathf.Lerp(fourCorners[0].y, fourCorners[2].y, v2));
+                vertice.position = new Vector2(Mathf.Lerp(fourCorners[0].x, fourCorners[2].x, normalizedX), Mathf.Lerp(fourCorners[0].y, fourCorners[2].y, normalizedY));
                 vertice.color = image.color;
                 vertice.uv0 = currentSprite.uv[i];
-                verticess.Add(vertice);
+                vertices.Add(vertice);
             }
 
             vertexCount = currentSprite.triangles.Length;
-            var indicesss = new List<int>(vertexCount);
+            var indices = new List<int>(vertexCount);
             for (int i = 0; i < vertexCount; i++)
-                indicesss.Add(currentSprite.triangles[i]);
+                indices.Add(currentSprite.triangles[i]);
 
             // Clearing must come before adding, or the old quad would stay under the polygon.
             vh.Clear();
-            vh.AddUIVertexStream(verticess, indicesss);
+            vh.AddUIVertexStream(vertices, indices);
         }
 
         /// <summary>
