@@ -102,7 +102,7 @@ namespace Eel
 
                 // The script is loaded from "Windows/UGUI/<Bundle>" and runs with scriptEnv as its
                 // environment, so its functions can be read back from that table.
-                XLuaManager.Instance.luaEnv.DoString(XLuaManager.Instance.GetLua(string.Format("Windows/{0}/{1}", "UGUI", Bundle)), Bundle, scriptEnv);
+                XLuaManager.Instance.luaEnv.DoString(XLuaManager.Instance.GetLua(string.Format(WindowDef.XLuaPath, WindowDef.UIClassNamePrefix, Bundle)), Bundle, scriptEnv);
 
                 //lua事件
                 scriptEnv.Get("onstart", out luaOnStart);

@@ -28,18 +28,18 @@ namespace Eel
             // The window class must live in namespace Eel.UGUI and have a public parameterless
             // constructor. Type.GetType with no assembly name searches only the calling assembly
             // and mscorlib.
-            string fullName = string.Format("Eel.{0}.{1}", "UGUI", wnd.className);
+            string fullName = string.Format(WindowDef.UIClassName, WindowDef.UIClassNamePrefix, wnd.className);
             // A duplicate name is logged and ignored, so the first registration wins.
-            if (SingletonSpawningMonoBehaviour<WindowManager>.Instance.Find(fullName) != null)
+            if (Instance.Find(fullName) != null)
             {
                 Logger.Warning("Window {0} is registered!", fullName);
                 return;
             }
 
-            object obj = null;
+            object instance = null;
             try
             {
-                obj = Activator.CreateInstance(Type.GetType(fullName));
+                instance = Activator.CreateInstance(Type.GetType(fullName));
             }
             catch (Exception)
             {
@@ -48,13 +48,13 @@ namespace Eel
 
             // Any failure in creation is swallowed above, including an unknown type name, and it
             // ends here as a null result.
-            if (obj == null)
+            if (instance == null)
             {
                 Logger.Error("Register() - Create instance: {0} failed!", fullName);
                 return;
             }
 
-            Window window = obj as Window;
+            Window window = instance as Window;
             window.nGuiAnchor = wnd.nGuiAnchor;
             window.async = wnd.async;
             window.xlua = wnd.xlua;
@@ -75,7 +75,7 @@ namespace Eel
         }
         public void UnregisterAndDestroy(WindowData wnd)
         {
-            string fullName = string.Format("Eel.{0}.{1}", "UGUI", wnd.className);
+            string fullName = string.Format(WindowDef.UIClassName, WindowDef.UIClassNamePrefix, wnd.className);
             // Found before Destroy, which clears the name it is found by.
             Window w = Find(fullName);
             Destroy(fullName);
@@ -104,14 +104,14 @@ namespace Eel
                 Logger.Warning("Start {0} loading...", wnd.Bundle);
                 if (wnd.async)
                 {
-                    AssetMgr.Instance.LoadAsync<UnityEngine.GameObject>(string.Format("UI/{0}/Windows/{1}.prefab", "UGUI", wnd.Bundle), (string path, UnityEngine.GameObject prefab) =>
+                    AssetMgr.Instance.LoadAsync<UnityEngine.GameObject>(string.Format(WindowDef.WindowPath, WindowDef.UIClassNamePrefix, wnd.Bundle), (string path, UnityEngine.GameObject prefab) =>
                     {
                         InitWindow(wnd, path, prefab, active);
                     }, "");
                 }
                 else
                 {
-                    AssetMgr.Instance.Load<UnityEngine.GameObject>(string.Format("UI/{0}/Windows/{1}.prefab", "UGUI", wnd.Bundle), (string path, UnityEngine.GameObject prefab) =>
+                    AssetMgr.Instance.Load<UnityEngine.GameObject>(string.Format(WindowDef.WindowPath, WindowDef.UIClassNamePrefix, wnd.Bundle), (string path, UnityEngine.GameObject prefab) =>
                     {
                         InitWindow(wnd, path, prefab, active);
                     }, "");

@@ -14,7 +14,7 @@ namespace Eel.NGUI {
             base.Awake();
             // Fixes the panel depth at 19 so this overlay draws by that depth among NGUI panels,
             // then starts hidden.
-            UIUtils.SetNGUIPanelDepth(gameObject, 19);
+            UIUtils.SetNGUIPanelDepth(gameObject, (int)WindowDef.LayerType.Loading);
             Close();
         }
 

@@ -26,7 +26,7 @@ namespace Eel.NGUI
         protected override void Awake()
         {
             base.Awake();
-            UIUtils.SetNGUIPanelDepth(gameObject, 19);
+            UIUtils.SetNGUIPanelDepth(gameObject, (int)WindowDef.LayerType.Loading);
             SetProgress(0);
         }
 
