@@ -35,8 +35,7 @@ namespace Eel
             // The loading window stays up until the callback runs.
             AssetMgr.Instance.LoadLevelAsync("Scene/Login.unity", false, () =>
             {
-                LoadingWindow loadingWindow = SingletonMonoBehaviour<LoadingWindow>.Instance;
-                loadingWindow.Close();
+                SingletonMonoBehaviour<LoadingWindow>.Instance.Close();
                 // Opens the pre-match window bound to the RTS frame-sync fight handler.
                 ExtendFightModule.Open<PreMatchWindow>(SingletonWindow<PreMatchWindow>.Instance, FightMgr.Instance.RtsFrameSyncFightHandler);
             });

@@ -31,16 +31,11 @@ namespace Eel
             // LoginState.
             AssetMgr.Instance.LoadLevelAsync("Scene/Main.unity", false, () =>
             {
-                LoadingWindow loadingWindow = SingletonMonoBehaviour<LoadingWindow>.Instance;
-
-                loadingWindow.Close();
+                SingletonMonoBehaviour<LoadingWindow>.Instance.Close();
 
                 // Opens the match window against the same RTS frame-sync fight handler that
                 // LoginState uses.
                 ExtendFightModule.Open<MatchWindow>(SingletonWindow<MatchWindow>.Instance, FightMgr.Instance.RtsFrameSyncFightHandler);
-
-                var messageBox = SingletonWindow<MessageBox>.Instance;
-                var tinyTip = SingletonWindow<TinyTip>.Instance;
             });
         }
 

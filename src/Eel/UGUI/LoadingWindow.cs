@@ -75,7 +75,7 @@ namespace Eel.UGUI
             if (subprogress != null)
             {
                 // Takes a fraction. For example, 0.1234 shows "12.34%".
-                subprogress.text = Mathf.Min((float)Math.Round((double)(progress * 100f), 2), 100f) + "%";
+                subprogress.text = Mathf.Min((float)Math.Round(progress * 100f, 2), 100f) + "%";
             }
         }
         public void SetTip(string tip)

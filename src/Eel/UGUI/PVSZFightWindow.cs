@@ -374,11 +374,6 @@ namespace Eel.UGUI
             view.answerquestion_tip_text.text = "";
             for (int i = 0; i < view.answerquestion_hor_horizontallayoutgroup.transform.childCount; i++)
             {
-                // Can't be reached, because the loop bound is the child count.
-                if(i >= view.answerquestion_hor_horizontallayoutgroup.transform.childCount)
-                {
-                    UnityEngine.Object.Instantiate(view.answerquestion_hor_answeritem_uiansweritemview.gameObject, view.answerquestion_hor_horizontallayoutgroup.transform);
-                }
                 UIAnswerItemView answerItemView = view.answerquestion_hor_horizontallayoutgroup.transform.GetChild(i).GetComponent<UIAnswerItemView>();
                 answerItemView.gameObject.SetActive(true);
                 answerItemView.name = i.ToString();
@@ -438,7 +433,7 @@ namespace Eel.UGUI
                 {
                     UnityEngine.Object.Instantiate(view.answerquestion_beanbutton_hor_bean_image.gameObject, view.answerquestion_beanbutton_hor_horizontallayoutgroup.transform);
                 }
-                view.answerquestion_beanbutton_hor_horizontallayoutgroup.transform.GetChild(i).gameObject.gameObject.SetActive(true);
+                view.answerquestion_beanbutton_hor_horizontallayoutgroup.transform.GetChild(i).gameObject.SetActive(true);
             }
             for (; i < view.answerquestion_beanbutton_hor_horizontallayoutgroup.transform.childCount; i++)
             {
@@ -600,9 +595,9 @@ namespace Eel.UGUI
         /// </summary>
         public void ClearDragParent()
         {
-            if(this.Wnd.transform.Find("DragParent").gameObject.transform.childCount > 0)
+            if(this.Wnd.transform.Find("DragParent").childCount > 0)
             {
-                UnityEngine.Object.Destroy(this.Wnd.transform.Find("DragParent").gameObject.transform.GetChild(0).gameObject);
+                UnityEngine.Object.Destroy(this.Wnd.transform.Find("DragParent").GetChild(0).gameObject);
             }
         }
 

@@ -629,7 +629,7 @@ namespace Eel.UGUI
             playerinfo_list_produce_toggle_toggle.onValueChanged.AddListener(OnPlayerinfoListProduceToggleValueChanged);
             // The button is wired through an event trigger rather than Button.onClick. The handler
             // receives the clicked GameObject, which is passed on unchanged.
-            UIInterfaceScript.AddClickEventTrigger(matchbutton_button.gameObject, new EventTriggerListener.VoidDelegate(OnMatchbuttonClicked));
+            UIInterfaceScript.AddClickEventTrigger(matchbutton_button.gameObject, OnMatchbuttonClicked);
         }
         private void OnIstToggleValueChanged(bool isOn)
         {
