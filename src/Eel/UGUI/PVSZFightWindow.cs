@@ -351,12 +351,12 @@ namespace Eel.UGUI
                 {
                     UnityEngine.Object.Instantiate(view.buyequip_hor_equipitem_uiequipitemview.gameObject, view.buyequip_hor_horizontallayoutgroup.transform);
                 }
-                UIEquipItemView plantItemView = view.buyequip_hor_horizontallayoutgroup.transform.GetChild(i).GetComponent<UIEquipItemView>();
+                UIEquipItemView equipItemView = view.buyequip_hor_horizontallayoutgroup.transform.GetChild(i).GetComponent<UIEquipItemView>();
                 // RefleshEquipItem sets the same name, and OnEquipItemClick parses that name as
                 // the unit id.
-                plantItemView.name = ids[i].ToString();
+                equipItemView.name = ids[i].ToString();
                 ConfigTable.UnitRef unitRef = ConfigTable.UnitRefMgr.Get(ids[i]);
-                RefleshEquipItem(plantItemView, unitRef);
+                RefleshEquipItem(equipItemView, unitRef);
             }
         }
         
@@ -374,11 +374,6 @@ namespace Eel.UGUI
             view.answerquestion_tip_text.text = "";
             for (int i = 0; i < view.answerquestion_hor_horizontallayoutgroup.transform.childCount; i++)
             {
-                // Can't be reached, because the loop bound is the child count.
-                if(i >= view.answerquestion_hor_horizontallayoutgroup.transform.childCount)
-                {
-                    UnityEngine.Object.Instantiate(view.answerquestion_hor_answeritem_uiansweritemview.gameObject, view.answerquestion_hor_horizontallayoutgroup.transform);
-                }
                 UIAnswerItemView answerItemView = view.answerquestion_hor_horizontallayoutgroup.transform.GetChild(i).GetComponent<UIAnswerItemView>();
                 answerItemView.gameObject.SetActive(true);
                 answerItemView.name = i.ToString();
@@ -438,7 +433,7 @@ namespace Eel.UGUI
                 {
                     UnityEngine.Object.Instantiate(view.answerquestion_beanbutton_hor_bean_image.gameObject, view.answerquestion_beanbutton_hor_horizontallayoutgroup.transform);
                 }
-                view.answerquestion_beanbutton_hor_horizontallayoutgroup.transform.GetChild(i).gameObject.gameObject.SetActive(true);
+                view.answerquestion_beanbutton_hor_horizontallayoutgroup.transform.GetChild(i).gameObject.SetActive(true);
             }
             for (; i < view.answerquestion_beanbutton_hor_horizontallayoutgroup.transform.childCount; i++)
             {
@@ -565,11 +560,11 @@ namespace Eel.UGUI
                 {
                     UnityEngine.Object.Instantiate(view.fightplayersinfo_scrollview2_viewport_content_fightplayeritem_uifightplayeritemview.gameObject, view.fightplayersinfo_scrollview2_viewport_content_gridlayoutgroup.transform);
                 }
-                UIFightPlayerItemView answerItemView = view.fightplayersinfo_scrollview2_viewport_content_gridlayoutgroup.transform.GetChild(i).GetComponent<UIFightPlayerItemView>();
-                answerItemView.gameObject.SetActive(true);
-                answerItemView.name_text.text = players[i].info.playerName;
-                answerItemView.score_text.text = players[i].CorrectNum + "/" + players[i].WrongNum;
-                answerItemView.icon_image.sprite = GameMgr.Instance.Base64StringToTexture(players[i].info.Avatar);
+                UIFightPlayerItemView playerItemView = view.fightplayersinfo_scrollview2_viewport_content_gridlayoutgroup.transform.GetChild(i).GetComponent<UIFightPlayerItemView>();
+                playerItemView.gameObject.SetActive(true);
+                playerItemView.name_text.text = players[i].info.playerName;
+                playerItemView.score_text.text = players[i].CorrectNum + "/" + players[i].WrongNum;
+                playerItemView.icon_image.sprite = GameMgr.Instance.Base64StringToTexture(players[i].info.Avatar);
                 
                 // Wrong words are listed once each, in first-seen order, separated by spaces.
                 string wrongStr = "";
@@ -586,7 +581,7 @@ namespace Eel.UGUI
                         wrongStr += players[i].WrongQuestions[j].en;
                     }
                 }
-                answerItemView.wrong_text.text = wrongStr;
+                playerItemView.wrong_text.text = wrongStr;
             }
             for (; i < view.fightplayersinfo_scrollview2_viewport_content_gridlayoutgroup.transform.childCount; i++)
             {
@@ -600,9 +595,9 @@ namespace Eel.UGUI
         /// </summary>
         public void ClearDragParent()
         {
-            if(this.Wnd.transform.Find("DragParent").gameObject.transform.childCount > 0)
+            if(this.Wnd.transform.Find("DragParent").childCount > 0)
             {
-                UnityEngine.Object.Destroy(this.Wnd.transform.Find("DragParent").gameObject.transform.GetChild(0).gameObject);
+                UnityEngine.Object.Destroy(this.Wnd.transform.Find("DragParent").GetChild(0).gameObject);
             }
         }
 
