@@ -119,7 +119,6 @@ namespace ConfigTable
             for (int i = 0; i < strss.Count; i++)
             {
                 ConstantRef cr = new ConstantRef(strss[i]);
-                dict.ContainsKey(cr.which);
                 dict[cr.which] = cr;
             }
         }

@@ -42,7 +42,6 @@ namespace ConfigTable
             for (int i = 0; i < strss.Count; i++)
             {
                 GameStateRef cr = new GameStateRef(strss[i]);
-                dict.ContainsKey(cr.gameState);
                 dict[cr.gameState] = cr;
             }
         }

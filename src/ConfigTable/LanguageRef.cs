@@ -71,7 +71,6 @@ namespace ConfigTable
             for (int i = 0; i < strss.Count; i++)
             {
                 LanguageRef cr = new LanguageRef(strss[i]);
-                dict.ContainsKey(cr.key);
                 dict[cr.key] = cr;
             }
         }

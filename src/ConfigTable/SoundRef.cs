@@ -58,7 +58,6 @@ namespace ConfigTable
             for (int i = 0; i < strss.Count; i++)
             {
                 SoundRef cr = new SoundRef(strss[i]);
-                dict.ContainsKey(cr.id);
                 dict[cr.id] = cr;
             }
         }

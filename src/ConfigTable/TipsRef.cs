@@ -45,7 +45,6 @@ namespace ConfigTable
             for (int i = 0; i < strss.Count; i++)
             {
                 TipsRef cr = new TipsRef(strss[i]);
-                dict.ContainsKey(cr.id);
                 dict[cr.id] = cr;
             }
         }

@@ -47,7 +47,6 @@ namespace ConfigTable
             for (int i = 0; i < strss.Count; i++)
             {
                 UIRef cr = new UIRef(strss[i]);
-                dict.ContainsKey(cr.ui);
                 dict[cr.ui] = cr;
             }
         }

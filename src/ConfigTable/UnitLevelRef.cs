@@ -112,7 +112,6 @@ namespace ConfigTable
             for (int i = 0; i < strss.Count; i++)
             {
                 UnitLevelRef cr = new UnitLevelRef(strss[i]);
-                dict.ContainsKey(cr.id);
                 dict[cr.id] = cr;
             }
         }
