@@ -45,20 +45,19 @@ namespace ConfigTable
         /// </summary>
         public static string GetLanguage(string key)
         {
-            var cur = ConfigTable.ConstantRefMgr.Get().language;
-            var refLagu = LanguageRefMgr.Get(key);
+            var language = ConfigTable.ConstantRefMgr.Get().language;
+            var languageRef = LanguageRefMgr.Get(key);
             // An unknown key gives an empty string, not null.
-            if (refLagu == null)
+            if (languageRef == null)
                 return "";
 
             var type = typeof(LanguageRef);
-            var p = type.GetProperty(cur);
+            var p = type.GetProperty(language);
             // An unknown language name also gives an empty string.
             if (p == null)
                 return "";
 
-            var ret = p.GetValue(refLagu, null);
-            return (string)ret;
+            return (string)p.GetValue(languageRef, null);
         }
 
 
