@@ -82,10 +82,10 @@ public class GameMgr: SingletonMonoBehaviour<GameMgr>
         }
 
         
-        Transform go = transform.Find("Reporter");
-        if (go != null)
+        Transform reporter = transform.Find("Reporter");
+        if (reporter != null)
         {
-            go.gameObject.SetActive(false);
+            reporter.gameObject.SetActive(false);
         }
     }
 

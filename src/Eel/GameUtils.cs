@@ -114,7 +114,7 @@ namespace Eel
                     binaryFormatter.Serialize(MStream, source);
                     //从内存流中把刚刚序列化的对象反序列化出来给目标  
                     MStream.Position = 0;
-                    target = (System.Object)binaryFormatter.Deserialize(MStream);
+                    target = binaryFormatter.Deserialize(MStream);
                 }
                 catch (Exception e)
                 {
