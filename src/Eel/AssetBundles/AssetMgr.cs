@@ -145,19 +145,19 @@ namespace Eel.AssetBundles
         /// <summary>
         /// Nothing hidden is decoded in this build: the bytes are left as they are.
         /// </summary>
-        public static void Decryption(byte[] asset, int keys, string loadPath)
+        public static void Decryption(byte[] asset, int length, string password)
         {
         }
 
         /// <summary>
-        /// Transforms the first keys bytes of asset in place with the password loadPath.
+        /// Transforms the first length bytes of asset in place with password.
         /// </summary>
-        public static void Encryption(byte[] asset, int keys, string loadPath)
+        public static void Encryption(byte[] asset, int length, string password)
         {
-            byte[] password = Encoding.UTF8.GetBytes(loadPath);
-            for (int i = 0; i < keys && password.Length > 0; i++)
+            byte[] key = Encoding.UTF8.GetBytes(password);
+            for (int i = 0; i < length && key.Length > 0; i++)
             {
-                asset[i] = (byte)(asset[i] + password[i % password.Length] + i);
+                asset[i] = (byte)(asset[i] + key[i % key.Length] + i);
             }
         }
 
