@@ -38,11 +38,6 @@ namespace UnityEngine
         {
             bool xa = IsAlive(x), ya = IsAlive(y);
             if (!xa && !ya) return true;
-            if (!xa || !ya)
-            {
-                // A destroyed object still equals itself by reference.
-                return ReferenceEquals(x, y);
-            }
             return ReferenceEquals(x, y);
         }
 
