@@ -149,9 +149,8 @@ namespace GameServer
                     session.Send(Codes.GAMEEND, ack);
                     if (room != null)
                     {
-                        // The fight is over for everyone: no more frames; the room goes with its
-                        // last player.
-                        room.timeline = false;
+                        // The player leaves; the others still get their rounds until they send
+                        // their own game end, and the room goes with its last player.
                         Leave(player, room);
                     }
                     break;
